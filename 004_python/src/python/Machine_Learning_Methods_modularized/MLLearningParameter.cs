@@ -1,0 +1,11 @@
+namespace MachineLearningMethods
+{
+    public class MLLearningParameter
+    {
+        public MLLearningParameter()
+        {
+            
+        }
+    }
+
+}

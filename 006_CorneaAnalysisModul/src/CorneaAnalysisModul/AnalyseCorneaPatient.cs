@@ -1,0 +1,15 @@
+namespace CorneaAnalysisModul
+{
+    public class AnalyseCorneaPatient
+    {
+        public AnalyseCorneaPatient()
+        {
+            
+        }
+
+        public void analyseImages()
+        {
+
+        }
+    }
+}
