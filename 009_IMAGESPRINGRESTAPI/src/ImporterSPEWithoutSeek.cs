@@ -18,7 +18,7 @@ namespace Image_Importer
             ImageData imageToReturn = null;
             try
             {
-                dataStream = new BinaryReader(File.Open(path + filename, FileMode.Open));
+                dataStream = new BinaryReader(File.Open(path + filename, FileMode.Open, FileAccess.Read, FileShare.Read));
             }
             catch (Exception e)
             {
@@ -82,7 +82,7 @@ namespace Image_Importer
             BinaryReader dataStream = null;
             try
             {
-                dataStream = new BinaryReader(File.Open(path + file, FileMode.Open));
+                dataStream = new BinaryReader(File.Open(path + file, FileMode.Open, FileAccess.Read, FileShare.Read));
             }
             catch (Exception e)
             {

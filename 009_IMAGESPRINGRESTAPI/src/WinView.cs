@@ -390,7 +390,7 @@ namespace Image_Importer
                             image[x] = new double[ydim];
                             for (int y = 0; y < ydim; y++)
                             {
-                                image[x][y] = (double)readIntensity(binReader, input_dataType);
+                                image[x][y] = Convert.ToDouble(readIntensity(binReader, input_dataType));
                             }
                         }
                         videodata.Add(new MyImage(image));
@@ -427,7 +427,7 @@ namespace Image_Importer
                         double[] temp_data = new double[elementsToReadDataBlock * metainformation.hw_data.xdim];
                         for (int i = 0; i < elementsToReadDataBlock * metainformation.hw_data.xdim; i++)
                         {
-                            temp_data[i] = (double)readIntensity(binReader, input_dataType);
+                            temp_data[i] = Convert.ToDouble(readIntensity(binReader, input_dataType));
                         }
                         videodata.Add(new MyImage(reshape(elementsToReadDataBlock, metainformation.hw_data.xdim, temp_data)));
                     }

@@ -38,7 +38,7 @@ namespace Image_Importer
 
         private static Metainformation extractMetainformation(string path, string filename)
         {
-            BinaryReader binReader = new BinaryReader(File.Open(path + filename, FileMode.Open));
+            BinaryReader binReader = new BinaryReader(File.Open(path + filename, FileMode.Open, FileAccess.Read, FileShare.Read));
            byte[] b = new byte[2];
             while (!(b[0] == 255 && b[1] == 192))
             {

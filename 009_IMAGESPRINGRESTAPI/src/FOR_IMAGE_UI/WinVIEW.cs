@@ -349,7 +349,7 @@ namespace Image_Importer
                 metainformation.loadingParameter.startFrame = (int) (metainformation.loadingParameter.startFrame % microsPerMini);
                 metainformation.loadingParameter.endFrame = (int)Math.Floor(metainformation.loadingParameter.endFrame / microsPerMini);
                 int loadPoint;
-                loadPoint = 4100 + (metainformation.loadingParameter.startFrame - 1) * (xDim * yDim) * metainformation.returnDataTypeSize();
+                loadPoint = 4100 + metainformation.loadingParameter.startFrame * (xDim * yDim) * metainformation.returnDataTypeSize();
 
                 for (int i = metainformation.loadingParameter.startFrame; i <= metainformation.loadingParameter.endFrame; i++)
                 {
@@ -359,7 +359,7 @@ namespace Image_Importer
                         data[z] = new double[yDim];
                         for (int j = 0; j < yDim; j++)
                         {
-                            data[z][j] = (double)readIntensity(ref loadPoint, datatype);
+                            data[z][j] = Convert.ToDouble(readIntensity(ref loadPoint, datatype));
 
                         }
                     }
@@ -374,7 +374,7 @@ namespace Image_Importer
                 {
 
                     int loadPoint;
-                    loadPoint = 4100 + (metainformation.loadingParameter.startFrame - 1) * (xDim * yDim) * metainformation.returnDataTypeSize();
+                    loadPoint = 4100 + metainformation.loadingParameter.startFrame * (xDim * yDim) * metainformation.returnDataTypeSize();
 
                     for (int i = metainformation.loadingParameter.startFrame; i <= metainformation.loadingParameter.endFrame; i++)
                     {
@@ -399,7 +399,7 @@ namespace Image_Importer
                     double[] d = new double[frameLength * xDim];
                     for (int i = 0; i < frameLength * xDim; i++)
                     {
-                        d[i] = (double)readIntensity(ref loadPoint, datatype);
+                        d[i] = Convert.ToDouble(readIntensity(ref loadPoint, datatype));
                     }
                     dataList.Add(new MyImage(reshape(frameLength, xDim, d)));
                 }

@@ -83,12 +83,12 @@ namespace Image_Importer
             int xDim = metainformation.hw_data.xdim;
             int yDim  = metainformation.hw_data.ydim;
             int dataTyp = metainformation.loadingParameter.input_dataType;
-            int seekpoint;
+            long seekpoint;
             
             if (yDim!=1) 
             {
                 
-                seekpoint = Convert.ToInt16(4100+metainformation.loadingParameter.startFrame-(xDim * yDim * metainformation.returnDataTypeSize() ));
+                seekpoint = 4100 + (long)metainformation.loadingParameter.startFrame * xDim * yDim * metainformation.returnDataTypeSize();
                 binReader.BaseStream.Seek(seekpoint, SeekOrigin.Begin);
 
                 for (int frames = metainformation.loadingParameter.startFrame; frames <= metainformation.loadingParameter.endFrame; frames++)
@@ -111,7 +111,7 @@ namespace Image_Importer
             }
             else
             {
-                seekpoint = Convert.ToInt16(4100+metainformation.loadingParameter.startFrame - xDim * metainformation.returnDataTypeSize());
+                seekpoint = 4100 + (long)metainformation.loadingParameter.startFrame * xDim * metainformation.returnDataTypeSize();
                 binReader.BaseStream.Seek(seekpoint, SeekOrigin.Begin);
                 double[] wholeframe = new double[anzahlFrames * xDim];
                 for (int x = 0; x < anzahlFrames*xDim; x++)

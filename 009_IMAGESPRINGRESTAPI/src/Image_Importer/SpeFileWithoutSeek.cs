@@ -134,7 +134,7 @@ namespace Image_Importer
             Int32 seekpoint;
             if (yDim != 1)
             {
-                seekpoint = Convert.ToInt16(4100 + metainformation.loadingParameter.startFrame - (xDim * yDim * metainformation.returnDataTypeSize()));
+                seekpoint = 4100 + metainformation.loadingParameter.startFrame * xDim * yDim * metainformation.returnDataTypeSize();
 
                 for (int frames = metainformation.loadingParameter.startFrame; frames <= metainformation.loadingParameter.endFrame; frames++)
                 {
@@ -156,7 +156,7 @@ namespace Image_Importer
             }
             else
             {
-                seekpoint = Convert.ToInt16(4100 + metainformation.loadingParameter.startFrame - xDim * metainformation.returnDataTypeSize());
+                seekpoint = 4100 + metainformation.loadingParameter.startFrame * xDim * metainformation.returnDataTypeSize();
                 double[] wholeframe = new double[anzahlFrames * xDim];
                 
                 for (int x = 0; x < anzahlFrames * xDim; x++)

@@ -379,7 +379,7 @@ namespace Calculator
 
         public static double min(double[][] input)
         {
-            double min = 0;
+            double min = input[0][0];
             for (int i = 0; i < input.GetLength(0); i++)
             {
                 for (int j = 0; j < input[0].GetLength(0); j++)

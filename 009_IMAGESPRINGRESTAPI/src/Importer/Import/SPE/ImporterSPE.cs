@@ -81,7 +81,7 @@ namespace Image_Importer
             BinaryReader binReader = null;
             try
             {
-                binReader = new BinaryReader(File.Open(path + file, FileMode.Open));
+                binReader = new BinaryReader(File.Open(path + file, FileMode.Open, FileAccess.Read, FileShare.Read));
             }
             catch (Exception e)
             {
@@ -136,7 +136,7 @@ namespace Image_Importer
             ImageData imageData = null;
             try
             {
-                binReader = new BinaryReader(File.Open(filename, FileMode.Open));
+                binReader = new BinaryReader(File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.Read));
             }
             catch (Exception e)
             {
