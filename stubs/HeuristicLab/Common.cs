@@ -26,7 +26,6 @@ namespace HeuristicLab.Common
 
         public static void Initialize(ContentManager manager)
         {
-            if (manager == null) throw new ArgumentNullException("manager");
             if (instance != null) throw new InvalidOperationException("ContentManager has already been initialized.");
             instance = manager;
         }
