@@ -129,7 +129,7 @@ namespace Bioinformatics
             originalImagePart = new List<double[][]>();
         }
 
-        public Cell(int x, int y, int radiusX, int radiusY, int thickness, double quality, double area, List<double[][]> originalparts)
+        public Cell(int x, int y, int radiusX, int radiusY, int thickness, double quality = 0, double area = 0, List<double[][]> originalparts = null)
         {
             center = new Point(x, y);
             features = new List<double>();
@@ -155,7 +155,7 @@ namespace Bioinformatics
                 cellCounts = new List<int>();
             }
 
-            Bitmap bmp = new Bitmap(images[0].GetLength(0), images[0][0].GetLength(0));
+            Bitmap bmp = new Bitmap(images[0][0].Length, images[0].Length);
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.FillRectangle(System.Drawing.Brushes.Black, new Rectangle(0, 0, images[0].GetLength(0), images[0][0].GetLength(0)));
@@ -528,7 +528,7 @@ namespace Bioinformatics
                     return generateDictionaryData_string_Color(value, name);
                 case "Bioinformatics.StructData":
                     return generateStructData(value, name);
-                case "System.Drawing.Color":
+                case "Bioinformatics.ColorData":
                     return new ColorData(convertStringToColor(value.InnerText), name);
                 case "Bioinformatics.BoolData":
                     return new BoolData(convertStringToBool(value.InnerText), name);
@@ -678,6 +678,7 @@ namespace Bioinformatics
         }
         private static Bitmap convertStringtoBitmap(XmlNode value)
         {
+            if (value.Attributes[1].Value == "") return null;
             int width = int.Parse(value.Attributes[1].Value);
             int height = int.Parse(value.Attributes[2].Value);
             Bitmap bitmap = new Bitmap(width, height);
@@ -687,7 +688,7 @@ namespace Bioinformatics
             for (int j = 0; j < spl.Length - 1; j++)
             {
                 Color c = convertStringToColor(spl[j]);
-                bitmap.SetPixel(x, y, c);
+                bitmap.SetPixel(y, x, c);
                 y++;
                 if (y != 0 && y % width == 0)
                 {
@@ -882,7 +883,7 @@ namespace Bioinformatics
                 {
                     for (int j = 0; j < intensityValues[0].GetLength(0); j++)
                     {
-                        sb.Append(convertColor(bitmap.GetPixel(i, j)) + itemDelimiter);
+                        sb.Append(convertColor(bitmap.GetPixel(j, i)) + itemDelimiter);
                     }
                 }
                 return sb.ToString();
@@ -913,6 +914,11 @@ namespace Bioinformatics
                 sb.Append(convertMyPointList(list[i]));
             }
             return sb.ToString();
+        }
+
+        public static string convertMyPointList(Cell cell)
+        {
+            return convertPoint(cell.center);
         }
         #endregion
 
