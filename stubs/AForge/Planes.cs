@@ -102,12 +102,28 @@ namespace Stubs
         internal static byte[] convolve(byte[] p, int w, int h, double[,] k)
         {
             byte[] result = new byte[p.Length];
-            int r = k.GetLength(0) / 2;
+            int r = k.GetLength(0) / 2, size = 2 * r + 1;
+            double[] flat = new double[size * size];
+            double total = 0;
+            for (int i = 0; i < flat.Length; i++)
+                total += flat[i] = k[i / size, i % size];
             for (int y = 0; y < h; y++)
             {
                 for (int x = 0; x < w; x++)
                 {
                     double sum = 0, weight = 0;
+                    if (y >= r && y < h - r && x >= r && x < w - r)
+                    {
+                        // whole kernel inside the image
+                        for (int i = 0, f = 0; i < size; i++)
+                        {
+                            int row = (y - r + i) * w + x - r;
+                            for (int j = 0; j < size; j++)
+                                sum += flat[f++] * p[row + j];
+                        }
+                        result[y * w + x] = clamp(total != 0 ? sum / total : sum);
+                        continue;
+                    }
                     for (int i = -r; i <= r; i++)
                     {
                         int yy = y + i;

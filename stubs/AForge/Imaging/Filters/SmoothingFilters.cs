@@ -2,7 +2,6 @@
 // ConservativeSmoothing (each pixel clamped into [min, max] of its window neighbours; as AForge 2.2 does, the
 // window cells whose row offset equals their column offset, the centre among them, are not looked at).
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 
 namespace AForge.Imaging.Filters
@@ -30,17 +29,17 @@ namespace AForge.Imaging.Filters
         {
             byte[] result = new byte[p.Length];
             int r = size / 2;
-            List<byte> window = new List<byte>(size * size);
+            byte[] window = new byte[size * size];
             for (int y = 0; y < h; y++)
             {
                 for (int x = 0; x < w; x++)
                 {
-                    window.Clear();
+                    int n = 0;
                     for (int i = Math.Max(0, y - r); i <= Math.Min(h - 1, y + r); i++)
                         for (int j = Math.Max(0, x - r); j <= Math.Min(w - 1, x + r); j++)
-                            window.Add(p[i * w + j]);
-                    window.Sort();
-                    result[y * w + x] = window[window.Count / 2];
+                            window[n++] = p[i * w + j];
+                    Array.Sort(window, 0, n);
+                    result[y * w + x] = window[n / 2];
                 }
             }
             return result;

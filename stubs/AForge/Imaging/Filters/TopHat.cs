@@ -2,6 +2,7 @@
 // saturating at 0; opening = erosion then dilatation with the structuring element, of which only the cells
 // equal to 1 are used.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 
 namespace AForge.Imaging.Filters
@@ -32,20 +33,25 @@ namespace AForge.Imaging.Filters
         {
             byte[] result = new byte[p.Length];
             int r = se.GetLength(0) / 2;
+            List<int> rows = new List<int>(), cols = new List<int>();
+            for (int i = -r; i <= r; i++)
+                for (int j = -r; j <= r; j++)
+                    if (se[i + r, j + r] == 1)
+                    {
+                        rows.Add(i);
+                        cols.Add(j);
+                    }
             for (int y = 0; y < h; y++)
             {
                 for (int x = 0; x < w; x++)
                 {
                     int v = erode ? 255 : 0;
-                    for (int i = -r; i <= r; i++)
+                    for (int k = 0; k < rows.Count; k++)
                     {
-                        if (y + i < 0 || y + i >= h) continue;
-                        for (int j = -r; j <= r; j++)
-                        {
-                            if (se[i + r, j + r] != 1 || x + j < 0 || x + j >= w) continue;
-                            byte n = p[(y + i) * w + x + j];
-                            v = erode ? Math.Min(v, n) : Math.Max(v, n);
-                        }
+                        int yy = y + rows[k], xx = x + cols[k];
+                        if (yy < 0 || yy >= h || xx < 0 || xx >= w) continue;
+                        byte n = p[yy * w + xx];
+                        v = erode ? Math.Min(v, n) : Math.Max(v, n);
                     }
                     result[y * w + x] = (byte)v;
                 }
