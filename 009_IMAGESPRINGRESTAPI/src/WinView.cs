@@ -321,6 +321,7 @@ namespace Image_Importer
 
             fs.BaseStream.Seek(off[17], SeekOrigin.Begin);
             metainformation.header.numberFrames = fs.ReadInt64();
+            metainformation.hw_data.frames = (int)metainformation.header.numberFrames;
 
             fs.BaseStream.Seek(off[18], SeekOrigin.Begin);
             metainformation.header.readoutmode = fs.ReadUInt16();
