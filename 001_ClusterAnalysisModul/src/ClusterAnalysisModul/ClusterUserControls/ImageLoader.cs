@@ -50,7 +50,7 @@ namespace ClusterAnalysisModul.ClusterUserControls
         {
             this.chooseImageDialog = new System.Windows.Forms.OpenFileDialog();
 
-            this.chooseImageDialog.Filter = "Image Files(*.BMP;*.JPG;*.GIF;*.TIF)|*.BMP;*.JPG;*.GIF;*.TIF|All files (*.*)|*.*";
+            this.chooseImageDialog.Filter = "Image Files(*.BMP;*.JPG;*.GIF;*.TIF)|*.BMP;*.JPG;*.GIF;*.TIF;*.bmp;*.jpg;*.gif;*.tif|All files (*.*)|*.*";
             this.chooseImageDialog.Multiselect = true;
             DialogResult res = chooseImageDialog.ShowDialog();
 
@@ -113,7 +113,7 @@ namespace ClusterAnalysisModul.ClusterUserControls
             string originalImageName = this.imagesTreeView.SelectedNode.Text;
             this.saver.deleteImageByName(originalImageName);
             TreeNode parent = imagesTreeView.SelectedNode.Parent;
-            imagesTreeView.Nodes.Remove(imagesTreeView.SelectedNode);
+            imagesTreeView.SelectedNode.Remove();
 
             if(parent == null)
             {

@@ -41,7 +41,7 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
         {
 
             chooseImageDialog = new OpenFileDialog();
-            chooseImageDialog.Filter = "Image Files(*.BMP;*.JPG;*.GIF;*.TIF)|*.BMP;*.JPG;*.GIF;*.TIF|" + "All files (*.*)|*.*";
+            chooseImageDialog.Filter = "Image Files(*.BMP;*.JPG;*.GIF;*.TIF)|*.BMP;*.JPG;*.GIF;*.TIF;*.bmp;*.jpg;*.gif;*.tif|" + "All files (*.*)|*.*";
 
             chooseImageDialog.Multiselect = true;
             DialogResult result = chooseImageDialog.ShowDialog();
@@ -52,7 +52,7 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
                     addImage(Path.GetFileName(file), Image.FromFile(file));
 
                 }
-                if (imagesTreeView.SelectedNode == null)
+                if (imagesTreeView.SelectedNode == null && imagesTreeView.Nodes.Count > 0)
                 {
                     imagesTreeView.SelectedNode = imagesTreeView.Nodes[0];
                 }
@@ -107,7 +107,7 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
 
             TreeNode parent = imagesTreeView.SelectedNode.Parent;
 
-            imagesTreeView.Nodes.Remove(imagesTreeView.SelectedNode);
+            imagesTreeView.SelectedNode.Remove();
             if (parent == null)
             {
                 selectedImageBox.Image = null;

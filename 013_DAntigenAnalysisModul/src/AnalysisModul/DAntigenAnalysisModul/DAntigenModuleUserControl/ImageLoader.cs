@@ -85,9 +85,11 @@ namespace DAntigenAnalysisModule.DAntigenModuleUserControl
 
         private void deleteImageBtn_Click(object sender, EventArgs e)
         {
+            if (imagesTreeView.SelectedNode == null)
+                return;
             String name = imagesTreeView.SelectedNode.Text;
             TreeNode parent = imagesTreeView.SelectedNode.Parent;
-            imagesTreeView.Nodes.Remove(imagesTreeView.SelectedNode);
+            imagesTreeView.SelectedNode.Remove();
             if (parent == null)
                 selectedImageBox.Image = null;
             else
