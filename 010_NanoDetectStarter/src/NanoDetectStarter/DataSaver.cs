@@ -87,7 +87,7 @@ namespace NanoDetectStarter
             {
                 name = name.Replace(".nd", "");
                 FileStream fs = new FileStream(name, FileMode.Create);
-                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver) };
+                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver), typeof(ClusterAnalysisModul.DataSaver), typeof(HeartTissueAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisModul.DataSaver), typeof(AntigenDResultMerger.DataSaver) };
                 var ser = new DataContractSerializer(typeof(DataSaver), knownTypes);
                 ser.WriteObject(fs, this);
                 fs.Close();
@@ -137,7 +137,7 @@ namespace NanoDetectStarter
                 quotas.MaxArrayLength = Int32.MaxValue;
 
                 XmlDictionaryReader reader = XmlDictionaryReader.CreateTextReader(fs, quotas);
-                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver) };
+                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver), typeof(ClusterAnalysisModul.DataSaver), typeof(HeartTissueAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisModul.DataSaver), typeof(AntigenDResultMerger.DataSaver) };
                 var ser = new DataContractSerializer(typeof(DataSaver), knownTypes);
                 DataSaver dataSaverObj = (DataSaver)ser.ReadObject(reader, true);
                 this.data = dataSaverObj.data;
@@ -167,11 +167,6 @@ namespace NanoDetectStarter
                 CorneaAnalysis form = new CorneaAnalysis((CorneaAnalysisModul.DataSaver)dataSaver);
                 return form;
             }
-            else if(dataSaver is TrajectoryAnalysisModul.DataSaver)
-            {
-                TrajectoryAnalysisModul.TrajectoryAnalysis form = new TrajectoryAnalysisModul.TrajectoryAnalysis((TrajectoryAnalysisModul.DataSaver)dataSaver);
-                return form;
-            }
             else if(dataSaver is StemCellDifferentiationAnalysisModul.DataSaver)
             {
                 StemCellDifferentiationAnalysisModul.StemCellDifferentiationAnalysis form = new StemCellDifferentiationAnalysisModul.StemCellDifferentiationAnalysis((StemCellDifferentiationAnalysisModul.DataSaver)dataSaver);
@@ -191,6 +186,10 @@ namespace NanoDetectStarter
             {
                 SingleMoleculeAnalysisModul.SingleMoleculeAnalysis form = new SingleMoleculeAnalysisModul.SingleMoleculeAnalysis((SingleMoleculeAnalysisModul.DataSaver)dataSaver);
                 return form;
+            }
+            else if (dataSaver is AntigenDResultMerger.DataSaver)
+            {
+                return new AntigenDResultMerger.ResultMerger();
             }
             else
             {
@@ -382,9 +381,9 @@ namespace NanoDetectStarter
             {
                 string password = encryptPassword(textBox.Text);
                 string executable = Assembly.GetExecutingAssembly().Location;
-                string path = executable.Substring(0, executable.LastIndexOf('\\')) + "\\text.txt";
+                string path = Path.Combine(Path.GetDirectoryName(executable), "text.txt");
                 if (!File.Exists(path))
-                    path = @"..\..\text.txt";
+                    path = Path.Combine("..", "..", "text.txt");
                 StreamReader sr = new StreamReader(path);
                 if (password.Equals(sr.ReadLine()))
                 {
