@@ -19,7 +19,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Color.Goldenrod, Color.Teal, Color.SaddleBrown, Color.HotPink, Color.DimGray
         };
 
-        private static readonly Font defaultFont = new Font(FontFamily.GenericSansSerif, 8f);
+        // one per thread: charts for export are drawn by a background worker while the window paints its own
+        [ThreadStatic]
+        private static Font threadFont;
+
+        private static Font defaultFont
+        {
+            get { return threadFont ?? (threadFont = new Font(FontFamily.GenericSansSerif, 8f)); }
+        }
 
         /// <summary>Value range and tick spacing of one axis, and the pixel span it maps to.</summary>
         private class Scale
