@@ -2,7 +2,6 @@ using Bioinformatics;
 using Calculator;
 using Image_Importer;
 using SingleMoleculAnalysisSimpleModul.Algorithms;
-using SingleMoleculAnalysisSimpleModul.Filters;
 using SingleMoleculeAnalysisSimpleModul;
 using System;
 using System.Collections.Generic;
@@ -13,7 +12,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using static SingleMoleculAnalysisSimpleModul.NormalizationForm;
 
 namespace SingleMoleculAnalysisSimpleModul
 {
@@ -137,12 +135,12 @@ namespace SingleMoleculAnalysisSimpleModul
                 picture = Operations_2D.invertPicture(picture);
                 int coordinate_x = 0;
                 int coordinate_y = 0;
-                bool minP = Operations_2D.getMinAntigen(picture, out coordinate_x, out coordinate_y);
+                bool minP = Operations_2D.getMinAntigen(picture, ref coordinate_x, ref coordinate_y);
                 while (minP)
                 {
                     Point[] points = doRegionGrowing(ref picture, coordinate_x, coordinate_y);
                     regions.Add(points);
-                    minP = Operations_2D.getMinAntigen(picture, out coordinate_x, out coordinate_y);
+                    minP = Operations_2D.getMinAntigen(picture, ref coordinate_x, ref coordinate_y);
 
 
                 }
@@ -160,12 +158,12 @@ namespace SingleMoleculAnalysisSimpleModul
                 picture = Operations_2D.invertPicture(picture);
                 int coordinate_x = 0;
                 int coordinate_y = 0;
-                bool minP = Operations_2D.getMinAntigen(picture, out coordinate_x, out coordinate_y);
+                bool minP = Operations_2D.getMinAntigen(picture, ref coordinate_x, ref coordinate_y);
                 while (minP)
                 {
                     Point[] points = doRegionGrowing(ref picture, coordinate_x, coordinate_y);
                     regions.Add(points);
-                    minP = Operations_2D.getMinAntigen(picture, out coordinate_x, out coordinate_y);
+                    minP = Operations_2D.getMinAntigen(picture, ref coordinate_x, ref coordinate_y);
 
 
                 }
@@ -190,7 +188,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 if (Math.Abs(regions[i][0].X - regions[i][1].X) > 1 || Math.Abs(regions[i][1].Y - regions[i][2].Y) > 1)
                 {
                     int x = 0; int y = 0;
-                    Operations_2D.getMax(part, out x, out y);
+                    Operations_2D.getMax(part, ref x, ref y);
 
                     resultPoints.Add(new Point(x + regions[i][0].Y, y + regions[i][0].X));
                 }
@@ -213,7 +211,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 if (Math.Abs(regions[i][0].X - regions[i][1].X) > 1 || Math.Abs(regions[i][1].Y - regions[i][2].Y) > 1)
                 {
                     int r = 0; int c = 0;
-                    Operations_2D.getMax(part, out r, out c);
+                    Operations_2D.getMax(part, ref r, ref c);
                     double[] d = new double[2];
                     resultPoints.Add(d);
                 }
@@ -748,12 +746,12 @@ namespace SingleMoleculAnalysisSimpleModul
                 result.addData(new DoubleData(0, "firstQuantil"));
                 result.addData(new DoubleData(0, "thirdQuantil"));
             }
-            result.addData(new BitmapData(dataSaver.detectedCellsBitmap[dataSaver.fileConnections[resultSaver.filename]][0], "detectedCells"));
+            result.addData(new Bioinformatics.BitmapData(dataSaver.detectedCellsBitmap[dataSaver.fileConnections[resultSaver.filename]][0], "detectedCells"));
             
             CompositeData detectedMolecules = new CompositeData("detectedMolecules");
             for (int i = 0; i < resultSaver.singleMolecules.Count; i++)
             {
-                detectedMolecules.addData(new BitmapData(dataSaver.getPaintedDetectionBitmaps()[resultSaver.filename][i], "detectedMolecule"));
+                detectedMolecules.addData(new Bioinformatics.BitmapData(dataSaver.getPaintedDetectionBitmaps()[resultSaver.filename][i], "detectedMolecule"));
             }
             result.addData(detectedMolecules);
 
@@ -906,7 +904,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 {
                     string fileName = System.IO.Path.GetFileName(file);
                     string directory = System.IO.Path.GetDirectoryName(file);
-                    System.IO.File.WriteAllText(directory + @"\" + groupIndicees.ElementAt(i).Key.ToString() + "_" + fileName, tmp.ToString());
+                    System.IO.File.WriteAllText(System.IO.Path.Combine(directory, groupIndicees.ElementAt(i).Key.ToString() + "_" + fileName), tmp.ToString());
                 }
                 catch (Exception)
                 {

@@ -418,7 +418,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
                     {
 
 
-                        Cell newCell = new Cell(y + kernel.GetLength(0) / 2, x + kernel.GetLength(0) / 2, kernel.GetLength(0), kernel.GetLength(0), 3);
+                        Cell newCell = new Cell(y + kernel.GetLength(0) / 2, x + kernel.GetLength(0) / 2, kernel.GetLength(0), kernel.GetLength(0), 3, 0, 0, null);
 
                         if (!checkForexistingPoints(newCell, qualityDictionary, kernel.GetLength(0), fitness,ref cells, overlapThreshold))
                         {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DataStructure;
 using SingleMoleculAnalysisSimpleModul.Algorithms;
 using SingleMoleculeAnalysisSimpleModul;
-using SingleMoleculeAnalysisSimpleModul.Algorithms;
 
 namespace SingleMoleculAnalysisSimpleModul.GUI
 {

@@ -1,6 +1,5 @@
 using SingleMoleculAnalysisSimpleModul.Data_Objects;
 using DataStructure.Data_Objects;
-using DataStructure.Interfaces;
 using Calculator;
 using Bioinformatics;
 using SingleMoleculeAnalysisSimpleModul;
