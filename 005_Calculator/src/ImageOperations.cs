@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -297,9 +298,12 @@ namespace Calculator
             return part;
         }
 
+        /// <summary>
+        /// As extractBoundaryBox2, but the corners are given as (X = row, Y = column), as CellDetectionAlgorithms builds them from a cell centre.
+        /// </summary>
         public static Bitmap extractBoundaryBoxBitmap2(Bitmap bitmap, Point[] box, object unused)
         {
-            return extractBoundaryBox2(bitmap, box);
+            return extractBoundaryBox2(bitmap, searchBoundingBox(box.Select(p => new Point(p.Y, p.X)).ToArray()));
         }
 
         /// <summary>
