@@ -16,8 +16,53 @@ namespace NanoDetect.Tests
     /// <summary>
     /// Single-molecule module (012): detection, statistics and exported rows on frames made here.
     /// </summary>
-    public class SingleMoleculeTests
+    public class SingleMoleculeTests : IClassFixture<SingleMoleculeTests.AnalysedSample>
     {
+        private readonly AnalysedSample sample;
+
+        public SingleMoleculeTests(AnalysedSample sample)
+        {
+            this.sample = sample;
+        }
+
+        /// <summary>
+        /// One sample run through DetectionAlgorithms.performAnalysis: a ring cell on the white-light frame,
+        /// frame 0 with molecules of 700 and 1100 counts in the cell and one of 1000 outside, frame 1 with one of 900 in the cell.
+        /// </summary>
+        public class AnalysedSample
+        {
+            public const string Name = "sm_sample_test.SPE";
+            public ImageDataSaver store;
+            public ResultDataSaver saver;
+            public CompositeData result;
+
+            public AnalysedSample()
+            {
+                int size = 128;
+                double[][] frame0 = darkFrame(size, 100, new Point[] { new Point(55, 60) }, 600);
+                double[][] inside = darkFrame(size, 0, new Point[] { new Point(68, 72) }, 1000);
+                double[][] outside = darkFrame(size, 0, new Point[] { new Point(15, 20) }, 900);
+                for (int r = 0; r < size; r++)
+                {
+                    for (int c = 0; c < size; c++)
+                    {
+                        frame0[r][c] += inside[r][c] + outside[r][c];
+                    }
+                }
+                double[][] frame1 = darkFrame(size, 100, new Point[] { new Point(62, 58) }, 800);
+                store = makeStore(Name, new List<double[][]> { frame0, frame1 }, whiteLightFrame(size, new Point(60, 66), 24));
+                saver = makeSaver(Name, 2);
+                saver.crop = size;
+                try
+                {
+                    result = DetectionAlgorithms.performAnalysis(saver, store, false, Name, Name);
+                }
+                finally
+                {
+                    File.Delete("./" + Name + ".csv");
+                }
+            }
+        }
         private const int Size = 64;
 
         /// <summary>
@@ -130,6 +175,77 @@ namespace NanoDetect.Tests
             Assert.InRange((box[0].Y + box[2].Y) / 2.0, 54, 66);
             Assert.InRange(box[1].X - box[0].X, 40, 56);
             Assert.InRange(box[2].Y - box[1].Y, 40, 56);
+        }
+    
+        [Fact]
+        public void PerformAnalysisCountsMoleculesInTheCell()
+        {
+            CompositeData result = sample.result;
+            Assert.Equal(1, ((IntegerData)result.getComponent("cellCount")).value);
+            Assert.Equal(3, ((IntegerData)result.getComponent("MolCount")).value);
+            Assert.Equal(1350, ((DoubleData)result.getComponent("SumInt")).value, 6);
+            Assert.Equal(900, ((DoubleData)result.getComponent("AvgCellInt")).value, 6);
+            Assert.Equal(2, ((CompositeData)result.getComponent("detectedMolecules")).value.Count);
+            Assert.Equal(2, ((CompositeData)result.getComponent("frameResults")).value.Count);
+            // the molecule outside the cell is background, not counted
+            Assert.Equal(3, sample.saver.singleMolecules[0].Count);
+            Assert.Equal(2, sample.saver.singleMoleculesTocells[0][sample.saver.cells[0]].Count);
+            Assert.Equal(2, sample.store.detectedCellsBitmap["[white] " + AnalysedSample.Name].Count);
+        }
+
+        [Fact]
+        public void FrameAnalysisResultRowsHoldTheStatistics()
+        {
+            FrameAnalysisResult frames = new FrameAnalysisResult(sample.saver, sample.store);
+            Assert.Equal(new[] { 2, 1 }, frames.frameResults.Select(f => f.countMolecules));
+            Assert.Equal(new[] { 1800.0, 900.0 }, frames.frameResults.Select(f => f.sumIntensity));
+            double area = sample.saver.cells[0].area;
+            Assert.True(area > 1000, "cell area " + area);
+            Assert.Equal(2 / area, frames.frameResults[0].density, 9);
+
+            // the ';' row that the Antigen-D result merger reads back
+            System.Text.StringBuilder row = new System.Text.StringBuilder();
+            frames.saveToFile(row);
+            FrameAnalysisResult read = new FrameAnalysisResult();
+            read.loadfromXml(row.ToString().TrimEnd('\n'));
+            Assert.Equal("GroupA", read.groupName);
+            Assert.Equal(AnalysedSample.Name, read.result.filename);
+            Assert.Equal("7", read.sampleID);
+            Assert.Equal(3, read.result.countMolecules);
+            Assert.Equal(1, read.result.countCells);
+            Assert.Equal(900, read.result.averageCellIntensity, 6);
+            Assert.Equal(frames.result.bulkIntensity, read.result.bulkIntensity, 6);
+            Assert.Equal(0, read.result.negativeFiltering);
+        }
+
+        [Fact]
+        public void MoleculeListAndGroupSummaryAreWrittenAsCsv()
+        {
+            string directory = Path.Combine(Path.GetTempPath(), "sm_csv_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            try
+            {
+                string moleculeFile = Path.Combine(directory, "molecules.csv");
+                DetectionAlgorithms.writeResultstoFile(moleculeFile, sample.saver.singleMolecules, 0, sample.saver);
+                string[] lines = File.ReadAllLines(moleculeFile);
+                Assert.Equal(4, lines.Length);
+                Assert.Equal("1,1,62,58,900,", lines[3]);
+
+                // per-group summary, one row per frame (called by the export dialog)
+                System.Reflection.MethodInfo write = typeof(DetectionAlgorithms).GetMethod("writeDataSummaryToFile",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static, null,
+                    new[] { typeof(List<ResultDataSaver>), typeof(List<ImageDataSaver>), typeof(bool), typeof(bool) }.Prepend(typeof(string)).ToArray(), null);
+                write.Invoke(null, new object[] { Path.Combine(directory, "summary.csv"), new List<ResultDataSaver> { sample.saver },
+                    new List<ImageDataSaver> { sample.store }, true, false });
+                string[] summary = File.ReadAllLines(Path.Combine(directory, "GroupA_summary.csv"));
+                Assert.Equal(3, summary.Length);
+                Assert.StartsWith("Group;Filename;Sample;FrameCounter;Count Molecules;", summary[0]);
+                Assert.StartsWith("GroupA;" + AnalysedSample.Name + ";7;2;1;1;", summary[2]);
+            }
+            finally
+            {
+                Directory.Delete(directory, true);
+            }
         }
     }
 }
