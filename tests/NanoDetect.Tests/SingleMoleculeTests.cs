@@ -247,5 +247,33 @@ namespace NanoDetect.Tests
                 Directory.Delete(directory, true);
             }
         }
+    
+        [Fact]
+        public void ResultTabsShowTheFrameValues()
+        {
+            List<ResultDataSaver> savers = new List<ResultDataSaver> { sample.saver };
+            HashSet<string> ignored = new HashSet<string>();
+
+            // result grid, one row per frame, and its CSV
+            using (System.Windows.Forms.DataGridView grid = new System.Windows.Forms.DataGridView())
+            {
+                grid.ColumnCount = 17;
+                grid.AllowUserToAddRows = false;
+                SingleMoleculAnalysisSimpleModul.GUI.GridViewDefinitions.actualizeDataGridViewFrame(savers, ignored, new List<ImageDataSaver> { sample.store }, grid);
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(2, grid.Rows[0].Cells[3].Value);
+                Assert.Equal(1, grid.Rows[1].Cells[3].Value);
+                Assert.Equal(900.0, grid.Rows[1].Cells[16].Value);
+            }
+
+            // box plot of the cell intensities, one series per frame
+            System.Windows.Forms.DataVisualization.Charting.Chart chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
+            chart.ChartAreas.Add(new System.Windows.Forms.DataVisualization.Charting.ChartArea());
+            SingleMoleculAnalysisSimpleModul.GUI.BoxPlotDefinitions.setFrameBoxplot(chart, savers, ignored);
+            Assert.Equal(2, chart.Series.Count);
+            Assert.Equal(1, chart.Series[1].Points[0].XValue);
+            Assert.Equal(AnalysedSample.Name + " Frame 2", chart.Series[1].Name);
+            Assert.Equal("GroupA", chart.Series[0].LegendText);
+        }
     }
 }
