@@ -132,11 +132,13 @@ namespace NanoDetect.Tests
         public void MoleculeDetectionFindsBrightSpots()
         {
             string name = "sm_molecules_test.SPE";
-            Point[] spots0 = { new Point(15, 20), new Point(40, 45) };
-            Point[] spots1 = { new Point(30, 12) };
-            List<double[][]> frames = new List<double[][]> { darkFrame(Size, 100, spots0, 800), darkFrame(Size, 100, spots1, 800) };
-            ImageDataSaver store = makeStore(name, frames, whiteLightFrame(Size, new Point(32, 32), 20));
+            // frames of 72 x 72 pixels, analysed cut to the centre 64 x 64 (positions move by 4)
+            Point[] spots0 = { new Point(19, 24), new Point(44, 49) };
+            Point[] spots1 = { new Point(34, 16) };
+            List<double[][]> frames = new List<double[][]> { darkFrame(Size + 8, 100, spots0, 800), darkFrame(Size + 8, 100, spots1, 800) };
+            ImageDataSaver store = makeStore(name, frames, whiteLightFrame(Size + 8, new Point(32, 32), 20));
             ResultDataSaver saver = makeSaver(name, 2);
+            Assert.Equal(new[] { Size, Size }, store.getSizes(name, 0, saver.crop));
             try
             {
                 MoleculeDetectionAlgorithms.doSingleMoleculeDetection(store, saver);
@@ -147,8 +149,8 @@ namespace NanoDetect.Tests
             }
 
             Assert.Equal(2, saver.singleMolecules.Count);
-            Assert.Equal(spots0.OrderBy(p => p.X), saver.singleMolecules[0].Select(m => m.coordinate).OrderBy(p => p.X));
-            Assert.Equal(spots1, saver.singleMolecules[1].Select(m => m.coordinate));
+            Assert.Equal(new[] { new Point(15, 20), new Point(40, 45) }, saver.singleMolecules[0].Select(m => m.coordinate).OrderBy(p => p.X));
+            Assert.Equal(new[] { new Point(30, 12) }, saver.singleMolecules[1].Select(m => m.coordinate));
             Assert.Equal(900, saver.singleMolecules[1][0].intensity, 6);
             // one painted frame per frame, the molecule marked red at (column, row)
             Assert.Equal(2, store.paintedDetectionBitmaps[name].Count);
