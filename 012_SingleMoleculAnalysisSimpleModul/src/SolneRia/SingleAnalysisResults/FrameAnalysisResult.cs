@@ -82,7 +82,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
                 {
                     intermediateSingleResult.median = boxPlot[5];
                     intermediateSingleResult.firstQuantil = boxPlot[2];
-                    intermediateSingleResult.thirdQuantil = boxPlot[4];
+                    intermediateSingleResult.thirdQuantil = boxPlot[3];
                 }
                 intermediateSingleResult.distanceComplete = ResultCalculator.getAverageDistanceAllFrame(saver, idx);
                 intermediateSingleResult.distanceNearest = ResultCalculator.getAverageDistanceNearestFrame(saver, idx);

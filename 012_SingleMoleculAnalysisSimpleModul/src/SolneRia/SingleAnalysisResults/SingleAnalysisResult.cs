@@ -67,7 +67,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
                 averageIntensity = ResultCalculator.getAverageIntensity(saver);
                 median = boxPlot[5];
                 firstQuantil = boxPlot[2];
-                thirdQuantil = boxPlot[4];
+                thirdQuantil = boxPlot[3];
                 distanceComplete = ResultCalculator.getAverageDistanceAll(saver);
                 distanceNearest = ResultCalculator.getAverageDistanceNearest(saver);
                 density = ResultCalculator.getAverageDensity(saver);
@@ -94,6 +94,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
                 bulkIntensity = ResultCalculator.getAverageBulkIntensity(saver, imageSaver);
                 backgroundBulkIntensity = ResultCalculator.getAverageBackgroundBulkIntensity(saver, imageSaver);
                 bulkRatio = ResultCalculator.getAverageBulkRatio(saver, imageSaver);
+                sumIntensity = ResultCalculator.getSumIntensity(saver, -1);
             }
         }
         /// <summary>
@@ -110,7 +111,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
                 averageIntensity = ResultCalculator.getAverageIntensityFrame(saver, frame);
                 median = boxPlot[5];
                 firstQuantil = boxPlot[2];
-                thirdQuantil = boxPlot[4];
+                thirdQuantil = boxPlot[3];
                 distanceComplete = ResultCalculator.getAverageDistanceAllFrame(saver, frame);
                 distanceNearest = ResultCalculator.getAverageDistanceNearestFrame(saver, frame);
                 density = ResultCalculator.getDensityFrame(saver, frame);
