@@ -201,7 +201,7 @@ namespace NanoDetect.Tests
             FrameAnalysisResult frames = new FrameAnalysisResult(sample.saver, sample.store);
             Assert.Equal(new[] { 2, 1 }, frames.frameResults.Select(f => f.countMolecules));
             Assert.Equal(new[] { 1800.0, 900.0 }, frames.frameResults.Select(f => f.sumIntensity));
-            Assert.Equal(2700.0, frames.result.sumIntensity, 6);
+            Assert.Equal(1350.0, frames.result.sumIntensity, 6);
             double area = sample.saver.cells[0].area;
             Assert.True(area > 1000, "cell area " + area);
             Assert.Equal(2 / area, frames.frameResults[0].density, 9);
