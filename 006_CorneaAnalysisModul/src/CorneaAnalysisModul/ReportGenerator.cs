@@ -45,7 +45,7 @@ namespace CorneaAnalysisModul
             }
             document.Open();
             String html = "<h1>NanoDetect Report</h1><br>";
-            HTMLWorker hw = new HTMLWorker(document);
+            HtmlWorker hw = new HtmlWorker(document);
             hw.Parse(new StringReader(html));
 
             TreeNode patientNode;
@@ -139,7 +139,7 @@ namespace CorneaAnalysisModul
             pdfTable.LockedWidth = true;
             pdfTable.DefaultCell.Border = Rectangle.NO_BORDER;
 
-            String dirPath = "C:\\temp\\";
+            String dirPath = Path.GetTempPath();
             if (!Directory.Exists(dirPath))
             {
                 Directory.CreateDirectory(dirPath);
@@ -192,7 +192,7 @@ namespace CorneaAnalysisModul
             pdfTable.LockedWidth = true;
             pdfTable.DefaultCell.Border = Rectangle.NO_BORDER;
 
-            String dirPath = "C:\\temp\\";
+            String dirPath = Path.GetTempPath();
             if (!Directory.Exists(dirPath))
             {
                 Directory.CreateDirectory(dirPath);
@@ -376,7 +376,7 @@ namespace CorneaAnalysisModul
             public override void OnEndPage(PdfWriter writer, Document document)
             {
                 base.OnEndPage(writer, document);
-                Font fD = new Font(Font.FontFamily.HELVETICA, 12f, Font.NORMAL, BaseColor.BLACK);
+                Font fD = new Font(Font.HELVETICA, 12f, Font.NORMAL, BaseColor.Black);
 
                 //foot
                 PdfPTable footer = new PdfPTable(3);

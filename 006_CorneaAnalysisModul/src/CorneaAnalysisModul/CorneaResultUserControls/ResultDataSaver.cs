@@ -84,6 +84,7 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
         [DataMember]
         public Dictionary<int, List<Point>> idxCellPairs { get; set; }
 
+        [DataMember]
         public Dictionary<int, List<Point>> shapes = new Dictionary<int, List<Point>>();
 
         [DataMember]
@@ -151,7 +152,7 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
                 List<byte[]> ret = new List<byte[]>();
                 using (var ms = new System.IO.MemoryStream())
                 {
-                    foreach (System.Drawing.Image img in charts)
+                    foreach (System.Drawing.Image img in charts ?? new List<Image>())
                     {
                         ms.Position = 0;
                         ms.SetLength(0);

@@ -594,7 +594,7 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
             {
                 parent = delete.Parent;
                 toShow = delete.NextVisibleNode;
-                imagesTreeView.Nodes.Remove(delete);
+                delete.Remove();
             }
             saver.imagePatientMatch.Remove(name);
             if (toShow != null)

@@ -291,7 +291,10 @@ namespace CorneaAnalysisModul
             resultData.idxCellPairs = pairs.Where(x => x.Value.Count() > minPixelSize).ToDictionary(x => x.Key, x => x.Value);
 
             if (resultData.idxCellPairs == null || resultData.idxCellPairs.Count == 0)
+            {
+                resultData.focused = new Dictionary<int, List<Point>>();
                 return;
+            }
 
             string imageName = resultData.originalImageName;
 

@@ -187,7 +187,7 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
             {
                 try
                 {
-                    sw = File.AppendText("C:\\temp\\fitnesses.csv");
+                    sw = File.AppendText(Path.Combine(Path.GetTempPath(), "fitnesses.csv"));
                     foreach (double d in history)
                     {
                         sw.Write(d + ";");
