@@ -291,7 +291,7 @@ namespace NanoDetect.Tests
             DataSaver data = (DataSaver)form.getDataSaver();
 
             form.setUsers("Jane; Doe; jane@example.org; true\nJohn; Roe; john@example.org; false");
-            ToolStripComboBox users = field<ToolStripComboBox>(form, "userComboBox");
+            ComboBox users = field<ComboBox>(form, "userComboBox");
             Assert.Equal(2, users.Items.Count);
             users.SelectedIndex = 0;
             Assert.Equal("Jane Doe", data.user);

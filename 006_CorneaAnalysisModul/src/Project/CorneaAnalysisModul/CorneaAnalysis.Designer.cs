@@ -18,8 +18,8 @@ namespace CorneaAnalysisModul
         private System.Windows.Forms.ToolStripButton zoomInButton;
         private System.Windows.Forms.ToolStripButton zoomOutButton;
         private System.Windows.Forms.ToolStripButton closeTabButton;
-        private System.Windows.Forms.ToolStripLabel userLabel;
-        private System.Windows.Forms.ToolStripComboBox userComboBox;
+        private System.Windows.Forms.Label userLabel;
+        private System.Windows.Forms.ComboBox userComboBox;
         private System.Windows.Forms.StatusStrip statusStrip;
         private System.Windows.Forms.ToolStripStatusLabel statusLabel;
         private CorneaAnalysisModul.CorneaResultUserControls.myImageLoader imageLoader;
@@ -75,8 +75,8 @@ namespace CorneaAnalysisModul
             this.zoomInButton = new System.Windows.Forms.ToolStripButton();
             this.zoomOutButton = new System.Windows.Forms.ToolStripButton();
             this.closeTabButton = new System.Windows.Forms.ToolStripButton();
-            this.userLabel = new System.Windows.Forms.ToolStripLabel();
-            this.userComboBox = new System.Windows.Forms.ToolStripComboBox();
+            this.userLabel = new System.Windows.Forms.Label();
+            this.userComboBox = new System.Windows.Forms.ComboBox();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
             this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.imageLoader = new CorneaAnalysisModul.CorneaResultUserControls.myImageLoader();
@@ -126,9 +126,7 @@ namespace CorneaAnalysisModul
             this.fitButton,
             this.zoomInButton,
             this.zoomOutButton,
-            this.closeTabButton,
-            this.userLabel,
-            this.userComboBox});
+            this.closeTabButton});
             this.toolStrip.Location = new System.Drawing.Point(0, 0);
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Size = new System.Drawing.Size(1100, 25);
@@ -252,14 +250,17 @@ namespace CorneaAnalysisModul
             // 
             // userLabel
             // 
+            this.userLabel.Location = new System.Drawing.Point(8, 237);
             this.userLabel.Name = "userLabel";
+            this.userLabel.Size = new System.Drawing.Size(80, 20);
             this.userLabel.Text = "User";
             // 
             // userComboBox
             // 
             this.userComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.userComboBox.Location = new System.Drawing.Point(90, 234);
             this.userComboBox.Name = "userComboBox";
-            this.userComboBox.Size = new System.Drawing.Size(140, 25);
+            this.userComboBox.Size = new System.Drawing.Size(80, 21);
             this.userComboBox.SelectedIndexChanged += new System.EventHandler(this.userComboBox_SelectedIndexChanged);
             // 
             // statusStrip
@@ -375,6 +376,8 @@ namespace CorneaAnalysisModul
             this.parameterPanel.Controls.Add(this.ageTextBox);
             this.parameterPanel.Controls.Add(this.transplantLabel);
             this.parameterPanel.Controls.Add(this.transplantTextBox);
+            this.parameterPanel.Controls.Add(this.userLabel);
+            this.parameterPanel.Controls.Add(this.userComboBox);
             this.parameterPanel.Dock = System.Windows.Forms.DockStyle.Right;
             this.parameterPanel.Name = "parameterPanel";
             this.parameterPanel.Size = new System.Drawing.Size(180, 600);
