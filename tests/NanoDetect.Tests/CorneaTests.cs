@@ -104,6 +104,24 @@ namespace NanoDetect.Tests
             return false;
         }
 
+        // the background worker's completion is posted here and run on the test's thread
+        private class QueueContext : SynchronizationContext
+        {
+            private readonly System.Collections.Concurrent.ConcurrentQueue<Action> posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                posted.Enqueue(() => d(state));
+            }
+
+            public void run()
+            {
+                Action a;
+                while (posted.TryDequeue(out a))
+                    a();
+            }
+        }
+
         private static object call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
@@ -284,7 +302,6 @@ namespace NanoDetect.Tests
         [Fact]
         public void windowRunsEveryJobOnADrawnImageAndReopensFromItsProject()
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             CorneaAnalysis form = new CorneaAnalysis();
             form.Show();
             myImageLoader loader = field<myImageLoader>(form, "imageLoader");
@@ -325,11 +342,13 @@ namespace NanoDetect.Tests
             field<NumericUpDown>(form, "generationsNumeric").Value = 20;
             field<NumericUpDown>(form, "childrenNumeric").Value = 5;
             field<TextBox>(form, "transplantTextBox").Text = "T-7";
+            QueueContext context = new QueueContext();
+            SynchronizationContext.SetSynchronizationContext(context);
             field<ToolStripButton>(form, "runButton").PerformClick();
             DateTime until = DateTime.Now.AddSeconds(60);
             while (data.results.Count == 0 && DateTime.Now < until)
             {
-                Application.DoEvents();
+                context.run();
                 Thread.Sleep(20);
             }
             Assert.Single(data.results);
