@@ -180,7 +180,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             {
                 for (int i = 0; i < pair.Value.Count; i++)
                 {
-                    var path = folderName + "\\" + pair.Key + "Run" + (i+1) + ".hl";
+                    var path = Path.Combine(folderName, pair.Key + "Run" + (i+1) + ".hl");
                     savedPaths.Add(path);
                     if (pair.Value.ElementAt(0).GetType() == typeof(ClassificationEnsembleSolution))
                     {
@@ -230,7 +230,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
         public void saveEnsembelModellingData(EnsembleModellingData modellingData)
         {
-            var folderName = getFolderName() + "\\data";
+            var folderName = Path.Combine(getFolderName(), "data");
 
             FileStream fileWriteStream = new FileStream(folderName, System.IO.FileMode.Create);
             DataContractSerializer serializer = new DataContractSerializer(typeof(EnsembleModellingData));
@@ -259,7 +259,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
             foreach (String f in files) {
 
-                String key = f.Substring(f.LastIndexOf('\\')+1).Replace(".hl","");
+                String key = Path.GetFileName(f).Replace(".hl","");
                 if (f.Contains("Classification")) { 
 
                     models.Add(key, (ClassificationEnsembleSolution)HeuristicLab.Common.ContentManager.Load(f));

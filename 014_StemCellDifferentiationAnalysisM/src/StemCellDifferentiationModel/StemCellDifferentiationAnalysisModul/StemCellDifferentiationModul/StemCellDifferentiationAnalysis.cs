@@ -25,7 +25,7 @@ namespace StemCellDifferentiationAnalysisModul
 
         Point lastClickedPoint;
 
-        MachineLearning ml = new MachineLearning(
+        StemCellDifferentiationUserControls.MachineLearning ml = new StemCellDifferentiationUserControls.MachineLearning(
             "Quality", 
             new List<string> {
                 "Image", 
@@ -81,10 +81,10 @@ namespace StemCellDifferentiationAnalysisModul
                 ////// Giving the large picture box access the treview of the image loader.
                 pictureBoxZoomable1.setImageLoader(myImageLoader);
 
-                this.myDataSaver.imageSaver = this.myImageLoader.getImageSaver();
+                myImageLoader.setImageDataSaver(dataSaver.imageSaver);
                 this.myDataSaver.prediction = dataSaver.prediction;
 
-                myImageLoader.setImageDataSaver(dataSaver.imageSaver);
+                this.myDataSaver.imageSaver = this.myImageLoader.getImageSaver();
                 button1.Enabled = (myDataSaver.prediction == null) ? false : true;
             }
 
@@ -692,7 +692,7 @@ namespace StemCellDifferentiationAnalysisModul
         {
             try
             {
-                string path = getPath() + "\\data.nd";
+                string path = Path.Combine(getPath(), "data.nd");
                 using (FileStream sourceFile = File.OpenRead(path))
                 {
                     string destFile = path.Replace(".nd", "");

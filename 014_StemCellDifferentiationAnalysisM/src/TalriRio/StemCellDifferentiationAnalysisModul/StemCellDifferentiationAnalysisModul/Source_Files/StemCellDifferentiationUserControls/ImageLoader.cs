@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using StemCellDifferentiationAnalysisModel.StemCellDifferentiationUserControls;
 using System.IO;
-using System.Windows.Input;
 
 namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserControls
 {
@@ -75,7 +74,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
         {
         
             chooseImageDialog = new OpenFileDialog();
-            chooseImageDialog.Filter = "Image Files(*.BMP;*.JPG;*.GIF;*.TIF;*.PNG)|*.BMP;*.JPG;*.GIF;*.TIF;*.PNG" + "|All files (*.*)|*.*";
+            chooseImageDialog.Filter = "Image Files(*.BMP;*.JPG;*.GIF;*.TIF;*.PNG)|*.BMP;*.JPG;*.GIF;*.TIF;*.PNG;*.bmp;*.jpg;*.gif;*.tif;*.png" + "|All files (*.*)|*.*";
             chooseImageDialog.Multiselect = true;
 
             DialogResult result = chooseImageDialog.ShowDialog();
@@ -121,7 +120,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
                     TreeNode parent = getParent(name);
                     tn.ImageIndex = (int)ImageIndex.ImageOk;
                     tn.SelectedImageIndex = (int)ImageIndex.ImageOk;
-                    parent.Nodes.Add(tn);
+                    (parent == null ? imagesTreeView.Nodes : parent.Nodes).Add(tn);
                 }
                 else
                 {
@@ -212,7 +211,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             {
                 unselectAll();
             }
-            else if (e.KeyCode == Keys.A && Keyboard.IsKeyDown(Key.LeftCtrl))
+            else if (e.KeyCode == Keys.A && e.Control)
             {
                 selectAll();
             }
@@ -286,7 +285,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
         private void deleteImage(String name)
         {
             TreeNode tn = getNodeByText(name);
-            saver.savedImages.Remove(name);
+            saver.deleteImageByName(name);
             TreeNode parentNode = tn.Parent;
             tn.Remove();
             if (parentNode==null)
