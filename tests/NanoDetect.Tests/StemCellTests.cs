@@ -139,6 +139,7 @@ namespace NanoDetect.Tests
 
             int predicted = ml.predict(process("new.png", 6), Directory.GetFiles(folder), 0.9);
             Assert.InRange(predicted, 0, 1);
+            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -162,6 +163,7 @@ namespace NanoDetect.Tests
             Assert.Equal(40, view.getData().coverageResultsMaps[80]);
             Assert.Equal(new[] { "a.png;3" }, view.getData().coverageResults[80]);
             form.Dispose();
+            Directory.Delete(folder, true);
         }
 
         [Fact]

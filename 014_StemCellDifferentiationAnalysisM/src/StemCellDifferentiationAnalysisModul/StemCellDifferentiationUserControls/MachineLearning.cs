@@ -207,7 +207,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             else
             {
 
-                var thread = new Thread(() =>
+                ThreadStart thread = () =>
                 {
                     FolderBrowserDialog dialog = new FolderBrowserDialog();
                     dialog.RootFolder = Environment.SpecialFolder.MyComputer;
@@ -217,12 +217,10 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
                     folderName = dialog.SelectedPath;
                     return;
-                 });
+                 };
                 
-                // Run your code from a thread that joins the STA Thread
-                thread.SetApartmentState(System.Threading.ApartmentState.STA);
-                thread.Start();
-                thread.Join();
+                // Show the dialog on the UI thread (on Mono it hangs on an extra STA thread)
+                Application.OpenForms[0].Invoke(thread);
                 
             }
             return folderName;

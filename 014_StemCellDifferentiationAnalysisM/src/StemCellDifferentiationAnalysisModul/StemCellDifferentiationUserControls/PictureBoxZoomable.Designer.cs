@@ -20,8 +20,10 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             this.zoomInBtn = new System.Windows.Forms.Button();
             this.zoomOutBtn = new System.Windows.Forms.Button();
             this.originalSizeBtn = new System.Windows.Forms.Button();
+            this.buttonPanel = new System.Windows.Forms.Panel();
             this.picturePanel = new System.Windows.Forms.Panel();
             this.pictureBox = new System.Windows.Forms.PictureBox();
+            this.buttonPanel.SuspendLayout();
             this.picturePanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).BeginInit();
             this.SuspendLayout();
@@ -56,13 +58,22 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             this.originalSizeBtn.UseVisualStyleBackColor = true;
             this.originalSizeBtn.Click += new System.EventHandler(this.originalSizeBtn_Click);
             // 
+            // buttonPanel
+            // 
+            this.buttonPanel.Controls.Add(this.zoomInBtn);
+            this.buttonPanel.Controls.Add(this.zoomOutBtn);
+            this.buttonPanel.Controls.Add(this.originalSizeBtn);
+            this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.buttonPanel.Location = new System.Drawing.Point(0, 0);
+            this.buttonPanel.Name = "buttonPanel";
+            this.buttonPanel.Size = new System.Drawing.Size(400, 30);
+            this.buttonPanel.TabIndex = 4;
+            // 
             // picturePanel
             // 
-            this.picturePanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
             this.picturePanel.AutoScroll = true;
             this.picturePanel.Controls.Add(this.pictureBox);
+            this.picturePanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.picturePanel.Location = new System.Drawing.Point(0, 30);
             this.picturePanel.Name = "picturePanel";
             this.picturePanel.Size = new System.Drawing.Size(400, 270);
@@ -82,11 +93,10 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.picturePanel);
-            this.Controls.Add(this.originalSizeBtn);
-            this.Controls.Add(this.zoomOutBtn);
-            this.Controls.Add(this.zoomInBtn);
+            this.Controls.Add(this.buttonPanel);
             this.Name = "PictureBoxZoomable";
             this.Size = new System.Drawing.Size(400, 300);
+            this.buttonPanel.ResumeLayout(false);
             this.picturePanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
             this.ResumeLayout(false);
@@ -98,6 +108,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
         private System.Windows.Forms.Button zoomInBtn;
         private System.Windows.Forms.Button zoomOutBtn;
         private System.Windows.Forms.Button originalSizeBtn;
+        private System.Windows.Forms.Panel buttonPanel;
         private System.Windows.Forms.Panel picturePanel;
         private System.Windows.Forms.PictureBox pictureBox;
     }
