@@ -143,6 +143,24 @@ namespace NanoDetect.Tests
         }
 
         [Fact]
+        public void aSecondTrainingShowsOnlyItsOwnModels()
+        {
+            string folder = newFolder();
+            ScMachineLearning ml = new ScMachineLearning("Quality", new List<string> { "Image", "ImagePart", "Inside", "Outside",
+                "Average(inside)", "Median(inside)", "Accuracy", "[0 - 5[", "[5 - 10[", "[10 - 15[", "[15 - 20[", "[20 - [" }, smallParam(folder));
+            ml.trainModels(new List<StemCellResult> { process("a.png", 2), process("b.png", 3), process("c.png", 4) },
+                new Dictionary<string, int> { { "a.png", 0 }, { "b.png", 1 }, { "c.png", 1 } });
+            ml.getView();
+
+            ml.trainModels(new List<StemCellResult> { process("a.png", 2), process("b.png", 3) }, new Dictionary<string, int> { { "a.png", 1 }, { "b.png", 0 } });
+            ml.getView();
+
+            Assert.Equal(2, ml.getResults().Count);
+            Assert.All(ml.getResults().Values, v => Assert.Equal(ml.getIds().Count, v.Length));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void openModelReadsDataFromTheChosenFolderIntoANewTab()
         {
             string folder = newFolder();

@@ -38,6 +38,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             ids = new List<string>();
             targets = new List<string>();
             var data = "";
+            if (classifications != null) { resultModels.Clear(); resultValues.Clear(); }
 
             var original = (List<StemCellResult>)originalData;
             foreach(StemCellResult r in original)

@@ -137,6 +137,7 @@ namespace StemCellDifferentiationAnalysisModul
 
                     int backgroundWorkerIntervall = (int)Math.Round((double)100 / (ml.getNrAlgorithms() * ml.getParameters().batchruns + classNames.Count() * 8));
                     int currentPosition = 0;
+                    allResults.Clear();
 
                     if(backgroundWorkerIntervall == 0)
                     {
