@@ -34,6 +34,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             this.zoomInBtn.Location = new System.Drawing.Point(0, 0);
             this.zoomInBtn.Name = "zoomInBtn";
             this.zoomInBtn.Size = new System.Drawing.Size(28, 28);
+            this.zoomInBtn.Text = "+";
             this.zoomInBtn.TabIndex = 0;
             this.zoomInBtn.UseVisualStyleBackColor = true;
             this.zoomInBtn.Click += new System.EventHandler(this.zoomInBtn_Click);
@@ -44,6 +45,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             this.zoomOutBtn.Location = new System.Drawing.Point(30, 0);
             this.zoomOutBtn.Name = "zoomOutBtn";
             this.zoomOutBtn.Size = new System.Drawing.Size(28, 28);
+            this.zoomOutBtn.Text = "-";
             this.zoomOutBtn.TabIndex = 1;
             this.zoomOutBtn.UseVisualStyleBackColor = true;
             this.zoomOutBtn.Click += new System.EventHandler(this.zoomOutBtn_Click);
@@ -54,6 +56,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             this.originalSizeBtn.Location = new System.Drawing.Point(60, 0);
             this.originalSizeBtn.Name = "originalSizeBtn";
             this.originalSizeBtn.Size = new System.Drawing.Size(28, 28);
+            this.originalSizeBtn.Text = "1:1";
             this.originalSizeBtn.TabIndex = 2;
             this.originalSizeBtn.UseVisualStyleBackColor = true;
             this.originalSizeBtn.Click += new System.EventHandler(this.originalSizeBtn_Click);
