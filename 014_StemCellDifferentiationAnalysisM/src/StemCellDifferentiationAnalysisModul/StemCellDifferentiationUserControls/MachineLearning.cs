@@ -38,6 +38,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             ids = new List<string>();
             targets = new List<string>();
             var data = "";
+            if (classifications != null) { resultModels.Clear(); resultValues.Clear(); }
 
             var original = (List<StemCellResult>)originalData;
             foreach(StemCellResult r in original)
@@ -180,7 +181,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             {
                 for (int i = 0; i < pair.Value.Count; i++)
                 {
-                    var path = folderName + "\\" + pair.Key + "Run" + (i+1) + ".hl";
+                    var path = Path.Combine(folderName, pair.Key + "Run" + (i+1) + ".hl");
                     savedPaths.Add(path);
                     if (pair.Value.ElementAt(0).GetType() == typeof(ClassificationEnsembleSolution))
                     {
@@ -207,7 +208,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             else
             {
 
-                var thread = new Thread(() =>
+                ThreadStart thread = () =>
                 {
                     FolderBrowserDialog dialog = new FolderBrowserDialog();
                     dialog.RootFolder = Environment.SpecialFolder.MyComputer;
@@ -217,12 +218,10 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
                     folderName = dialog.SelectedPath;
                     return;
-                 });
+                 };
                 
-                // Run your code from a thread that joins the STA Thread
-                thread.SetApartmentState(System.Threading.ApartmentState.STA);
-                thread.Start();
-                thread.Join();
+                // Show the dialog on the UI thread (on Mono it hangs on an extra STA thread)
+                Application.OpenForms[0].Invoke(thread);
                 
             }
             return folderName;
@@ -230,7 +229,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
         public void saveEnsembelModellingData(EnsembleModellingData modellingData)
         {
-            var folderName = getFolderName() + "\\data";
+            var folderName = Path.Combine(getFolderName(), "data");
 
             FileStream fileWriteStream = new FileStream(folderName, System.IO.FileMode.Create);
             DataContractSerializer serializer = new DataContractSerializer(typeof(EnsembleModellingData));
@@ -259,7 +258,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
             foreach (String f in files) {
 
-                String key = f.Substring(f.LastIndexOf('\\')+1).Replace(".hl","");
+                String key = Path.GetFileName(f).Replace(".hl","");
                 if (f.Contains("Classification")) { 
 
                     models.Add(key, (ClassificationEnsembleSolution)HeuristicLab.Common.ContentManager.Load(f));

@@ -25,7 +25,7 @@ namespace StemCellDifferentiationAnalysisModul
 
         Point lastClickedPoint;
 
-        MachineLearning ml = new MachineLearning(
+        StemCellDifferentiationUserControls.MachineLearning ml = new StemCellDifferentiationUserControls.MachineLearning(
             "Quality", 
             new List<string> {
                 "Image", 
@@ -81,10 +81,10 @@ namespace StemCellDifferentiationAnalysisModul
                 ////// Giving the large picture box access the treview of the image loader.
                 pictureBoxZoomable1.setImageLoader(myImageLoader);
 
-                this.myDataSaver.imageSaver = this.myImageLoader.getImageSaver();
+                myImageLoader.setImageDataSaver(dataSaver.imageSaver);
                 this.myDataSaver.prediction = dataSaver.prediction;
 
-                myImageLoader.setImageDataSaver(dataSaver.imageSaver);
+                this.myDataSaver.imageSaver = this.myImageLoader.getImageSaver();
                 button1.Enabled = (myDataSaver.prediction == null) ? false : true;
             }
 
@@ -137,6 +137,7 @@ namespace StemCellDifferentiationAnalysisModul
 
                     int backgroundWorkerIntervall = (int)Math.Round((double)100 / (ml.getNrAlgorithms() * ml.getParameters().batchruns + classNames.Count() * 8));
                     int currentPosition = 0;
+                    allResults.Clear();
 
                     if(backgroundWorkerIntervall == 0)
                     {
@@ -692,7 +693,7 @@ namespace StemCellDifferentiationAnalysisModul
         {
             try
             {
-                string path = getPath() + "\\data.nd";
+                string path = Path.Combine(getPath(), "data.nd");
                 using (FileStream sourceFile = File.OpenRead(path))
                 {
                     string destFile = path.Replace(".nd", "");
