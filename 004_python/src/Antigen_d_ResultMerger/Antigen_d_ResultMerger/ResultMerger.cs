@@ -62,7 +62,7 @@ namespace AntigenDResultMerger
                 }
             }
             //Sample Assignment Window opens
-            if (checkGroupCount.Count <= d.SafeFileNames.Length)
+            if (d.SafeFileNames.Length > 0 && checkGroupCount.Count <= d.SafeFileNames.Length)
             {
                 SampleAssignment s = new SampleAssignment(d.SafeFileNames.ToList(), checkGroupCount, sampleNames);
                 if (s.ShowDialog() == DialogResult.OK)
@@ -275,6 +275,7 @@ namespace AntigenDResultMerger
 
                 StringBuilder builder = new StringBuilder();
                 writeHeaders(builder);
+                builder.Append("\n");
 
                 for (int i = 0; i < results.Count; i++)
                 {
@@ -325,16 +326,18 @@ namespace AntigenDResultMerger
             h.param.batchruns = 10;
             this.param = h.param;
             MachineLearning m = new MachineLearning("Group", neededFeatures, h.param);
-            int interval = 100 / m.getNrAlgorithms();
+            int interval = 100 / Math.Max(1, m.getNrAlgorithms());
             m.trainModels(results, null, backgroundWorker1, 0, interval);
             e.Result = m.performMajorityVoting();
-       
-            MLResults r = new MLResults((Dictionary<string, Dictionary<string, KeyValuePair<List<string>,List<double>>>>)e.Result,m.param);
-            r.ShowDialog();      
         }
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {          
+                if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message);
+                    return;
+                }
                 progressbarML.Value = 100;
                 progress_label.Text = "Machine Learning finished!";
                 Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>> k = (Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>>)e.Result;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using HeuristicLab.Problems.DataAnalysis;
-using AnalysisModul.DataStore;
 using SingleMoleculAnalysisSimpleModul.Data_Objects;
 using System.IO;
 using Calculator;
@@ -233,7 +232,7 @@ namespace AntigenDResultMerger
                 classInference.Add("TN", 0);
                 classInference.Add("FN", 0);
                 //calculate all classification probabilities for samples...
-                for (int i = 1; i < estimatedValues.Length; i++)
+                for (int i = 0; i < estimatedValues.Length; i++)
                 {
                     double cnt = count[i];
                     double originalClass = originalTargets[i];
@@ -308,7 +307,7 @@ namespace AntigenDResultMerger
                 classInference.Add("TN", 0);
                 classInference.Add("FN", 0);
                 //calculate all classification probabilities for samples...
-                for (int i = 1; i < estimatedValues.Length; i++)
+                for (int i = 0; i < estimatedValues.Length; i++)
                 {
                     double cnt = count[i];
                     double originalClass = originalTargets[i];
@@ -316,6 +315,7 @@ namespace AntigenDResultMerger
                     string sampleName = sampleID_mapping[int.Parse(cnt.ToString())];
                     classes[sampleName] = int.Parse(originalClass.ToString());
                     string filenameString = filename_Mapping[int.Parse(cnt.ToString())];
+                    if (classEstimated == originalClass) { correct++; } else { incorrect++; }
                     checkDictionary(algorithm, run, filenameString, sampleName);
                     if (classEstimated == 1)
                     {

@@ -139,7 +139,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
             result.bulkRatio = returnMyDouble(values[17]);
             result.sumIntensity = returnMyDouble(values[18]);
             if (values.Length > 19)
-                result.negativeFiltering = int.Parse(values[19]);
+                result.negativeFiltering = (int)double.Parse(values[19]);
             else if (result.countMolecules == 0)
                 result.negativeFiltering = 1;
             else

@@ -206,7 +206,7 @@ namespace AntigenDResultMerger
         }
 
         private Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>> results;
-        private MLParam config;
+        private MachineLearningMethods.MLParam config;
 
         #endregion
         //=============================================================================
