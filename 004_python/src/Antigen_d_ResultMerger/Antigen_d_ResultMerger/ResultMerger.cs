@@ -26,6 +26,11 @@ namespace AntigenDResultMerger
             InitializeComponent();
             plotSettings_combobox.SelectedIndex = 1;
         }
+
+        public override AnalysisData getDataSaver()
+        {
+            return new DataSaver();
+        }
         /// <summary>
         /// Load Input Files by pressing button, then assign sample and group names
         /// </summary>
