@@ -20,7 +20,7 @@ namespace NanoDetect.Tests
     /// </summary>
     public class ResultMergerTests : IDisposable
     {
-        const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Instance;
+        const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         readonly string dir;
 
         public ResultMergerTests()
@@ -114,6 +114,24 @@ namespace NanoDetect.Tests
                 Click(merger, "addFile_button");
             }
             return driver;
+        }
+
+        /// <summary>Starts the machine learning from the window. Mono posts BackgroundWorker completion to the
+        /// thread of its first WinForms context in the process; tests run each window on its own thread,
+        /// so the completion is posted to the window itself.</summary>
+        static void StartMachineLearning(ResultMerger merger)
+        {
+            SynchronizationContext.SetSynchronizationContext(new FormContext(merger));
+            Click(merger, "startMachineLearning");
+        }
+
+        sealed class FormContext : SynchronizationContext
+        {
+            readonly Control control;
+            public FormContext(Control control) { this.control = control; }
+            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
+            public override void Send(SendOrPostCallback d, object state) { control.Invoke(d, state); }
+            public override SynchronizationContext CreateCopy() { return this; }
         }
 
         static List<FrameAnalysisResult> Results(ResultMerger merger)
@@ -277,11 +295,13 @@ namespace NanoDetect.Tests
                 Assert.Equal(4, chart.Series.Count);
                 Series points0 = chart.Series[0];
                 Assert.Equal(SeriesChartType.Point, points0.ChartType);
-                Assert.Equal(new[] { 2.0, 6.0 }, points0.Points.Select(p => p.YValues[0]).ToArray());
+                Assert.Equal(new[] { 0.0, 1.0 }, points0.Points.Select(p => p.XValue).ToArray());
+                Assert.Equal(new[] { 2.0 }, chart.Series[1].Points.Select(p => p.XValue).ToArray());
                 Series mean0 = chart.Series[2];
                 Assert.Equal(SeriesChartType.Line, mean0.ChartType);
-                Assert.Equal(4.0, mean0.Points[0].YValues[0]);
-                Assert.Contains("# Cells 0", mean0.Points[1].Label);
+                Assert.Equal(ChartDashStyle.Dash, mean0.BorderDashStyle);
+                Assert.Equal("# Cells 0" + Environment.NewLine + " 4", mean0.Points[1].Label);
+                Assert.Equal("# Cells 1" + Environment.NewLine + " 20", chart.Series[3].Points[1].Label);
                 Assert.Equal(20.0 + 20.0 / 4, chart.ChartAreas[0].AxisY.Maximum);
                 merger.Close();
             });
@@ -382,15 +402,15 @@ namespace NanoDetect.Tests
                     });
                 using (driver)
                 {
-                    Click(merger, "startMachineLearning");
+                    StartMachineLearning(merger);
                     DateTime end = DateTime.Now.AddMinutes(2);
-                    while (!closed && DateTime.Now < end)
+                    while (!closed && driver.errors.Count == 0 && DateTime.Now < end)
                     {
                         Application.DoEvents();
                         Thread.Sleep(20);
                     }
                 }
-                Assert.True(closed, "MLResults did not open");
+                Assert.True(closed, "MLResults did not open: " + Field<Label>(merger, "progress_label").Text);
                 merger.Close();
             });
 
@@ -402,6 +422,68 @@ namespace NanoDetect.Tests
             Assert.Contains("Test Results", text);
             Assert.Contains("Nearest Neighbour Classification", text);
             Assert.Contains("Run 10", text);
+        }
+
+        #endregion
+
+        #region Rules and error paths
+
+        [Fact]
+        public void AddFiles_CancelledDialog_AddsNothingAndAsksNothing()
+        {
+            RunUi(() =>
+            {
+                var merger = NewMerger();
+                var driver = new DialogDriver().On(f => f.GetType().GetField("owner", NP) != null, f =>
+                {
+                    var d = (FileDialog)f.GetType().GetField("owner", NP).GetValue(f);
+                    typeof(FileDialog).GetMethod("OnClickCancelButton", NP).Invoke(d, new object[] { null, EventArgs.Empty });
+                }).On(f => f is SampleAssignment, f => f.Close());
+                using (driver)
+                {
+                    Click(merger, "addFile_button");
+                }
+                Assert.DoesNotContain(driver.seen, s => s.StartsWith("SampleAssignment"));
+                Assert.Empty(Results(merger));
+                merger.Close();
+            });
+        }
+
+        [Theory]
+        [InlineData("neg", "pos", true)]   // group names must be numbers (0/1)
+        [InlineData("0", "1", false)]      // no algorithm checked
+        public void MachineLearning_Failure_IsReportedAndOpensNoResults(string group0, string group1, bool knn)
+        {
+            string a = WriteResultFile("a.csv", Row(group0, "i1.tif", "S1", 1), Row(group0, "i2.tif", "S1", 2),
+                Row(group1, "i3.tif", "S2", 50), Row(group1, "i4.tif", "S2", 51));
+            RunUi(() =>
+            {
+                var merger = NewMerger();
+                AddFiles(merger, new[] { a });
+                var h = Field<HeuristicLabML>(merger, "heuristicLabML1");
+                h.param.GPchecked = h.param.NNchecked = h.param.SVMchecked = h.param.RFchecked = false;
+                h.param.NNechecked = knn;
+                h.param.foldsCV = 2;
+                bool reported = false;
+                var driver = new DialogDriver()
+                    .On(f => f.GetType().FullName.Contains("MessageBox"), f => { reported = true; f.Close(); })
+                    .On(f => f is MLResults, f => f.Close());
+                using (driver)
+                {
+                    StartMachineLearning(merger);
+                    var worker = Field<System.ComponentModel.BackgroundWorker>(merger, "backgroundWorker1");
+                    DateTime end = DateTime.Now.AddMinutes(1);
+                    while ((worker.IsBusy || !reported) && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Application.DoEvents();
+                }
+                Assert.True(reported);
+                Assert.DoesNotContain(driver.seen, s => s.StartsWith("MLResults"));
+                merger.Close();
+            });
         }
 
         #endregion
