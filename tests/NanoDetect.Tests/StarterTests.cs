@@ -38,7 +38,9 @@ namespace NanoDetect.Tests
                 Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Text == steps.Peek().Key);
                 if (open != null)
                 {
-                    steps.Dequeue().Value(open);
+                    // run after the tick: a click may open the next modal dialog
+                    Action<Form> action = steps.Dequeue().Value;
+                    open.BeginInvoke(action, open);
                 }
             };
             timer.Start();
