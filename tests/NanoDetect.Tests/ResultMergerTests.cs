@@ -14,10 +14,18 @@ using Xunit;
 
 namespace NanoDetect.Tests
 {
+    /// <summary>Windows of these tests run on their own threads; Mono's WinForms is not safe with
+    /// other tests' windows running on further threads at the same time.</summary>
+    [CollectionDefinition("ResultMerger windows", DisableParallelization = true)]
+    public class ResultMergerWindows
+    {
+    }
+
     /// <summary>
     /// Jobs of the Antigen-D result merger (004), driven from the ResultMerger window under Xvfb.
     /// The modal dialogs the handlers open are answered by a watcher (DialogDriver) on the dialog's own thread.
     /// </summary>
+    [Collection("ResultMerger windows")]
     public class ResultMergerTests : IDisposable
     {
         const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
