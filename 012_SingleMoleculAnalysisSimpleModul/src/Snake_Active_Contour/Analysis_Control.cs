@@ -2,20 +2,15 @@ using AnalysisModul;
 using Bioinformatics;
 using Calculator;
 using Image_Importer;
-using Image_Viewer;
-using ImageTesting.Feature_detection.Undecimated_Wavelet;
-using Microsoft.VisualBasic.ApplicationServices;
 using SingleMoleculAnalysisSimpleModul.Algorithms;
 using SingleMoleculAnalysisSimpleModul.GUI;
 using SingleMoleculeAnalysisSimpleModul;
-using SingleMoleculAnalysisSimpleModul.Misc;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Tracking_And_Segmentation;
 
 namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
 {
@@ -1023,9 +1018,8 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
             if (ofd.ShowDialog() == DialogResult.OK)
             {
                 string filename = ofd.FileName;
-                string[] split = filename.Split('\\');
-                string nameFile = split[split.Length - 1];
-                string filePath = filename.Replace(nameFile, "");
+                string nameFile = System.IO.Path.GetFileName(filename);
+                string filePath = System.IO.Path.GetDirectoryName(filename) + System.IO.Path.DirectorySeparatorChar;
 
                 ImporterSPE im = new ImporterSPE();
                 im.import(filePath, nameFile);

@@ -72,7 +72,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
 
         private string configureFilename(string path)
         {
-            string filename = path + "\\" + DateTime.Today.ToShortDateString();
+            string filename = System.IO.Path.Combine(path, DateTime.Today.ToString("yyyy-MM-dd"));
             return filename;    
         }
 

@@ -123,7 +123,7 @@ namespace SingleMoleculAnalysisSimpleModul
             fileDialog.InitialDirectory = path;
             fileDialog.RestoreDirectory = false;
 
-            fileDialog.Filter = "SPE Files |*.SPE";
+            fileDialog.Filter = "SPE Files |*.SPE;*.spe";
 
             DialogResult result = fileDialog.ShowDialog();
 
@@ -521,7 +521,7 @@ namespace SingleMoleculAnalysisSimpleModul
                     new_names.RemoveAt(selectedItems[counter].Index);
                     new_files.RemoveAt(selectedItems[counter].Index);
 
-                    files_dataGridView.Rows.RemoveAt(counter);
+                    files_dataGridView.Rows.RemoveAt(selectedItems[counter].Index);
                 }
 
                 names = new_names.ToArray();

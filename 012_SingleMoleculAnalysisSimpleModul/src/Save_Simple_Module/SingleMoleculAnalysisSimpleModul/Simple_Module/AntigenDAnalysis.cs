@@ -12,15 +12,11 @@ namespace SingleMoleculAnalysisSimpleModul
     using System.Security.Cryptography;
     using SingleMoleculAnalysisSimpleModul.GUI;
     using SingleMoleculAnalysisSimpleModul.Data_Objects;
-    using SingleMoleculAnalysisSimpleModul.Single_Molecule_Detection;
     using SingleMoleculAnalysisSimpleModul.Algorithms;
     using Bioinformatics;
     using AnalysisModul;
-    using SingleMoleculAnalysisSimpleModul.Algorithms.FFT;
-    using SingleMoleculAnalysisSimpleModul.Algorithms.DBSCAN;
     using System.Xml.Serialization;
     using System.Xml;
-    using SingleMoleculAnalysisSimpleModul.Formulas;
 
     public partial class AntigenDAnalysis : AnalysisModul.AnalysisForm
     {
@@ -323,7 +319,7 @@ namespace SingleMoleculAnalysisSimpleModul
             if (analysisActive)
             {
                 if (importing_progressbar.Value != 100)
-                    importing_progressbar.Value += 100 / analysisCounter;
+                    importing_progressbar.Value = Math.Min(100, importing_progressbar.Value + 100 / analysisCounter);
 
                 import_label.Text = "Analysing Sample " + ((importing_progressbar.Value / 10) + 1) + "\\" + analysisCounter;
                 progress_label.Text = (importing_progressbar.Value + 10) + "%";
@@ -431,6 +427,7 @@ namespace SingleMoleculAnalysisSimpleModul
 
         private void hideCheckbox(TreeNode tmpnodeContent)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             TVITEM tvi = new TVITEM();
             tvi.hItem = tmpnodeContent.Handle;
             tvi.mask = 0x8;
@@ -704,7 +701,7 @@ namespace SingleMoleculAnalysisSimpleModul
 
             controls.Remove(control);
 
-            this.imagesTreeView.Nodes.Remove(tn_node);
+            tn_node.Remove();
             imagesTreeView.SelectedNode = imagesTreeView.Nodes[0];
             imagesTreeView.Invalidate();
         }
@@ -997,6 +994,8 @@ namespace SingleMoleculAnalysisSimpleModul
 
                             Color color = colors[selectedNode.Text];
                             colors.Remove(selectedNode.Text);
+                            groupSampleConnection.Remove(selectedNode.Text);
+                            groupSampleConnection[newname] = gr.sampleID;
                             selectedNode.Text = newname;
                             colors.Add(newname, color);
 
