@@ -921,7 +921,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
         public void SetScrollbar(int minimum, int value)
         {
             image_scrollbar.Minimum = minimum;
-            image_scrollbar.Maximum = saver.imageCount - 1;
+            image_scrollbar.Maximum = saver.imageCount;
             image_scrollbar.Value = value;
             if (image_scrollbar.Minimum == image_scrollbar.Maximum)
             {

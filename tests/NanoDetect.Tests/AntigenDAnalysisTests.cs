@@ -1,0 +1,399 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using SingleMoleculAnalysisSimpleModul;
+using SingleMoleculAnalysisSimpleModul.GUI;
+using SingleMoleculAnalysisSimpleModul.Snake_Active_Contour;
+using Xunit;
+
+namespace NanoDetect.Tests
+{
+    [CollectionDefinition("AntigenD window", DisableParallelization = true)]
+    public class AntigenDWindowCollection
+    {
+    }
+
+    /// <summary>
+    /// The jobs of the single-molecule window (012, AntigenDAnalysis) on SPE files written here: a white-light frame
+    /// with a ring-shaped cell and dark frames with bright molecules inside and outside the cell.
+    /// Blocking dialogs are answered by a timer that runs inside their modal loop.
+    /// </summary>
+    [Collection("AntigenD window")]
+    public class AntigenDAnalysisTests : IDisposable
+    {
+        private const int Size = 128;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "antigend-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        private readonly string oldDirectory = Environment.CurrentDirectory;
+        private readonly List<Timer> timers = new List<Timer>();
+
+        public AntigenDAnalysisTests()
+        {
+            Directory.CreateDirectory(dir);
+            // the module writes <file>.csv and <file>_molecules.csv into the current folder
+            Environment.CurrentDirectory = dir;
+        }
+
+        public void Dispose()
+        {
+            foreach (Timer t in timers)
+            {
+                t.Stop();
+                t.Dispose();
+            }
+            Environment.CurrentDirectory = oldDirectory;
+            Directory.Delete(dir, true);
+        }
+
+        #region helpers
+
+        private static MemberInfo member(Type type, string name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                MemberInfo m = (MemberInfo)t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                    ?? t.GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (m != null)
+                    return m;
+            }
+            throw new MissingMemberException(type.Name, name);
+        }
+
+        private static T get<T>(object o, string name)
+        {
+            MemberInfo m = member(o.GetType(), name);
+            return (T)(m is FieldInfo ? ((FieldInfo)m).GetValue(o) : ((PropertyInfo)m).GetValue(o));
+        }
+
+        private static void set(object o, string name, object value)
+        {
+            MemberInfo m = member(o.GetType(), name);
+            if (m is FieldInfo)
+                ((FieldInfo)m).SetValue(o, value);
+            else
+                ((PropertyInfo)m).SetValue(o, value);
+        }
+
+        private static object call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo mi = t.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (mi != null)
+                    return mi.Invoke(o, args);
+            }
+            throw new MissingMethodException(o.GetType().Name, name);
+        }
+
+        private static void click(object o, string handler)
+        {
+            call(o, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>Runs the message loop until the condition holds.</summary>
+        private static void pump(Func<bool> until, int timeoutMs = 60000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!until())
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+                if (sw.ElapsedMilliseconds > timeoutMs)
+                    throw new TimeoutException();
+            }
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>Answers the next open form that matches, from inside its modal loop.</summary>
+        private void onDialog(Func<Form, bool> match, Action<Form> answer)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && match(f));
+                if (form != null)
+                {
+                    timer.Stop();
+                    answer(form);
+                }
+            };
+            timers.Add(timer);
+            timer.Start();
+        }
+
+        /// <summary>Answers every message box with its first button (OK / Yes) and keeps the texts.</summary>
+        private List<string> answerMessageBoxes()
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    texts.Add(form.Text);
+                    Button button = allControls(form).OfType<Button>().OrderBy(b => b.Left).First();
+                    button.PerformClick();
+                }
+            };
+            timers.Add(timer);
+            timer.Start();
+            return texts;
+        }
+
+        /// <summary>A common dialog (colour, file) answered with OK after setting its properties.</summary>
+        private void onCommonDialog<T>(Action<T> setup) where T : CommonDialog
+        {
+            onDialog(f => member(f.GetType(), "owner") != null && get<object>(f, "owner") is T, f =>
+            {
+                setup(get<T>(f, "owner"));
+                f.DialogResult = DialogResult.OK;
+            });
+        }
+
+        private static IEnumerable<Control> allControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in allControls(c))
+                    yield return child;
+            }
+        }
+
+        /// <summary>Dark frame (background counts) with Gaussian spots at (row, column).</summary>
+        private static double[][] darkFrame(double background, Point[] spots, double peak)
+        {
+            double[][] frame = new double[Size][];
+            for (int r = 0; r < Size; r++)
+            {
+                frame[r] = new double[Size];
+                for (int c = 0; c < Size; c++)
+                {
+                    double value = background;
+                    foreach (Point s in spots)
+                    {
+                        value += peak * Math.Exp(-((r - s.X) * (r - s.X) + (c - s.Y) * (c - s.Y)) / 2.0);
+                    }
+                    frame[r][c] = Math.Round(value);
+                }
+            }
+            return frame;
+        }
+
+        /// <summary>White-light frame: bright noisy ground with a dark ring (the cell border) around (60, 66).</summary>
+        private static double[][] whiteFrame()
+        {
+            Random random = new Random(3);
+            double[][] frame = new double[Size][];
+            for (int r = 0; r < Size; r++)
+            {
+                frame[r] = new double[Size];
+                for (int c = 0; c < Size; c++)
+                {
+                    double d = Math.Sqrt((r - 60) * (r - 60) + (c - 66) * (c - 66));
+                    frame[r][c] = Math.Abs(d - 24) < 2 ? 2000 : 8000 + random.Next(-300, 300);
+                }
+            }
+            return frame;
+        }
+
+        /// <summary>Molecules inside the cell, and one outside.</summary>
+        private static double[][] moleculeFrame()
+        {
+            return darkFrame(100, new Point[] { new Point(55, 60), new Point(70, 74), new Point(15, 20) }, 800);
+        }
+
+        /// <summary>SPE file with the header fields ImporterSPE reads (uint16 data), frames as [row][column].</summary>
+        private string writeSpe(string name, params double[][][] frames)
+        {
+            byte[] header = new byte[4100];
+            Action<int, byte[]> put = (offset, bytes) => Array.Copy(bytes, 0, header, offset, bytes.Length);
+            put(20, Encoding.ASCII.GetBytes("01Jan2020"));
+            put(42, BitConverter.GetBytes((ushort)Size));
+            put(108, BitConverter.GetBytes((ushort)3));
+            put(172, Encoding.ASCII.GetBytes("103000"));
+            put(656, BitConverter.GetBytes((ushort)Size));
+            put(688, Encoding.ASCII.GetBytes("9.1.50"));
+            put(1446, BitConverter.GetBytes(frames.Length));
+            put(2996, BitConverter.GetBytes(0x01234567u));
+            using (BinaryWriter writer = new BinaryWriter(File.Create(dir + name)))
+            {
+                writer.Write(header);
+                foreach (double[][] frame in frames)
+                {
+                    for (int y = 0; y < Size; y++)
+                    {
+                        for (int x = 0; x < Size; x++)
+                        {
+                            writer.Write((ushort)frame[y][x]);
+                        }
+                    }
+                }
+            }
+            return name;
+        }
+
+        private static AntigenDAnalysis openWindow()
+        {
+            AntigenDAnalysis window = new AntigenDAnalysis();
+            window.Show();
+            Application.DoEvents();
+            return window;
+        }
+
+        /// <summary>
+        /// Import through the Add button: the import dialog is answered as its file selection leaves it
+        /// (folder, files, frame settings 1-based: fluorescence frames begin..end, white light frame 1).
+        /// </summary>
+        private void import(AntigenDAnalysis window, string[] names, bool pairs, int frames, int begin, int end, int groupIndex = -1)
+        {
+            onDialog(f => f is FileImporter, f =>
+            {
+                FileImporter fi = (FileImporter)f;
+                fi.path = dir;
+                set(fi, "files", names.Select(n => dir + n).ToArray());
+                fi.names = names;
+                set(fi, "maxnumberFrames", frames);
+                fi.importSettings = new List<int> { frames, begin, end, 1 };
+                fi.twoFiles_checkbox.Checked = pairs;
+                if (groupIndex >= 0)
+                    get<ComboBox>(fi, "group_combobox").SelectedIndex = groupIndex;
+                Assert.True((bool)call(fi, "checkImportStatus"));
+                click(fi, "analysis_button_Click");
+            });
+            click(window, "addImageBtn_Click");
+            pump(() => get<Label>(window, "import_label").Text == "Finished Importing");
+        }
+
+        private static TreeNode root(AntigenDAnalysis window)
+        {
+            return get<TreeView>(window, "imagesTreeView").Nodes[0];
+        }
+
+        private static void select(AntigenDAnalysis window, TreeNode node)
+        {
+            get<TreeView>(window, "imagesTreeView").SelectedNode = node;
+            Application.DoEvents();
+        }
+
+        private static Control shown(AntigenDAnalysis window)
+        {
+            return get<SplitContainer>(window, "experiment_splitter").Panel1.Controls[0];
+        }
+
+        #endregion
+
+        [Fact]
+        public void GroupsAreAddedRecolouredAndRenamed()
+        {
+            AntigenDAnalysis window = openWindow();
+            try
+            {
+                onDialog(f => f is GroupInput, f =>
+                {
+                    GroupInput g = (GroupInput)f;
+                    allControls(g).OfType<TextBox>().First().Text = "Control";
+                    allControls(g).OfType<TextBox>().Last().Text = "3";
+                    g.color = Color.Yellow;
+                    click(g, "ok_button_Click");
+                });
+                click(window, "addGroup_button_Click");
+
+                TreeNode group = root(window).Nodes[0];
+                Assert.Equal("Control", group.Text);
+                Assert.IsType<GroupView>(group.Tag);
+                Assert.Equal(Color.Yellow, group.BackColor);
+                Assert.Equal(Color.Black, group.ForeColor);
+
+                // recolour from the context menu
+                set(window, "selectedNode", group);
+                ContextMenuStrip menu = get<ContextMenuStrip>(window, "contextmenu_Treeview");
+                onCommonDialog<ColorDialog>(d => d.Color = Color.Navy);
+                call(window, "contextMenuStrip1_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items[0]));
+                Assert.Equal(Color.Navy, group.BackColor);
+                Assert.Equal(Color.White, group.ForeColor);
+                Assert.Equal(Color.Navy, window.colors["Control"]);
+
+                // rename twice: the sample id moves with the name
+                for (int i = 1; i <= 2; i++)
+                {
+                    string name = "Treated " + i;
+                    onDialog(f => f is GroupInput, f =>
+                    {
+                        GroupInput g = (GroupInput)f;
+                        allControls(g).OfType<TextBox>().First().Text = name;
+                        click(g, "ok_button_Click");
+                    });
+                    call(window, "contextMenuStrip1_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items[1]));
+                    Assert.Equal(name, group.Text);
+                }
+                Assert.Equal(Color.Navy, window.colors["Treated 2"]);
+                Dictionary<string, string> samples = get<Dictionary<string, string>>(window, "groupSampleConnection");
+                Assert.Equal(new[] { "Treated 2" }, samples.Keys);
+                Assert.Equal("3", samples["Treated 2"]);
+
+                // rename the analysis (File > Rename)
+                onDialog(f => f.Text == "Rename", f =>
+                {
+                    allControls(f).OfType<TextBox>().First().Text = "Antigen run";
+                    f.DialogResult = DialogResult.OK;
+                });
+                click(window, "renameToolStripMenuItem_Click");
+                Assert.Equal("Antigen run", window.Text);
+                Assert.Equal("Antigen run", ((SingleMoleculeAnalysisSimpleModul.DataSaver)window.getDataSaver()).name);
+            }
+            finally
+            {
+                window.Close();
+            }
+        }
+
+        [Fact]
+        public void SingleFileImportShowsFramesAndWhiteLight()
+        {
+            string name = writeSpe("single.SPE", whiteFrame(), moleculeFrame(), moleculeFrame(), moleculeFrame());
+            AntigenDAnalysis window = openWindow();
+            try
+            {
+                import(window, new[] { name }, false, 4, 2, 4);
+
+                TreeNode group = root(window).Nodes[0];
+                Assert.Equal("New Group", group.Text);
+                TreeNode sample = group.Nodes[0];
+                Assert.Equal(name, sample.Text);
+                Analysis_Control control = Assert.IsType<Analysis_Control>(sample.Tag);
+                // three fluorescence frames, then the white-light frame 1 of the same file
+                Assert.Equal(new[] { "Frame 1", "Frame 2", "Frame 3", "[white] " + name }, sample.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(2, control.saver.imageCount);
+                Assert.Equal("[white] " + name, control.dataSaver.fileConnections[name]);
+
+                // browse: frame 3 in the picture box, then the white-light frame
+                select(window, sample.Nodes[2]);
+                Assert.Same(control, shown(window));
+                PictureBox picture = get<PictureBox>(control, "selectedImageBox");
+                Assert.Equal(Size, picture.Image.Width);
+                Assert.Equal(2, get<ScrollBar>(control, "image_scrollbar").Value);
+                select(window, sample.Nodes[3]);
+                Assert.Same(control, shown(window));
+                Assert.NotNull(get<PictureBox>(control, "whitelight_picturebox").Image);
+
+                // delete the sample
+                select(window, sample);
+                click(window, "deleteImageBtn_Click");
+                Assert.Empty(group.Nodes);
+            }
+            finally
+            {
+                window.Close();
+            }
+        }
+    }
+}
