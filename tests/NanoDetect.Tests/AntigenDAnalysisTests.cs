@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using Bioinformatics;
 using SingleMoleculAnalysisSimpleModul;
 using SingleMoleculAnalysisSimpleModul.GUI;
 using SingleMoleculAnalysisSimpleModul.Snake_Active_Contour;
@@ -278,9 +279,13 @@ namespace NanoDetect.Tests
             return get<TreeView>(window, "imagesTreeView").Nodes[0];
         }
 
+        /// <summary>Clicks a tree node (selection, then the mouse-up that remembers the node).</summary>
         private static void select(AntigenDAnalysis window, TreeNode node)
         {
-            get<TreeView>(window, "imagesTreeView").SelectedNode = node;
+            TreeView tree = get<TreeView>(window, "imagesTreeView");
+            tree.SelectedNode = node;
+            Point p = new Point(node.Bounds.X + node.Bounds.Width / 2, node.Bounds.Y + node.Bounds.Height / 2);
+            call(window, "imagesTreeView_MouseUp", tree, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
             Application.DoEvents();
         }
 
@@ -389,6 +394,99 @@ namespace NanoDetect.Tests
                 select(window, sample);
                 click(window, "deleteImageBtn_Click");
                 Assert.Empty(group.Nodes);
+            }
+            finally
+            {
+                window.Close();
+            }
+        }
+        /// <summary>Picture box point that shows image pixel (x, y) (inverse of ImageOperations.xy_projection, zoom mode).</summary>
+        private static Point boxPoint(PictureBox box, int x, int y)
+        {
+            double scale = Math.Min((double)box.ClientSize.Width / box.Image.Width, (double)box.ClientSize.Height / box.Image.Height);
+            double offsetX = (box.ClientSize.Width - box.Image.Width * scale) / 2;
+            double offsetY = (box.ClientSize.Height - box.Image.Height * scale) / 2;
+            return new Point((int)Math.Round(offsetX + (x + 0.5) * scale), (int)Math.Round(offsetY + (y + 0.5) * scale));
+        }
+
+        [Fact]
+        public void DetectionFillsResultTabsAndManualEditsChangeThem()
+        {
+            string name = writeSpe("cells.SPE", whiteFrame(), moleculeFrame(), moleculeFrame());
+            AntigenDAnalysis window = openWindow();
+            try
+            {
+                import(window, new[] { name }, false, 3, 2, 3);
+                TreeNode sample = root(window).Nodes[0].Nodes[0];
+                select(window, sample);
+                Analysis_Control control = Assert.IsType<Analysis_Control>(shown(window));
+                ResultDataSaver saver = control.saver;
+
+                // single molecules: three spots in each frame
+                click(control, "startDetection_button_Click");
+                pump(() => get<DataGridView>(control, "molecules_dataGridView").Rows.Count == 3);
+                Assert.True(saver.singleMoleculesDetected);
+                Assert.All(saver.singleMolecules, frame => Assert.Equal(3, frame.Count));
+
+                // cells on the white-light frame: the ring
+                click(control, "cellDetection_button_Click");
+                Assert.Single(saver.cells);
+                Assert.Equal("1", get<TextBox>(control, "detectedCells_textbox").Text);
+
+                // result tabs: per cell, per frame, overall numbers and charts
+                DataGridView overall = get<DataGridView>(control, "intensity_Gridview");
+                pump(() => overall.Rows.Count == 8);
+                Assert.Equal("1", overall.Rows[5].Cells[0].Value);
+                Assert.Single(get<DataGridView>(control, "result_Gridview").Rows.Cast<DataGridViewRow>());
+                Assert.Equal(saver.singleMolecules.Count + 1, get<DataGridView>(control, "cell_gridview").Rows.Count);
+                Assert.Single(get<System.Windows.Forms.DataVisualization.Charting.Chart>(control, "boxplot_overall").Series);
+                Assert.Single(get<System.Windows.Forms.DataVisualization.Charting.Chart>(control, "intensity_chart2").Series);
+                Assert.Single(get<System.Windows.Forms.DataVisualization.Charting.Chart>(control, "bubble_chart").Series);
+
+                // the group view lists the analysed sample
+                select(window, root(window).Nodes[0]);
+                GroupView groupView = Assert.IsType<GroupView>(shown(window));
+                DataGridView groupRows = get<DataGridView>(groupView, "samples_dataGridView");
+                Assert.Equal(name, groupRows.Rows[0].Cells[0].Value);
+                Assert.Equal(1, groupRows.Rows[0].Cells[1].Value);
+                select(window, sample);
+
+                // delete a molecule in the cell (row 55, column 60) with the Delete key
+                DataGridView molecules = get<DataGridView>(control, "molecules_dataGridView");
+                molecules.ClearSelection();
+                molecules.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == "55").Selected = true;
+                call(control, "molecules_dataGridView_KeyDown", molecules, new KeyEventArgs(Keys.Delete));
+                Assert.Equal(2, saver.singleMolecules[0].Count);
+
+                // erase the molecule outside the cell (row 15, column 20) with the eraser
+                PictureBox binary = get<PictureBox>(control, "binaryPicturebox");
+                get<CheckBox>(control, "removeCheckbox").Checked = true;
+                Point p = boxPoint(binary, 22, 17);
+                call(control, "binaryPicturebox_MouseMove", binary, new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                int before = saver.singleMolecules[0].Count;
+                click(control, "binaryPicturebox_Click");
+                Assert.Equal(before - 1, saver.singleMolecules[0].Count);
+                get<CheckBox>(control, "removeCheckbox").Checked = false;
+
+                // delete the detected cell, then draw one by hand around the ring
+                ListBox cellList = get<ListBox>(control, "cell_listbox");
+                cellList.SelectedIndex = 0;
+                click(control, "delete_Click");
+                Assert.Empty(saver.cells);
+
+                PictureBox white = get<PictureBox>(control, "whitelight_picturebox");
+                get<CheckBox>(control, "addcell_checkbox").Checked = true;
+                Point[] ring = { new Point(86, 60), new Point(66, 80), new Point(46, 60), new Point(66, 40), new Point(66, 40) };
+                foreach (Point q in ring)
+                {
+                    Point b = boxPoint(white, q.X, q.Y);
+                    call(control, "whitelight_picturebox_MouseDown", white, new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
+                    click(control, "whitelight_picturebox_Click");
+                }
+                click(control, "whitelight_picturebox_DoubleClick");
+                Cell cell = Assert.Single(saver.cells);
+                Assert.Equal(4, cell.points.Count);
+                Assert.Equal("1", get<TextBox>(control, "detectedCells_textbox").Text);
             }
             finally
             {

@@ -60,7 +60,9 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                 ResultDataSaver saver = savers[i];
                 if (saver.cellsDetected && saver.singleMoleculesDetected)
                 {
-                    analysed.Add(saver);
+                    // a box needs more than five cell intensities
+                    if (ResultCalculator.getCellBoxplotValueImage(saver) != null)
+                        analysed.Add(saver);
                     samples_dataGridView.Rows.Add(new object[] { saver.filename, saver.cells.Count, ResultCalculator.getMoleculeCount(saver),
                         Math.Round(ResultCalculator.getAverageIntensity(saver), 3) });
                 }

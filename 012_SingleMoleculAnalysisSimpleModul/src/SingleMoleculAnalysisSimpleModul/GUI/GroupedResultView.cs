@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using SingleMoleculAnalysisSimpleModul.Algorithms;
 using SingleMoleculeAnalysisSimpleModul;
 
 namespace SingleMoleculAnalysisSimpleModul.GUI
@@ -115,6 +116,9 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
             List<ResultDataSaver> results;
             List<ImageDataSaver> images;
             analysedResults(out results, out images);
+
+            // the plots need more than five cell intensities per sample
+            results = results.Where(r => ResultCalculator.getCellBoxplotValueImage(r) != null).ToList();
 
             ChartConfigurations.resetChart(boxplot_chart);
             ChartConfigurations.resetChart(distribution_chart);
