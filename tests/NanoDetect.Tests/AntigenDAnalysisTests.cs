@@ -96,6 +96,13 @@ namespace NanoDetect.Tests
             call(o, handler, null, EventArgs.Empty);
         }
 
+        private static readonly List<Exception> uiErrors = new List<Exception>();
+
+        static AntigenDAnalysisTests()
+        {
+            Application.ThreadException += (s, e) => uiErrors.Add(e.Exception);
+        }
+
         /// <summary>Runs the message loop until the condition holds.</summary>
         private static void pump(Func<bool> until, int timeoutMs = 60000)
         {
@@ -105,7 +112,7 @@ namespace NanoDetect.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(5);
                 if (sw.ElapsedMilliseconds > timeoutMs)
-                    throw new TimeoutException();
+                    throw new TimeoutException(string.Join("\n", uiErrors) + " forms: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName + ":" + f.Text)));
             }
             for (int i = 0; i < 20; i++)
             {
@@ -152,7 +159,7 @@ namespace NanoDetect.Tests
         /// <summary>A common dialog (colour, file) answered with OK after setting its properties.</summary>
         private void onCommonDialog<T>(Action<T> setup) where T : CommonDialog
         {
-            onDialog(f => member(f.GetType(), "owner") != null && get<object>(f, "owner") is T, f =>
+            onDialog(f => f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) is T, f =>
             {
                 setup(get<T>(f, "owner"));
                 f.DialogResult = DialogResult.OK;
@@ -491,6 +498,94 @@ namespace NanoDetect.Tests
             finally
             {
                 window.Close();
+            }
+        }
+        /// <summary>Analysis of the checked samples with the Start button; returns when the window reports the end.</summary>
+        private void runAnalysis(AntigenDAnalysis window)
+        {
+            Label label = get<Label>(window, "import_label");
+            label.Text = "";
+            click(window, "start_button_Click");
+            pump(() => label.Text == "Analysis finished!");
+        }
+
+        [Fact]
+        public void PairImportRunsTheAnalysisOnCheckedSamplesOnly()
+        {
+            double[][][] frames = Enumerable.Range(0, 7).Select(i => moleculeFrame()).ToArray();
+            string[] names = { writeSpe("a.SPE", frames), writeSpe("a_white.SPE", whiteFrame()), writeSpe("b.SPE", frames), writeSpe("b_white.SPE", whiteFrame()) };
+            string feedbackFile = AppDomain.CurrentDomain.BaseDirectory + "feedback.csv";
+            bool hadFeedback = File.Exists(feedbackFile);
+            long feedbackLength = hadFeedback ? new FileInfo(feedbackFile).Length : 0;
+            AntigenDAnalysis window = openWindow();
+            try
+            {
+                List<string> messages = answerMessageBoxes();
+                import(window, names, true, 7, 2, 7);
+
+                TreeNode group = root(window).Nodes[0];
+                Assert.Equal(new[] { "a.SPE", "b.SPE" }, group.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                TreeNode a = group.Nodes[0], b = group.Nodes[1];
+                Assert.Equal(7, a.Nodes.Count);
+                Assert.Equal("[white] a_white.SPE", a.Nodes[6].Text);
+                Analysis_Control controlA = (Analysis_Control)a.Tag, controlB = (Analysis_Control)b.Tag;
+
+                // parallel run on the checked sample a
+                a.Checked = true;
+                runAnalysis(window);
+                Assert.True(controlA.saver.singleMoleculesDetected && controlA.saver.cellsDetected);
+                Assert.Single(controlA.saver.cells);
+                Assert.False(controlB.saver.singleMoleculesDetected);
+                pump(() => a.ImageIndex == 4);
+                Assert.False(a.Checked);
+                Assert.Contains(messages, m => m == "Image analysis finished!");
+                // the molecules of each frame are written beside
+                Assert.True(File.Exists(dir + "a.SPE_molecules.csv"));
+
+                // one by one with feedback on sample b: the rating goes to feedback.csv
+                b.Checked = true;
+                get<CheckBox>(window, "feedback_checkbox").Checked = true;
+                onDialog(f => f is UserFeedback, f =>
+                {
+                    allControls(f).OfType<NumericUpDown>().Single().Value = 4;
+                    f.DialogResult = DialogResult.OK;
+                });
+                runAnalysis(window);
+                Assert.Single(controlB.saver.cells);
+                Assert.EndsWith(";4;128;128", File.ReadAllLines(feedbackFile).Last());
+
+                // per-sample settings: the histogram interval goes to every sample
+                select(window, a);
+                onDialog(f => f is Settings_Editor, f =>
+                {
+                    ((Settings_Editor)f).newObject.HistInterval = 50;
+                    ((Settings_Editor)f).newObject.Alpha = 3;
+                    f.DialogResult = DialogResult.OK;
+                });
+                click(window, "settings_button_Click");
+                Assert.Equal(3, controlA.saver.experimentSettings.Alpha);
+                Assert.Equal(2, controlB.saver.experimentSettings.Alpha);
+                Assert.Equal(50, controlB.saver.experimentSettings.HistInterval);
+
+                // save the project: <name>.gz (the save worker started as the menu does with the chosen file name)
+                get<System.ComponentModel.BackgroundWorker>(window, "save_backgroundWorker").RunWorkerAsync(dir + "project.xml");
+                pump(() => messages.Contains("Information"));
+                using (var gz = new System.IO.Compression.GZipStream(File.OpenRead(dir + "project.gz"), System.IO.Compression.CompressionMode.Decompress))
+                using (var reader = new StreamReader(gz))
+                {
+                    string xml = reader.ReadToEnd();
+                    Assert.Contains("a_white.SPE", xml);
+                    Assert.Contains("b.SPE", xml);
+                }
+            }
+            finally
+            {
+                window.Close();
+                if (!hadFeedback)
+                    File.Delete(feedbackFile);
+                else
+                    using (FileStream f = File.OpenWrite(feedbackFile))
+                        f.SetLength(feedbackLength);
             }
         }
     }

@@ -791,7 +791,6 @@ namespace SingleMoleculAnalysisSimpleModul
                                 actualizeTree(control, groupNodes[groupID].Text, 5);
                                 control.analysisControl = this;
                                 Task tmp = Task.Factory.StartNew(() => { control.DoExperiment(false); });
-                                actualizeTree(control, groupNodes[groupID].Text, 5);
 
 
                                 tasks.Add(tmp);
