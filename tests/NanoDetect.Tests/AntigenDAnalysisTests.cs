@@ -540,7 +540,9 @@ namespace NanoDetect.Tests
                 Assert.False(a.Checked);
                 Assert.Contains(messages, m => m == "Image analysis finished!");
                 // the molecules of each frame are written beside
-                Assert.True(File.Exists(dir + "a.SPE_molecules.csv"));
+                string[] rows = File.ReadAllLines(dir + "a.SPE_molecules.csv");
+                Assert.Equal(controlA.saver.singleMolecules.Sum(f => f.Count), rows.Length);
+                Assert.Contains(rows, r => r.StartsWith("1,1,15,20,"));
 
                 // one by one with feedback on sample b: the rating goes to feedback.csv
                 b.Checked = true;
@@ -586,6 +588,65 @@ namespace NanoDetect.Tests
                 else
                     using (FileStream f = File.OpenWrite(feedbackFile))
                         f.SetLength(feedbackLength);
+            }
+        }
+        [Fact]
+        public void GroupAndOverallViewsAndTheExportDialog()
+        {
+            string name = writeSpe("sample.SPE", new[] { whiteFrame() }.Concat(Enumerable.Range(0, 8).Select(i => moleculeFrame())).ToArray());
+            string exportDir = dir + "export";
+            Directory.CreateDirectory(exportDir);
+            AntigenDAnalysis window = openWindow();
+            try
+            {
+                List<string> messages = answerMessageBoxes();
+                import(window, new[] { name }, false, 9, 2, 9);
+                TreeNode group = root(window).Nodes[0];
+                select(window, group.Nodes[0]);
+                group.Nodes[0].Checked = true;
+                runAnalysis(window);
+                ResultDataSaver saver = ((Analysis_Control)group.Nodes[0].Tag).saver;
+
+                // group view: the sample and its box
+                select(window, group);
+                GroupView groupView = Assert.IsType<GroupView>(shown(window));
+                Assert.Single(get<DataGridView>(groupView, "samples_dataGridView").Rows.Cast<DataGridViewRow>());
+                Assert.Single(get<System.Windows.Forms.DataVisualization.Charting.Chart>(groupView, "boxplot_chart").Series);
+
+                // overall view: frame and image tables, box plot, distribution and scatter plot
+                select(window, root(window));
+                GroupedResultView overall = Assert.IsType<GroupedResultView>(shown(window));
+                Assert.Equal(saver.singleMolecules.Count, get<DataGridView>(overall, "frame_dataGridView").Rows.Count);
+                DataGridViewRow image = Assert.Single(get<DataGridView>(overall, "image_dataGridView").Rows.Cast<DataGridViewRow>());
+                Assert.Equal("New Group", image.Cells[0].Value);
+                Assert.Equal(name, image.Cells[1].Value);
+                Assert.Single(get<System.Windows.Forms.DataVisualization.Charting.Chart>(overall, "boxplot_chart").Series);
+                Assert.NotEmpty(get<System.Windows.Forms.DataVisualization.Charting.Chart>(overall, "distribution_chart").Series);
+                Assert.NotEmpty(get<System.Windows.Forms.DataVisualization.Charting.Chart>(overall, "scatter_chart").Series);
+
+                // export dialog: everything selected, into a chosen folder
+                onDialog(f => f is ExportSelectionDialog, f =>
+                {
+                    get<CheckBox>(f, "selectAll_checkbox").Checked = true;
+                    onCommonDialog<FolderBrowserDialog>(d => d.SelectedPath = exportDir);
+                    click(f, "exportResults_button_Click");
+                });
+                click(overall, "export_button_Click");
+                pump(() => messages.Contains("Export"));
+
+                string date = DateTime.Today.ToString("yyyy-MM-dd");
+                string[] frameSummary = File.ReadAllLines(Path.Combine(exportDir, "New Group_" + date + "_frameSummary.csv"));
+                Assert.Equal(saver.singleMolecules.Count + 1, frameSummary.Length);
+                Assert.StartsWith("Group;Filename;", frameSummary[0]);
+                Assert.StartsWith("New Group;" + name + ";", frameSummary[1]);
+                Assert.True(File.Exists(Path.Combine(exportDir, "New Group_" + date + "_imageSummary.csv")));
+                string[] charts = Directory.GetFiles(exportDir, date + "_*.jpg");
+                Assert.Equal(9, charts.Length);
+                Assert.All(charts, c => Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(c).Take(4)));
+            }
+            finally
+            {
+                window.Close();
             }
         }
     }
