@@ -33,8 +33,15 @@ namespace NanoDetect.Tests
         private readonly string oldDirectory = Environment.CurrentDirectory;
         private readonly List<Timer> timers = new List<Timer>();
 
+        private readonly System.Threading.SynchronizationContext oldContext = System.Threading.SynchronizationContext.Current;
+
         public AntigenDAnalysisTests()
         {
+            // as under Application.Run: background workers report back to this (the window's) thread
+            // (Mono's WindowsFormsSynchronizationContext posts to the thread that first used it, maybe another test's;
+            // new controls must not put it back)
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new ThreadContext());
             Directory.CreateDirectory(dir);
             // the module writes <file>.csv and <file>_molecules.csv into the current folder
             Environment.CurrentDirectory = dir;
@@ -48,10 +55,38 @@ namespace NanoDetect.Tests
                 t.Dispose();
             }
             Environment.CurrentDirectory = oldDirectory;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(oldContext);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Directory.Delete(dir, true);
         }
 
         #region helpers
+
+        /// <summary>Synchronization context that posts to the thread that made it, through a control of that thread.</summary>
+        private class ThreadContext : System.Threading.SynchronizationContext
+        {
+            private readonly Control control = new Control();
+
+            public ThreadContext()
+            {
+                control.CreateControl();
+            }
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state)
+            {
+                control.BeginInvoke(d, state);
+            }
+
+            public override void Send(System.Threading.SendOrPostCallback d, object state)
+            {
+                control.Invoke(d, state);
+            }
+
+            public override System.Threading.SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+        }
 
         private static MemberInfo member(Type type, string name)
         {
@@ -104,7 +139,7 @@ namespace NanoDetect.Tests
         }
 
         /// <summary>Runs the message loop until the condition holds.</summary>
-        private static void pump(Func<bool> until, int timeoutMs = 60000)
+        private static void pump(Func<bool> until, int timeoutMs = 15000)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (!until())
@@ -112,7 +147,7 @@ namespace NanoDetect.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(5);
                 if (sw.ElapsedMilliseconds > timeoutMs)
-                    throw new TimeoutException(string.Join("\n", uiErrors) + " forms: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName + ":" + f.Text)));
+                    throw new TimeoutException(string.Join("\n", uiErrors));
             }
             for (int i = 0; i < 20; i++)
             {
