@@ -139,6 +139,25 @@ namespace NanoDetect.Tests
 
             int predicted = ml.predict(process("new.png", 6), Directory.GetFiles(folder), 0.9);
             Assert.InRange(predicted, 0, 1);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void aSecondTrainingShowsOnlyItsOwnModels()
+        {
+            string folder = newFolder();
+            ScMachineLearning ml = new ScMachineLearning("Quality", new List<string> { "Image", "ImagePart", "Inside", "Outside",
+                "Average(inside)", "Median(inside)", "Accuracy", "[0 - 5[", "[5 - 10[", "[10 - 15[", "[15 - 20[", "[20 - [" }, smallParam(folder));
+            ml.trainModels(new List<StemCellResult> { process("a.png", 2), process("b.png", 3), process("c.png", 4) },
+                new Dictionary<string, int> { { "a.png", 0 }, { "b.png", 1 }, { "c.png", 1 } });
+            ml.getView();
+
+            ml.trainModels(new List<StemCellResult> { process("a.png", 2), process("b.png", 3) }, new Dictionary<string, int> { { "a.png", 1 }, { "b.png", 0 } });
+            ml.getView();
+
+            Assert.Equal(2, ml.getResults().Count);
+            Assert.All(ml.getResults().Values, v => Assert.Equal(ml.getIds().Count, v.Length));
+            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -162,6 +181,7 @@ namespace NanoDetect.Tests
             Assert.Equal(40, view.getData().coverageResultsMaps[80]);
             Assert.Equal(new[] { "a.png;3" }, view.getData().coverageResults[80]);
             form.Dispose();
+            Directory.Delete(folder, true);
         }
 
         [Fact]
