@@ -82,7 +82,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
                 {
                     intermediateSingleResult.median = boxPlot[5];
                     intermediateSingleResult.firstQuantil = boxPlot[2];
-                    intermediateSingleResult.thirdQuantil = boxPlot[4];
+                    intermediateSingleResult.thirdQuantil = boxPlot[3];
                 }
                 intermediateSingleResult.distanceComplete = ResultCalculator.getAverageDistanceAllFrame(saver, idx);
                 intermediateSingleResult.distanceNearest = ResultCalculator.getAverageDistanceNearestFrame(saver, idx);
@@ -139,7 +139,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
             result.bulkRatio = returnMyDouble(values[17]);
             result.sumIntensity = returnMyDouble(values[18]);
             if (values.Length > 19)
-                result.negativeFiltering = int.Parse(values[19]);
+                result.negativeFiltering = (int)double.Parse(values[19]);
             else if (result.countMolecules == 0)
                 result.negativeFiltering = 1;
             else
