@@ -137,7 +137,8 @@ namespace NanoDetect.Tests
             login("Jane Doe");
             Type[] types = { typeof(ClusterAnalysisModul.ClusterAnalysis), typeof(HeartTissueAnalysisModul.HeartTissueAnalysis),
                 typeof(SingleMoleculeAnalysisModul.SingleMoleculeAnalysis), typeof(CorneaAnalysisModul.CorneaAnalysis),
-                typeof(StemCellDifferentiationAnalysisModul.StemCellDifferentiationAnalysis), typeof(AntigenDResultMerger.ResultMerger) };
+                typeof(StemCellDifferentiationAnalysisModul.StemCellDifferentiationAnalysis), typeof(AntigenDResultMerger.ResultMerger),
+                typeof(SingleMoleculAnalysisSimpleModul.AntigenDAnalysis) };
             foreach (Type type in types)
             {
                 dataSaver.addAnalysis(type);
@@ -162,6 +163,7 @@ namespace NanoDetect.Tests
             Assert.Equal(new Size(8, 6), ((ClusterAnalysisModul.DataSaver)reopened[0].getDataSaver()).imageSaver.getImageByName("cluster.bmp").Size);
             Assert.Equal(new Size(5, 7), ((HeartTissueAnalysisModul.DataSaver)reopened[1].getDataSaver()).imageSaver.getImageByName("heart.bmp").Size);
             Assert.Equal("Cluster Analysis", reopened[0].Text);
+            Assert.Equal("Antigen D Analysis", reopened[6].Text);
         }
 
         [Fact]

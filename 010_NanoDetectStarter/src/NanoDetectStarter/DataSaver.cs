@@ -87,7 +87,7 @@ namespace NanoDetectStarter
             {
                 name = name.Replace(".nd", "");
                 FileStream fs = new FileStream(name, FileMode.Create);
-                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver), typeof(ClusterAnalysisModul.DataSaver), typeof(HeartTissueAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisModul.DataSaver), typeof(AntigenDResultMerger.DataSaver) };
+                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver), typeof(ClusterAnalysisModul.DataSaver), typeof(HeartTissueAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisSimpleModul.DataSaver), typeof(AntigenDResultMerger.DataSaver) };
                 var ser = new DataContractSerializer(typeof(DataSaver), knownTypes);
                 ser.WriteObject(fs, this);
                 fs.Close();
@@ -137,7 +137,7 @@ namespace NanoDetectStarter
                 quotas.MaxArrayLength = Int32.MaxValue;
 
                 XmlDictionaryReader reader = XmlDictionaryReader.CreateTextReader(fs, quotas);
-                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver), typeof(ClusterAnalysisModul.DataSaver), typeof(HeartTissueAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisModul.DataSaver), typeof(AntigenDResultMerger.DataSaver) };
+                var knownTypes = new Type[] { typeof(CorneaAnalysisModul.DataSaver), typeof(StemCellDifferentiationAnalysisModul.DataSaver), typeof(ClusterAnalysisModul.DataSaver), typeof(HeartTissueAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisModul.DataSaver), typeof(SingleMoleculeAnalysisSimpleModul.DataSaver), typeof(AntigenDResultMerger.DataSaver) };
                 var ser = new DataContractSerializer(typeof(DataSaver), knownTypes);
                 DataSaver dataSaverObj = (DataSaver)ser.ReadObject(reader, true);
                 this.data = dataSaverObj.data;
@@ -185,6 +185,12 @@ namespace NanoDetectStarter
             else if (dataSaver is SingleMoleculeAnalysisModul.DataSaver)
             {
                 SingleMoleculeAnalysisModul.SingleMoleculeAnalysis form = new SingleMoleculeAnalysisModul.SingleMoleculeAnalysis((SingleMoleculeAnalysisModul.DataSaver)dataSaver);
+                return form;
+            }
+            else if (dataSaver is SingleMoleculeAnalysisSimpleModul.DataSaver)
+            {
+                SingleMoleculAnalysisSimpleModul.AntigenDAnalysis form = new SingleMoleculAnalysisSimpleModul.AntigenDAnalysis();
+                form.setName(((SingleMoleculeAnalysisSimpleModul.DataSaver)dataSaver).name);
                 return form;
             }
             else if (dataSaver is AntigenDResultMerger.DataSaver)

@@ -23,6 +23,7 @@ namespace NanoDetectStarter
             this.newCluster = new System.Windows.Forms.ToolStripMenuItem();
             this.newHeartTissue = new System.Windows.Forms.ToolStripMenuItem();
             this.newSingleMolecule = new System.Windows.Forms.ToolStripMenuItem();
+            this.newAntigenD = new System.Windows.Forms.ToolStripMenuItem();
             this.newResultMerger = new System.Windows.Forms.ToolStripMenuItem();
             this.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.newMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -70,6 +71,7 @@ namespace NanoDetectStarter
             this.newCluster,
             this.newHeartTissue,
             this.newSingleMolecule,
+            this.newAntigenD,
             this.newResultMerger});
             // 
             // newCornea
@@ -106,6 +108,13 @@ namespace NanoDetectStarter
             this.newSingleMolecule.Text = "D Antigen Analysis";
             this.newSingleMolecule.Tag = typeof(SingleMoleculeAnalysisModul.SingleMoleculeAnalysis);
             this.newSingleMolecule.Click += new System.EventHandler(this.newAnalysis_Click);
+            // 
+            // newAntigenD
+            // 
+            this.newAntigenD.Name = "newAntigenD";
+            this.newAntigenD.Text = "Antigen D Analysis";
+            this.newAntigenD.Tag = typeof(SingleMoleculAnalysisSimpleModul.AntigenDAnalysis);
+            this.newAntigenD.Click += new System.EventHandler(this.newAnalysis_Click);
             // 
             // newResultMerger
             // 
@@ -198,6 +207,7 @@ namespace NanoDetectStarter
         private System.Windows.Forms.ToolStripMenuItem newCluster;
         private System.Windows.Forms.ToolStripMenuItem newHeartTissue;
         private System.Windows.Forms.ToolStripMenuItem newSingleMolecule;
+        private System.Windows.Forms.ToolStripMenuItem newAntigenD;
         private System.Windows.Forms.ToolStripMenuItem newResultMerger;
         private System.Windows.Forms.ToolStripMenuItem fileMenu;
         private System.Windows.Forms.ToolStripMenuItem newMenu;
