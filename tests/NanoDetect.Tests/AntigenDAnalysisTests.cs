@@ -201,6 +201,18 @@ namespace NanoDetect.Tests
             });
         }
 
+        /// <summary>A file dialog answered with the given file name, through its own Open/Save button.</summary>
+        private void onFileDialog(string fileName)
+        {
+            onDialog(f => f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) is FileDialog, f =>
+            {
+                FileDialog d = get<FileDialog>(f, "owner");
+                BindingFlags np = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", np).GetValue(d)).Text = fileName;
+                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", np).Invoke(d, new object[] { null, EventArgs.Empty });
+            });
+        }
+
         private static IEnumerable<Control> allControls(Control parent)
         {
             foreach (Control c in parent.Controls)
@@ -396,6 +408,13 @@ namespace NanoDetect.Tests
                 click(window, "renameToolStripMenuItem_Click");
                 Assert.Equal("Antigen run", window.Text);
                 Assert.Equal("Antigen run", ((SingleMoleculeAnalysisSimpleModul.DataSaver)window.getDataSaver()).name);
+
+                // delete the group (answered Yes)
+                List<string> messages = answerMessageBoxes();
+                select(window, group);
+                click(window, "deleteGroup_button_Click");
+                Assert.Empty(root(window).Nodes);
+                Assert.Empty(samples);
             }
             finally
             {
@@ -604,9 +623,16 @@ namespace NanoDetect.Tests
                 Assert.Equal(2, controlB.saver.experimentSettings.Alpha);
                 Assert.Equal(50, controlB.saver.experimentSettings.HistInterval);
 
-                // save the project: <name>.gz (the save worker started as the menu does with the chosen file name)
-                get<System.ComponentModel.BackgroundWorker>(window, "save_backgroundWorker").RunWorkerAsync(dir + "project.xml");
-                pump(() => messages.Contains("Information"));
+                // molecules of the shown frame to a chosen CSV file
+                select(window, a);
+                onFileDialog(dir + "molecules.csv");
+                click(controlA, "exportResults_button_Click");
+                Assert.Equal(rows, File.ReadAllLines(dir + "molecules.csv"));
+
+                // save the project: <name>.gz
+                onFileDialog(dir + "project");
+                click(window, "saveProjectToolStripMenuItem_Click");
+                pump(() => messages.Count(m => m == "Information") == 2 && File.Exists(dir + "project.gz"));
                 using (var gz = new System.IO.Compression.GZipStream(File.OpenRead(dir + "project.gz"), System.IO.Compression.CompressionMode.Decompress))
                 using (var reader = new StreamReader(gz))
                 {

@@ -14,7 +14,7 @@ namespace SingleMoleculAnalysisSimpleModul
     {
         protected int dividor;
         protected string[] files;
-        public string[] names;
+        public string[] names = new string[0];
         protected List<Color> listBoxColors = new List<Color>();
 
         public FileImporterWindow()
