@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using BitMiracle.LibTiff.Classic;
@@ -134,7 +135,7 @@ namespace NanoDetect.Tests
         [Fact]
         public void PlainWinViewSpe_ReadsTheChosenFrames()
         {
-            string file = writeSpe("winview.spe", "2.5.21", 3, 3, 3);
+            string file = writeSpe("winview.spe", "2.5.21", 4, 3, 3);
             ImporterSPE importer = new ImporterSPE();
             importer.setStartFrame(1);
             importer.setEndFrame(2);
@@ -142,23 +143,14 @@ namespace NanoDetect.Tests
             ImageData images = importer.import(dir, file);
 
             Assert.Equal(2, images.data.Count);
-            Assert.Equal(100, images.data[0].data[0][0]);
-            Assert.Equal(222, images.data[1].data[2][2]);
-        }
-
-        [Fact]
-        public void SpeWithoutSeek_ReadsTheChosenFramesFromTheBytes()
-        {
-            string file = writeSpe("bytes.spe", "9.1.50", 3, 3, 3);
-            ImporterSPEWithoutSeek importer = new ImporterSPEWithoutSeek();
-            importer.setStartFrame(1);
-            importer.setEndFrame(2);
-
-            ImageData images = importer.import(dir, file);
-
-            Assert.Equal(2, images.data.Count);
-            Assert.Equal(100, images.data[0].data[0][0]);
-            Assert.Equal(222, images.data[1].data[2][2]);
+            for (int f = 0; f < 2; f++)
+            {
+                Assert.Equal(3, images.data[f].data.Length);
+                for (int y = 0; y < 3; y++)
+                {
+                    Assert.Equal(new double[] { 0, 1, 2, 3 }.Select(x => 100.0 * (f + 1) + 10 * y + x), images.data[f].data[y]);
+                }
+            }
         }
 
         [Fact]

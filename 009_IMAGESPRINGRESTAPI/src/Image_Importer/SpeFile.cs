@@ -96,13 +96,13 @@ namespace Image_Importer
                     /**
                      * read jede lese jeden dataframe einzeln ein und speicher diesen entsprechend in ein Objekt  
                      */
-                    double[][] matrix = new double[xDim][];
-                    for (int x=0 ; x < xDim; x++)
+                    double[][] matrix = new double[yDim][];
+                    for (int y=0 ; y < yDim; y++)
                     {
-                        matrix[x] = new double[yDim];
-                        for (int y = 0; y < yDim; y++)
+                        matrix[y] = new double[xDim];
+                        for (int x = 0; x < xDim; x++)
                         {
-                            matrix[x][y] = Convert.ToDouble(readIntensity(binReader, dataTyp));
+                            matrix[y][x] = Convert.ToDouble(readIntensity(binReader, dataTyp));
                         }
                     }
                     imageList.Add(new MyImage(matrix));
