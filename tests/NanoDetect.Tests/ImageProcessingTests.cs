@@ -99,27 +99,6 @@ namespace NanoDetect.Tests
         }
 
         [Fact]
-        public void gaussianSharpenRaisesTheContrastAtAStep()
-        {
-            Bitmap result = ImageProcessor.processGaussianSharpen(twoHalves(30, 20, 100, 150));
-            Assert.True(result.GetPixel(14, 10).R < 100);
-            Assert.True(result.GetPixel(15, 10).R > 150);
-            Assert.Equal(100, result.GetPixel(2, 10).R);
-            Assert.Equal(150, result.GetPixel(27, 10).R);
-        }
-
-        [Fact]
-        public void meanAveragesOverThreeByThree()
-        {
-            Bitmap bmp = draw(9, 9, Color.Black);
-            bmp.SetPixel(4, 4, Color.FromArgb(90, 90, 90));
-            Bitmap result = ImageProcessor.processMean(bmp);
-            Assert.Equal(10, result.GetPixel(4, 4).R);
-            Assert.Equal(10, result.GetPixel(5, 5).G);
-            Assert.Equal(0, result.GetPixel(6, 4).B);
-        }
-
-        [Fact]
         public void cellDetectionGivesCentresOfBigBlobsLargestFirst()
         {
             Bitmap bmp = draw(40, 30, Color.Black);

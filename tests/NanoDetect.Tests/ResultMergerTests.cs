@@ -14,22 +14,16 @@ using Xunit;
 
 namespace NanoDetect.Tests
 {
-    /// <summary>Windows of these tests run on their own threads; Mono's WinForms is not safe with
-    /// other tests' windows running on further threads at the same time.</summary>
-    [CollectionDefinition("ResultMerger windows", DisableParallelization = true)]
-    public class ResultMergerWindows
-    {
-    }
-
     /// <summary>
     /// Jobs of the Antigen-D result merger (004), driven from the ResultMerger window under Xvfb.
-    /// The modal dialogs the handlers open are answered by a watcher (DialogDriver) on the dialog's own thread.
+    /// The windows stay on the test thread; the modal dialogs the handlers open are answered by a watcher (DialogDriver)
+    /// that runs inside their modal loops.
     /// </summary>
-    [Collection("ResultMerger windows")]
     public class ResultMergerTests : IDisposable
     {
         const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         readonly string dir;
+        readonly SynchronizationContext oldContext = SynchronizationContext.Current;
 
         public ResultMergerTests()
         {
@@ -39,6 +33,7 @@ namespace NanoDetect.Tests
 
         public void Dispose()
         {
+            SynchronizationContext.SetSynchronizationContext(oldContext);
             try { Directory.Delete(dir, true); } catch (Exception) { }
         }
 
@@ -71,23 +66,6 @@ namespace NanoDetect.Tests
             string path = Path.Combine(dir, name);
             File.WriteAllText(path, "Group;Filename;Sample;FrameCounter;Count Molecules;Count Cells;...\n" + string.Join("\n", rows) + "\n");
             return path;
-        }
-
-        /// <summary>Runs a WinForms test body on its own thread and hands its exception back.</summary>
-        static void RunUi(Action body)
-        {
-            Exception error = null;
-            var t = new Thread(() =>
-            {
-                try { body(); } catch (Exception ex) { error = ex; }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(TimeSpan.FromMinutes(3)), "UI test timed out");
-            if (error != null)
-            {
-                throw new Exception("UI test failed", error);
-            }
         }
 
         static ResultMerger NewMerger()
@@ -125,8 +103,8 @@ namespace NanoDetect.Tests
         }
 
         /// <summary>Starts the machine learning from the window. Mono posts BackgroundWorker completion to the
-        /// thread of its first WinForms context in the process; tests run each window on its own thread,
-        /// so the completion is posted to the window itself.</summary>
+        /// thread of its first WinForms context in the process, maybe another test's; the completion is posted
+        /// to the window itself.</summary>
         static void StartMachineLearning(ResultMerger merger)
         {
             SynchronizationContext.SetSynchronizationContext(new FormContext(merger));
@@ -148,19 +126,29 @@ namespace NanoDetect.Tests
         }
 
         /// <summary>
-        /// Watches the open forms of every thread and answers the first matching rule on the form's own thread.
+        /// Watches the open forms and answers the first matching rule on the form's own thread: a WinForms timer
+        /// ticks inside the modal loops of the test thread, a thread timer (OnOtherThreads) reaches other threads.
         /// </summary>
         sealed class DialogDriver : IDisposable
         {
             readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> rules = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
             readonly HashSet<Form> handled = new HashSet<Form>();
-            readonly System.Threading.Timer timer;
+            readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            System.Threading.Timer otherThreads;
             public readonly List<string> seen = new List<string>();
             public readonly List<Exception> errors = new List<Exception>();
 
             public DialogDriver()
             {
-                timer = new System.Threading.Timer(tick, null, 200, 200);
+                timer.Tick += (s, e) => tick(null);
+                timer.Start();
+            }
+
+            /// <summary>Also answers the forms of other threads (MLResults shows its save dialog on a thread of its own).</summary>
+            public DialogDriver OnOtherThreads()
+            {
+                otherThreads = new System.Threading.Timer(tick, null, 200, 200);
+                return this;
             }
 
             public DialogDriver On(Func<Form, bool> match, Action<Form> act)
@@ -230,6 +218,10 @@ namespace NanoDetect.Tests
             public void Dispose()
             {
                 timer.Dispose();
+                if (otherThreads != null)
+                {
+                    otherThreads.Dispose();
+                }
                 if (errors.Count > 0)
                 {
                     throw new Exception("dialog action failed", errors[0]);
@@ -246,73 +238,64 @@ namespace NanoDetect.Tests
         {
             string a = WriteResultFile("a.csv", Row("x", "img_a.tif", "s?", 3));
             string b = WriteResultFile("b.csv", Row("x", "img_b.tif", "s?", 7));
-            RunUi(() =>
-            {
-                var merger = NewMerger();
-                var assignment = new Dictionary<string, string[]> { { "a.csv", new[] { "0", "S1" } }, { "b.csv", new[] { "1", "S2" } } };
-                var driver = AddFiles(merger, new[] { a, b }, assignment);
+            var merger = NewMerger();
+            var assignment = new Dictionary<string, string[]> { { "a.csv", new[] { "0", "S1" } }, { "b.csv", new[] { "1", "S2" } } };
+            var driver = AddFiles(merger, new[] { a, b }, assignment);
 
-                Assert.Contains(driver.seen, s => s.StartsWith("SampleAssignment"));
-                var results = Results(merger);
-                Assert.Equal(2, results.Count);
-                var ra = results.Single(r => r.result.filename == "img_a.tif");
-                Assert.Equal("0", ra.groupName);
-                Assert.Equal("S1", ra.sampleID);
-                Assert.Equal("1", results.Single(r => r.result.filename == "img_b.tif").groupName);
-                var summary = Field<DataGridView>(merger, "dataSummary_gridview");
-                Assert.Equal(2, summary.Rows.Count);
-                Assert.Equal(2, Field<DataGridView>(merger, "files_dataGridView").Rows.Count);
-                merger.Close();
-            });
+            Assert.Contains(driver.seen, s => s.StartsWith("SampleAssignment"));
+            var results = Results(merger);
+            Assert.Equal(2, results.Count);
+            var ra = results.Single(r => r.result.filename == "img_a.tif");
+            Assert.Equal("0", ra.groupName);
+            Assert.Equal("S1", ra.sampleID);
+            Assert.Equal("1", results.Single(r => r.result.filename == "img_b.tif").groupName);
+            var summary = Field<DataGridView>(merger, "dataSummary_gridview");
+            Assert.Equal(2, summary.Rows.Count);
+            Assert.Equal(2, Field<DataGridView>(merger, "files_dataGridView").Rows.Count);
+            merger.Close();
         }
 
         [Fact]
         public void RemoveFile_RemovesEveryRowOfTheSelectedImage()
         {
             string a = WriteResultFile("a.csv", Row("0", "img_a.tif", "S1", 1), Row("0", "img_a.tif", "S1", 2), Row("1", "img_b.tif", "S2", 5));
-            RunUi(() =>
-            {
-                var merger = NewMerger();
-                AddFiles(merger, new[] { a });
-                var files = Field<DataGridView>(merger, "files_dataGridView");
-                Assert.Equal(3, files.Rows.Count);
-                files.ClearSelection();
-                files.Rows[0].Selected = true;
+            var merger = NewMerger();
+            AddFiles(merger, new[] { a });
+            var files = Field<DataGridView>(merger, "files_dataGridView");
+            Assert.Equal(3, files.Rows.Count);
+            files.ClearSelection();
+            files.Rows[0].Selected = true;
 
-                Click(merger, "removeFile_button");
+            Click(merger, "removeFile_button");
 
-                Assert.Equal(new[] { "img_b.tif" }, Results(merger).Select(r => r.result.filename).ToArray());
-                Assert.Single(files.Rows.Cast<DataGridViewRow>());
-                Assert.Single(Field<DataGridView>(merger, "dataSummary_gridview").Rows.Cast<DataGridViewRow>());
-                merger.Close();
-            });
+            Assert.Equal(new[] { "img_b.tif" }, Results(merger).Select(r => r.result.filename).ToArray());
+            Assert.Single(files.Rows.Cast<DataGridViewRow>());
+            Assert.Single(Field<DataGridView>(merger, "dataSummary_gridview").Rows.Cast<DataGridViewRow>());
+            merger.Close();
         }
 
         [Fact]
         public void PlotFeature_DrawsPointsAndMeanLinePerGroup()
         {
             string a = WriteResultFile("a.csv", Row("0", "i1.tif", "S1", 1), Row("0", "i2.tif", "S1", 3), Row("1", "i3.tif", "S2", 10));
-            RunUi(() =>
-            {
-                var merger = NewMerger();
-                AddFiles(merger, new[] { a });
-                var combo = Field<ComboBox>(merger, "plotSettings_combobox");
-                combo.SelectedIndex = 0; // "# Cells" = 2 * value in the rows above
+            var merger = NewMerger();
+            AddFiles(merger, new[] { a });
+            var combo = Field<ComboBox>(merger, "plotSettings_combobox");
+            combo.SelectedIndex = 0; // "# Cells" = 2 * value in the rows above
 
-                var chart = Field<Chart>(merger, "groupedBubbleChart");
-                Assert.Equal(4, chart.Series.Count);
-                Series points0 = chart.Series[0];
-                Assert.Equal(SeriesChartType.Point, points0.ChartType);
-                Assert.Equal(new[] { 0.0, 1.0 }, points0.Points.Select(p => p.XValue).ToArray());
-                Assert.Equal(new[] { 2.0 }, chart.Series[1].Points.Select(p => p.XValue).ToArray());
-                Series mean0 = chart.Series[2];
-                Assert.Equal(SeriesChartType.Line, mean0.ChartType);
-                Assert.Equal(ChartDashStyle.Dash, mean0.BorderDashStyle);
-                Assert.Equal("# Cells 0" + Environment.NewLine + " 4", mean0.Points[1].Label);
-                Assert.Equal("# Cells 1" + Environment.NewLine + " 20", chart.Series[3].Points[1].Label);
-                Assert.Equal(20.0 + 20.0 / 4, chart.ChartAreas[0].AxisY.Maximum);
-                merger.Close();
-            });
+            var chart = Field<Chart>(merger, "groupedBubbleChart");
+            Assert.Equal(4, chart.Series.Count);
+            Series points0 = chart.Series[0];
+            Assert.Equal(SeriesChartType.Point, points0.ChartType);
+            Assert.Equal(new[] { 0.0, 1.0 }, points0.Points.Select(p => p.XValue).ToArray());
+            Assert.Equal(new[] { 2.0 }, chart.Series[1].Points.Select(p => p.XValue).ToArray());
+            Series mean0 = chart.Series[2];
+            Assert.Equal(SeriesChartType.Line, mean0.ChartType);
+            Assert.Equal(ChartDashStyle.Dash, mean0.BorderDashStyle);
+            Assert.Equal("# Cells 0" + Environment.NewLine + " 4", mean0.Points[1].Label);
+            Assert.Equal("# Cells 1" + Environment.NewLine + " 20", chart.Series[3].Points[1].Label);
+            Assert.Equal(20.0 + 20.0 / 4, chart.ChartAreas[0].AxisY.Maximum);
+            merger.Close();
         }
 
         [Fact]
@@ -320,16 +303,13 @@ namespace NanoDetect.Tests
         {
             string a = WriteResultFile("a.csv", Row("0", "i1.tif", "S1", 1), Row("1", "i2.tif", "S2", 4));
             string export = Path.Combine(dir, "export.csv");
-            RunUi(() =>
+            var merger = NewMerger();
+            AddFiles(merger, new[] { a });
+            using (new DialogDriver().OnFileDialog(export))
             {
-                var merger = NewMerger();
-                AddFiles(merger, new[] { a });
-                using (new DialogDriver().OnFileDialog(export))
-                {
-                    Click(merger, "export_button");
-                }
-                merger.Close();
-            });
+                Click(merger, "export_button");
+            }
+            merger.Close();
 
             string[] lines = File.ReadAllText(export).Split('\n');
             Assert.StartsWith("Group;Filename;Sample;", lines[0]);
@@ -343,16 +323,13 @@ namespace NanoDetect.Tests
         {
             string a = WriteResultFile("a.csv", Row("0", "i1.tif", "S1", 1, 1), Row("0", "i2.tif", "S1", 3, 0), Row("1", "i3.tif", "S2", 10));
             string export = Path.Combine(dir, "samples.csv");
-            RunUi(() =>
+            var merger = NewMerger();
+            AddFiles(merger, new[] { a });
+            using (new DialogDriver().OnFileDialog(export))
             {
-                var merger = NewMerger();
-                AddFiles(merger, new[] { a });
-                using (new DialogDriver().OnFileDialog(export))
-                {
-                    Click(merger, "downloadSampleFile");
-                }
-                merger.Close();
-            });
+                Click(merger, "downloadSampleFile");
+            }
+            merger.Close();
 
             var samples = MergeOperations.generateListofResults(new List<string> { export });
             Assert.Equal(new[] { "S1", "S2" }, samples.Select(r => r.sampleID).ToArray());
@@ -378,49 +355,47 @@ namespace NanoDetect.Tests
             var tabs = new List<string>();
             double overallAccuracy = double.NaN;
             bool parameterShown = false;
-            RunUi(() =>
-            {
-                var merger = NewMerger();
-                AddFiles(merger, new[] { a });
-                var h = Field<HeuristicLabML>(merger, "heuristicLabML1");
-                h.param.GPchecked = false;
-                h.param.NNchecked = false;
-                h.param.SVMchecked = false;
-                h.param.RFchecked = false;
-                h.param.NNechecked = true;
-                h.param.foldsCV = 4;
+            var merger = NewMerger();
+            AddFiles(merger, new[] { a });
+            var h = Field<HeuristicLabML>(merger, "heuristicLabML1");
+            h.param.GPchecked = false;
+            h.param.NNchecked = false;
+            h.param.SVMchecked = false;
+            h.param.RFchecked = false;
+            h.param.NNechecked = true;
+            h.param.foldsCV = 4;
 
-                bool closed = false;
-                var driver = new DialogDriver()
-                    .OnFileDialog(report)
-                    .OnMessageBox()
-                    .On(f => f.GetType().Name == "MLParameter", f => { parameterShown = true; f.Close(); })
-                    .On(f => f is MLResults, f =>
-                    {
-                        var training = Field<TabControl>(f, "training_tabcontrol");
-                        var test = Field<TabControl>(f, "test_tabcontrol");
-                        tabs.AddRange(training.TabPages.Cast<TabPage>().Select(p => "training " + p.Text));
-                        tabs.AddRange(test.TabPages.Cast<TabPage>().Select(p => "test " + p.Text));
-                        var results = Field<Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>>>(f, "results");
-                        overallAccuracy = results["test"].Values.First().Value[3];
-                        Click(f, "save_button");
-                        Click(f, "showParam_button");
-                        Click(f, "button1");
-                        closed = true;
-                    });
-                using (driver)
+            bool closed = false;
+            var driver = new DialogDriver()
+                .OnOtherThreads()
+                .OnFileDialog(report)
+                .OnMessageBox()
+                .On(f => f.GetType().Name == "MLParameter", f => { parameterShown = true; f.Close(); })
+                .On(f => f is MLResults, f =>
                 {
-                    StartMachineLearning(merger);
-                    DateTime end = DateTime.Now.AddMinutes(2);
-                    while (!closed && driver.errors.Count == 0 && DateTime.Now < end)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
+                    var training = Field<TabControl>(f, "training_tabcontrol");
+                    var test = Field<TabControl>(f, "test_tabcontrol");
+                    tabs.AddRange(training.TabPages.Cast<TabPage>().Select(p => "training " + p.Text));
+                    tabs.AddRange(test.TabPages.Cast<TabPage>().Select(p => "test " + p.Text));
+                    var results = Field<Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>>>(f, "results");
+                    overallAccuracy = results["test"].Values.First().Value[3];
+                    Click(f, "save_button");
+                    Click(f, "showParam_button");
+                    Click(f, "button1");
+                    closed = true;
+                });
+            using (driver)
+            {
+                StartMachineLearning(merger);
+                DateTime end = DateTime.Now.AddMinutes(2);
+                while (!closed && driver.errors.Count == 0 && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
                 }
-                Assert.True(closed, "MLResults did not open: " + Field<Label>(merger, "progress_label").Text);
-                merger.Close();
-            });
+            }
+            Assert.True(closed, "MLResults did not open: " + Field<Label>(merger, "progress_label").Text);
+            merger.Close();
 
             Assert.Equal(new[] { "training Results Nearest Neighbour Classification", "test Results Nearest Neighbour Classification" }, tabs.ToArray());
             Assert.Equal(1.0, overallAccuracy, 6);
@@ -439,22 +414,19 @@ namespace NanoDetect.Tests
         [Fact]
         public void AddFiles_CancelledDialog_AddsNothingAndAsksNothing()
         {
-            RunUi(() =>
+            var merger = NewMerger();
+            var driver = new DialogDriver().On(f => f.GetType().GetField("owner", NP) != null, f =>
             {
-                var merger = NewMerger();
-                var driver = new DialogDriver().On(f => f.GetType().GetField("owner", NP) != null, f =>
-                {
-                    var d = (FileDialog)f.GetType().GetField("owner", NP).GetValue(f);
-                    typeof(FileDialog).GetMethod("OnClickCancelButton", NP).Invoke(d, new object[] { null, EventArgs.Empty });
-                }).On(f => f is SampleAssignment, f => f.Close());
-                using (driver)
-                {
-                    Click(merger, "addFile_button");
-                }
-                Assert.DoesNotContain(driver.seen, s => s.StartsWith("SampleAssignment"));
-                Assert.Empty(Results(merger));
-                merger.Close();
-            });
+                var d = (FileDialog)f.GetType().GetField("owner", NP).GetValue(f);
+                typeof(FileDialog).GetMethod("OnClickCancelButton", NP).Invoke(d, new object[] { null, EventArgs.Empty });
+            }).On(f => f is SampleAssignment, f => f.Close());
+            using (driver)
+            {
+                Click(merger, "addFile_button");
+            }
+            Assert.DoesNotContain(driver.seen, s => s.StartsWith("SampleAssignment"));
+            Assert.Empty(Results(merger));
+            merger.Close();
         }
 
         [Theory]
@@ -464,34 +436,31 @@ namespace NanoDetect.Tests
         {
             string a = WriteResultFile("a.csv", Row(group0, "i1.tif", "S1", 1), Row(group0, "i2.tif", "S1", 2),
                 Row(group1, "i3.tif", "S2", 50), Row(group1, "i4.tif", "S2", 51));
-            RunUi(() =>
+            var merger = NewMerger();
+            AddFiles(merger, new[] { a });
+            var h = Field<HeuristicLabML>(merger, "heuristicLabML1");
+            h.param.GPchecked = h.param.NNchecked = h.param.SVMchecked = h.param.RFchecked = false;
+            h.param.NNechecked = knn;
+            h.param.foldsCV = 2;
+            bool reported = false;
+            var driver = new DialogDriver()
+                .On(f => f.GetType().FullName.Contains("MessageBox"), f => { reported = true; f.Close(); })
+                .On(f => f is MLResults, f => f.Close());
+            using (driver)
             {
-                var merger = NewMerger();
-                AddFiles(merger, new[] { a });
-                var h = Field<HeuristicLabML>(merger, "heuristicLabML1");
-                h.param.GPchecked = h.param.NNchecked = h.param.SVMchecked = h.param.RFchecked = false;
-                h.param.NNechecked = knn;
-                h.param.foldsCV = 2;
-                bool reported = false;
-                var driver = new DialogDriver()
-                    .On(f => f.GetType().FullName.Contains("MessageBox"), f => { reported = true; f.Close(); })
-                    .On(f => f is MLResults, f => f.Close());
-                using (driver)
+                StartMachineLearning(merger);
+                var worker = Field<System.ComponentModel.BackgroundWorker>(merger, "backgroundWorker1");
+                DateTime end = DateTime.Now.AddMinutes(1);
+                while ((worker.IsBusy || !reported) && DateTime.Now < end)
                 {
-                    StartMachineLearning(merger);
-                    var worker = Field<System.ComponentModel.BackgroundWorker>(merger, "backgroundWorker1");
-                    DateTime end = DateTime.Now.AddMinutes(1);
-                    while ((worker.IsBusy || !reported) && DateTime.Now < end)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
                     Application.DoEvents();
+                    Thread.Sleep(20);
                 }
-                Assert.True(reported);
-                Assert.DoesNotContain(driver.seen, s => s.StartsWith("MLResults"));
-                merger.Close();
-            });
+                Application.DoEvents();
+            }
+            Assert.True(reported);
+            Assert.DoesNotContain(driver.seen, s => s.StartsWith("MLResults"));
+            merger.Close();
         }
 
         #endregion
