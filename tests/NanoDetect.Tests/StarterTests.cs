@@ -95,6 +95,17 @@ namespace NanoDetect.Tests
             }
         }
 
+        // a left click as the window system sends it: WM_LBUTTONDOWN, WM_LBUTTONUP at the middle of the bounds
+        private static void mouseClick(Control control, Rectangle bounds)
+        {
+            IntPtr point = (IntPtr)((bounds.Y + bounds.Height / 2) << 16 | (bounds.X + bounds.Width / 2));
+            foreach (int msg in new[] { 0x201, 0x202 })
+            {
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(control, new object[] { Message.Create(control.Handle, msg, (IntPtr)(0x202 - msg), point) });
+            }
+        }
+
         private void login(string user)
         {
             when("User Selection", f =>
@@ -239,6 +250,62 @@ namespace NanoDetect.Tests
             when("User Options", f => click(f, "Close"));
             dataSaver.userOptions();
             Assert.Equal(new[] { "Admin; ; ; true", "John; Roe; john@example.org; False" }, users());
+        }
+
+        [Fact]
+        public void grantedAdminGivesThePasswordSeesTheAdminButtonsAndPicksAUserWithTheMouse()
+        {
+            Settings1.Default.UserSettings = "Admin; ; ;true\nJane; Doe; jane@example.org;false\nJohn; Roe; john@example.org;true";
+            string passwordFile = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "text.txt");
+            File.WriteAllText(passwordFile, "{mkzm|");
+            try
+            {
+                login("John Roe");
+                when("Enter Password", f =>
+                {
+                    type(f, "secret");
+                    click(f, "OK");
+                });
+                Assert.True(dataSaver.registerUser());
+                Assert.Empty(steps); // the password was asked
+            }
+            finally
+            {
+                File.Delete(passwordFile);
+            }
+
+            Bitmap[] adminButtons = null;
+            when("User Options", f =>
+            {
+                adminButtons = all(f).OfType<PictureBox>().Select(p => (Bitmap)p.Image).ToArray();
+                CheckedListBox list = all(f).OfType<CheckedListBox>().First();
+                mouseClick(list, list.GetItemRectangle(1));
+                click(f, list.CheckedItems.Count == 1 ? "Edit" : "Close"); // Close, not hang on "Please select user"
+            });
+            when("Edit User", f =>
+            {
+                type(f, "Janet");
+                click(f, "OK");
+            });
+            when("User Options", f => click(f, "Close"));
+            dataSaver.userOptions();
+            Assert.Equal("Janet; Doe; jane@example.org; False", users()[1]);
+            Assert.Equal(2, adminButtons.Length);
+            Assert.All(adminButtons, b => Assert.Equal(255, b.GetPixel(b.Width / 2, b.Height / 2).A));
+        }
+
+        [Fact]
+        public void heartTissueShowsTheClickedImage()
+        {
+            var images = new HeartTissueAnalysisModul.HeartTissueUserControls.ImageDataSaver();
+            images.addImage("a.bmp", new Bitmap(3, 4));
+            images.addImage("b.bmp", new Bitmap(5, 6));
+            var window = new HeartTissueAnalysisModul.HeartTissueAnalysis(new HeartTissueAnalysisModul.DataSaver { imageSaver = images });
+            window.MdiParent = main;
+            window.Show();
+            TreeView tree = all(window).OfType<TreeView>().First();
+            mouseClick(tree, tree.Nodes[1].Bounds);
+            Assert.Equal(new Size(5, 6), all(window).OfType<PictureBox>().First().Image.Size);
         }
     }
 }

@@ -431,7 +431,7 @@ namespace NanoDetectStarter
             foreach (var u in users)
             {
                 var user = u.Split(';');
-                if (user.ElementAt(0).Trim().Equals(userName) && user.ElementAt(3).Trim().Equals("true", StringComparison.InvariantCultureIgnoreCase))
+                if ((user.ElementAt(0).Trim() + " " + user.ElementAt(1).Trim()).Trim().Equals(userName) && user.ElementAt(3).Trim().Equals("true", StringComparison.InvariantCultureIgnoreCase))
                     return true;
             }
             return false;
@@ -457,7 +457,7 @@ namespace NanoDetectStarter
 
             var listbox = new CheckedListBox();
             listbox.SelectionMode = SelectionMode.One;
-            listbox.CheckOnClick = true;
+            listbox.CheckOnClick = false;
             listbox.Width = 408;
             listbox.Height = 200;
             listbox.Click += (Object o, EventArgs e) =>

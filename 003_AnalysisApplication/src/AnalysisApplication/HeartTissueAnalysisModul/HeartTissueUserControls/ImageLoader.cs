@@ -237,7 +237,7 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
             return imagesTreeView.SelectedNode.Text;
         }
 
-        private void imagesTreeView_Click(object sender, EventArgs e)
+        private void imagesTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             if (imagesTreeView.SelectedNode == null)
             {

@@ -63,7 +63,7 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
             this.imagesTreeView.Name = "imagesTreeView";
             this.imagesTreeView.Size = new System.Drawing.Size(193, 527);
             this.imagesTreeView.TabIndex = 2;
-            this.imagesTreeView.Click += new System.EventHandler(this.imagesTreeView_Click);
+            this.imagesTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.imagesTreeView_AfterSelect);
             // 
             // chooseImageDialog
             // 
