@@ -163,6 +163,18 @@ namespace NanoDetect.Tests
         }
 
         [Fact]
+        public void cellDetectionLeavesOutCellsCutByTheImageEdges()
+        {
+            // the honeycomb 1.4 times larger and also under the ruler margin: 12 cells wholly inside, the others cut by the four edges
+            Bitmap bmp = new Bitmap(W + 70, H + 40);
+            using (Graphics g = Graphics.FromImage(bmp))
+                g.DrawImage(drawCells(), 0, 0, (W + 70) * 1.4f, (H + 40) * 1.4f);
+            ResultDataSaver r = detect(bmp);
+            Assert.Equal(12, r.cellsDetected);
+            Assert.All(r.idxCellPairs.Values, cell => Assert.True(cell.Count > 300));
+        }
+
+        [Fact]
         public void cellDetectionOnAPlainImageFindsNoCellAndStillGivesAResult()
         {
             Bitmap plain = new Bitmap(W + 70, H + 40);

@@ -244,7 +244,8 @@ namespace CorneaAnalysisModul
                             s = new List<Point>();
                         }
                         s.Add(new Point(x, y));
-                        d[counter] = s;
+                        if (depth == 0) // only the region's first pixel puts its list: a region removed at the edge stays removed
+                            d[counter] = s;
 
 						doFloodFill(bmp, new Point(x + 1, y), threshold, depth = depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
 						doFloodFill(bmp, new Point(x - 1, y), threshold, depth = depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
