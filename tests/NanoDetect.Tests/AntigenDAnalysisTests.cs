@@ -324,6 +324,7 @@ namespace NanoDetect.Tests
                 Assert.True((bool)call(fi, "checkImportStatus"));
                 click(fi, "analysis_button_Click");
             });
+            get<Label>(window, "import_label").Text = "";
             click(window, "addImageBtn_Click");
             pump(() => get<Label>(window, "import_label").Text == "Finished Importing");
         }
@@ -649,6 +650,45 @@ namespace NanoDetect.Tests
                 else
                     using (FileStream f = File.OpenWrite(feedbackFile))
                         f.SetLength(feedbackLength);
+            }
+        }
+        [Fact]
+        public void EachGroupViewListsOnlyItsOwnSamples()
+        {
+            AntigenDAnalysis window = openWindow();
+            try
+            {
+                answerMessageBoxes();
+                string[][] samples = { new[] { "ctrlA.SPE", "ctrlB.SPE" }, new[] { "posP1.SPE", "posP2.SPE" } };
+                foreach (string name in new[] { "Negative", "Positive" })
+                {
+                    onDialog(f => f is GroupInput, f =>
+                    {
+                        allControls(f).OfType<TextBox>().First().Text = name;
+                        allControls(f).OfType<TextBox>().Last().Text = "1";
+                        click(f, "ok_button_Click");
+                    });
+                    click(window, "addGroup_button_Click");
+                }
+                for (int g = 0; g < 2; g++)
+                {
+                    import(window, samples[g].Select(n => writeSpe(n, whiteFrame(), moleculeFrame(), moleculeFrame())).ToArray(), false, 3, 2, 3, g);
+                    foreach (TreeNode sample in root(window).Nodes[g].Nodes)
+                        sample.Checked = true;
+                }
+                // the user's last click was on a sample of the negative group
+                select(window, root(window).Nodes[0].Nodes[0]);
+                runAnalysis(window);
+
+                Func<int, string[]> listed = g => get<DataGridView>(root(window).Nodes[g].Tag, "samples_dataGridView").Rows
+                    .Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).OrderBy(n => n).ToArray();
+                pump(() => listed(0).Length + listed(1).Length == 4);
+                Assert.Equal(samples[0], listed(0));
+                Assert.Equal(samples[1], listed(1));
+            }
+            finally
+            {
+                window.Close();
             }
         }
         [Fact]

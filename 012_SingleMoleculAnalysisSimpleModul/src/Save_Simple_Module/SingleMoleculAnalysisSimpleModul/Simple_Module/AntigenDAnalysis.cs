@@ -260,27 +260,10 @@ namespace SingleMoleculAnalysisSimpleModul
                 string filename = myArgs.filename;
                 TreeNode node = imagesTreeView.SelectedNode;
 
-                if (selectedNode != null)
-                {
-                    GroupView groupView = null;
-                    if (selectedNode.Tag is GroupView)
-                        groupView = (GroupView)selectedNode.Tag;
-                    else if (selectedNode.Tag is Analysis_Control)
-                    {
-                        TreeNode parent = selectedNode.Parent;
-                        groupView = (GroupView)selectedNode.Parent.Tag;
-                    }
-                    else if (selectedNode.Tag == null)
-                    {
-                        var groupNodes = imagesTreeView.Nodes[0].Nodes.Cast<TreeNode>().Where(r => r.Text.Equals(((Analysis_Control)sender).saver.groupName)).ToArray();
-                        groupView = (GroupView)groupNodes[0].Tag;
-                    }
-                    else if (selectedNode.Tag is GroupedResultView)
-                        groupView = (GroupView)selectedNode.Nodes[0].Tag;
-
-                    Analysis_Control control = (Analysis_Control)sender;
-                    groupView.addSaver(control.saver);
-                }
+                var groupNodes = imagesTreeView.Nodes[0].Nodes.Cast<TreeNode>().Where(r => r.Text.Equals(((Analysis_Control)sender).saver.groupName)).ToArray();
+                GroupView groupView = (GroupView)groupNodes[0].Tag;
+                Analysis_Control control = (Analysis_Control)sender;
+                groupView.addSaver(control.saver);
             }
 
             else
