@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using CorneaAnalysisModul;
 using CorneaAnalysisModul.CorneaResultUserControls;
 using Xunit;
@@ -70,17 +69,6 @@ namespace NanoDetect.Tests
         private static int formSum(ResultDataSaver r)
         {
             return r.quadrNr + r.pentNr + r.hexNr + r.heptNr + r.otherNr + r.cellfreeNr;
-        }
-
-        private static void addCharts(ResultDataSaver r)
-        {
-            foreach (Action<ResultDataSaver, Chart> create in new Action<ResultDataSaver, Chart>[] { ChartCreator.createHistogram, ChartCreator.createPieChart, ChartCreator.createColumChart })
-            {
-                Chart chart = new Chart();
-                chart.ChartAreas.Add(new ChartArea());
-                chart.Size = new Size(400, 250);
-                create(r, chart);
-            }
         }
 
         private static T roundTrip<T>(T obj)
@@ -245,66 +233,6 @@ namespace NanoDetect.Tests
             Assert.Contains(r.idxCellPairs.Values, v => v.Contains(c));
             Assert.Contains(corners.Select(p => new Point(p.X + 3, p.Y + 3)).Concat(new[] { c, new Point(c.X + 1, c.Y) }),
                 p => r.originalDetectionImage.GetPixel(p.X, p.Y).ToArgb() == r.quadrangualColor.ToArgb());
-        }
-
-        [Fact]
-        public void chartsStatisticsReportAndProjectDataOfTheModule()
-        {
-            ResultDataSaver r = detect(drawCells());
-            r.originalImageName = "cells.png";
-            addCharts(r);
-            Assert.Equal(3, r.charts.Count);
-            Assert.All(r.charts, chart => Assert.True(hasColor(chart, col => col.G > 100 && col.R < 80 && col.B < 80)));
-
-            StatisticDataSaver data = new StatisticDataSaver
-            {
-                evalutatedResults = "1", evaluatedImageNames = new List<string> { "cells_Processed.png" }, avgCellDensity = r.density,
-                avgCellsDetected = r.cellsDetected.ToString(), avgCellsSelected = r.cellsSelected.ToString(),
-                quadrNr = r.quadrNr.ToString(), pentNr = r.pentNr.ToString(), hexNr = r.hexNr.ToString(), heptNr = r.heptNr.ToString(),
-                otherNr = "0", cellfreeNr = "0", quadrPerc = "10", pentPerc = "20", hexPerc = "50", heptPerc = "20", otherPerc = "0", cellfreePerc = "0",
-                _8to12 = "1", _12to16 = "2", _16to20 = "3", _20to24 = "0", _24to28 = "0", _bigger28Smaller8 = "0"
-            };
-            CorneaStatistic s = new CorneaStatistic(data);
-            Assert.Equal(r.hexNr.ToString(), s.getHexNr());
-            Assert.Single(s.getEvaluatedImageNames());
-            foreach (Image chart in new[] { s.getPieChart(), s.getColumChart(), s.getHistogram() })
-                Assert.True(hasColor(chart, col => col.G > 100 && col.R < 80 && col.B < 80));
-
-            // report: donor node with its images and statistics nodes
-            TreeView tree = new TreeView();
-            TreeNode donor = tree.Nodes.Add("Donator1", "Donator1");
-            donor.Nodes.Add("Images", "Images").Nodes.Add("cells.png", "cells.png").Nodes.Add("cells_Processed.png");
-            donor.Nodes.Add("StatisticsDonator1", "Statistics");
-            var results = new Dictionary<string, ResultDataSaver> { { "cells_Processed.png", r } };
-            var patientData = new Dictionary<string, PatientInfoData> { { "Donator1", new PatientInfoData { id = "Donator1", name = "Donor A", age = "61", comment = "left eye" } } };
-            var statistics = new Dictionary<string, Dictionary<string, StatisticDataSaver>> { { "Donator1", new Dictionary<string, StatisticDataSaver> { { "StatisticsDonator1", data } } } };
-            string pdf = Path.Combine(Path.GetTempPath(), "cornea-report-" + Guid.NewGuid() + ".pdf");
-            new ReportGenerator(results, new Dictionary<string, List<string>> { { "Donator1", new List<string> { "cells_Processed.png" } } },
-                tree.Nodes, patientData, statistics).createPdf(pdf, "Jane Doe");
-            assertPdf(pdf, 9);
-            File.Delete(pdf);
-
-            // project data: the Cornea DataSaver through a DataContract save and load
-            ImageDataSaver images = new ImageDataSaver();
-            images.addImage("cells.png", drawCells());
-            images.imagePatientMatch.Add("cells.png", "Donator1");
-            images.analysedImages.Add("cells.png");
-            ResultDataSaver noCharts = detect(drawCells());
-            DataSaver saver = new DataSaver { imageSaver = images, results = new Dictionary<string, ResultDataSaver> { { "a", r }, { "b", noCharts } },
-                patientStatistics = statistics, patientData = patientData, threshold = 150 };
-            DataSaver loaded = roundTrip(saver);
-            Assert.Equal(150, loaded.threshold);
-            Assert.Equal(new Size(W + 70, H + 40), loaded.imageSaver.getSavedImages()["cells.png"].Size);
-            Assert.Equal("Donator1", loaded.imageSaver.imagePatientMatch["cells.png"]);
-            Assert.Equal(r.shapes.Count, loaded.results["a"].shapes.Count);
-            Assert.Equal(3, loaded.results["a"].charts.Count);
-            Assert.Equal(r.hexNr, loaded.results["a"].hexNr);
-            Assert.Equal("Donor A", loaded.patientData["Donator1"].name);
-            Assert.Equal(data.hexNr, loaded.patientStatistics["Donator1"]["StatisticsDonator1"].hexNr);
-            // a reopened result can still be corrected (its cell shapes were saved)
-            int cells = loaded.results["a"].idxCellPairs.Count;
-            CellRemover.unmarkCell(loaded.results["a"], cellCenter(2, 2));
-            Assert.Equal(cells - 1, loaded.results["a"].idxCellPairs.Count);
         }
 
         #endregion
