@@ -691,6 +691,7 @@ namespace NanoDetect.Tests
                 window.Close();
             }
         }
+
         [Fact]
         public void GroupAndOverallViewsAndTheExportDialog()
         {
