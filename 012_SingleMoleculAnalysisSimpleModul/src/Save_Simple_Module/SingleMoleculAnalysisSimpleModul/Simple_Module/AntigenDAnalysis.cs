@@ -260,9 +260,9 @@ namespace SingleMoleculAnalysisSimpleModul
                 string filename = myArgs.filename;
                 TreeNode node = imagesTreeView.SelectedNode;
 
-                var groupNodes = imagesTreeView.Nodes[0].Nodes.Cast<TreeNode>().Where(r => r.Text.Equals(((Analysis_Control)sender).saver.groupName)).ToArray();
-                GroupView groupView = (GroupView)groupNodes[0].Tag;
                 Analysis_Control control = (Analysis_Control)sender;
+                var groupNodes = imagesTreeView.Nodes[0].Nodes.Cast<TreeNode>().Where(r => r.Text.Equals(control.saver.groupName)).ToArray();
+                GroupView groupView = (GroupView)groupNodes[0].Tag;
                 groupView.addSaver(control.saver);
             }
 
