@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Bioinformatics;
 using SingleMoleculAnalysisSimpleModul;
@@ -223,72 +222,31 @@ namespace NanoDetect.Tests
             }
         }
 
-        /// <summary>Dark frame (background counts) with Gaussian spots at (row, column).</summary>
-        private static double[][] darkFrame(double background, Point[] spots, double peak)
-        {
-            double[][] frame = new double[Size][];
-            for (int r = 0; r < Size; r++)
-            {
-                frame[r] = new double[Size];
-                for (int c = 0; c < Size; c++)
-                {
-                    double value = background;
-                    foreach (Point s in spots)
-                    {
-                        value += peak * Math.Exp(-((r - s.X) * (r - s.X) + (c - s.Y) * (c - s.Y)) / 2.0);
-                    }
-                    frame[r][c] = Math.Round(value);
-                }
-            }
-            return frame;
-        }
-
         /// <summary>White-light frame: bright noisy ground with a dark ring (the cell border) around (60, 66).</summary>
         private static double[][] whiteFrame()
         {
-            Random random = new Random(3);
-            double[][] frame = new double[Size][];
-            for (int r = 0; r < Size; r++)
-            {
-                frame[r] = new double[Size];
-                for (int c = 0; c < Size; c++)
-                {
-                    double d = Math.Sqrt((r - 60) * (r - 60) + (c - 66) * (c - 66));
-                    frame[r][c] = Math.Abs(d - 24) < 2 ? 2000 : 8000 + random.Next(-300, 300);
-                }
-            }
-            return frame;
+            return SingleMoleculeTests.whiteLightFrame(Size, new Point(60, 66), 24);
         }
 
         /// <summary>Molecules inside the cell, and one outside.</summary>
         private static double[][] moleculeFrame()
         {
-            return darkFrame(100, new Point[] { new Point(55, 60), new Point(70, 74), new Point(15, 20) }, 800);
+            return SingleMoleculeTests.darkFrame(Size, 100, new Point[] { new Point(55, 60), new Point(70, 74), new Point(15, 20) }, 800);
         }
 
-        /// <summary>SPE file with the header fields ImporterSPE reads (uint16 data), frames as [row][column].</summary>
+        /// <summary>SPE file that ImporterSPE reads, frames as [row][column] rounded to counts.</summary>
         private string writeSpe(string name, params double[][][] frames)
         {
-            byte[] header = new byte[4100];
-            Action<int, byte[]> put = (offset, bytes) => Array.Copy(bytes, 0, header, offset, bytes.Length);
-            put(20, Encoding.ASCII.GetBytes("01Jan2020"));
-            put(42, BitConverter.GetBytes((ushort)Size));
-            put(108, BitConverter.GetBytes((ushort)3));
-            put(172, Encoding.ASCII.GetBytes("103000"));
-            put(656, BitConverter.GetBytes((ushort)Size));
-            put(688, Encoding.ASCII.GetBytes("9.1.50"));
-            put(1446, BitConverter.GetBytes(frames.Length));
-            put(2996, BitConverter.GetBytes(0x01234567u));
             using (BinaryWriter writer = new BinaryWriter(File.Create(dir + name)))
             {
-                writer.Write(header);
+                writer.Write(ImporterTests.speHeader("9.1.50", Size, Size, frames.Length));
                 foreach (double[][] frame in frames)
                 {
                     for (int y = 0; y < Size; y++)
                     {
                         for (int x = 0; x < Size; x++)
                         {
-                            writer.Write((ushort)frame[y][x]);
+                            writer.Write((ushort)Math.Round(frame[y][x]));
                         }
                     }
                 }

@@ -25,10 +25,8 @@ namespace NanoDetect.Tests
             Directory.Delete(dir, true);
         }
 
-        /// <summary>
-        /// SPE file with the header fields the importers read; pixel (x, y) of frame f holds 100 f + 10 y + x (uint16).
-        /// </summary>
-        private string writeSpe(string name, string version, int xdim, int ydim, int frames)
+        /// <summary>The 4100-byte SPE header with the fields the importers read (uint16 data).</summary>
+        internal static byte[] speHeader(string version, int xdim, int ydim, int frames)
         {
             byte[] header = new byte[4100];
             Action<int, byte[]> put = (offset, bytes) => Array.Copy(bytes, 0, header, offset, bytes.Length);
@@ -40,9 +38,17 @@ namespace NanoDetect.Tests
             put(688, Encoding.ASCII.GetBytes(version));
             put(1446, BitConverter.GetBytes(frames));
             put(2996, BitConverter.GetBytes(0x01234567u));
+            return header;
+        }
+
+        /// <summary>
+        /// SPE file in which pixel (x, y) of frame f holds 100 f + 10 y + x.
+        /// </summary>
+        private string writeSpe(string name, string version, int xdim, int ydim, int frames)
+        {
             using (BinaryWriter writer = new BinaryWriter(File.Create(dir + name)))
             {
-                writer.Write(header);
+                writer.Write(speHeader(version, xdim, ydim, frames));
                 for (int f = 0; f < frames; f++)
                 {
                     for (int y = 0; y < ydim; y++)

@@ -68,7 +68,7 @@ namespace NanoDetect.Tests
         /// <summary>
         /// Dark frame (background counts) with Gaussian bright spots at (row, column).
         /// </summary>
-        private static double[][] darkFrame(int size, double background, Point[] spots, double peak)
+        internal static double[][] darkFrame(int size, double background, Point[] spots, double peak)
         {
             double[][] frame = new double[size][];
             for (int r = 0; r < size; r++)
@@ -90,7 +90,7 @@ namespace NanoDetect.Tests
         /// <summary>
         /// White-light frame: bright noisy background with a dark ring (the cell border) around (row, column).
         /// </summary>
-        private static double[][] whiteLightFrame(int size, Point center, double radius)
+        internal static double[][] whiteLightFrame(int size, Point center, double radius)
         {
             Random random = new Random(3);
             double[][] frame = new double[size][];
