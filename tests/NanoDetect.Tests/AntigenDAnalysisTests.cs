@@ -200,16 +200,11 @@ namespace NanoDetect.Tests
             });
         }
 
-        /// <summary>A file dialog answered with the given file name, through its own Open/Save button.</summary>
+        /// <summary>A file dialog answered with the given file name in the test's folder, through its own Open/Save button.</summary>
         private void onFileDialog(string fileName)
         {
-            onDialog(f => f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) is FileDialog, f =>
-            {
-                FileDialog d = get<FileDialog>(f, "owner");
-                BindingFlags np = BindingFlags.NonPublic | BindingFlags.Instance;
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", np).GetValue(d)).Text = fileName;
-                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", np).Invoke(d, new object[] { null, EventArgs.Empty });
-            });
+            onDialog(f => f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) is FileDialog,
+                f => ResultMergerTests.AnswerFileDialog(get<FileDialog>(f, "owner"), dir, fileName));
         }
 
         private static IEnumerable<Control> allControls(Control parent)

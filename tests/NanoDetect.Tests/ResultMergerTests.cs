@@ -80,7 +80,7 @@ namespace NanoDetect.Tests
         /// the sample assignment (when it opens) gets group/sample per file name.</summary>
         static DialogDriver AddFiles(ResultMerger merger, string[] paths, Dictionary<string, string[]> assignment = null)
         {
-            var driver = new DialogDriver().OnFileDialog(string.Join(" ", paths.Select(p => "\"" + p + "\"")));
+            var driver = new DialogDriver().OnFileDialog(Path.GetDirectoryName(paths[0]), string.Join(" ", paths.Select(p => "\"" + p + "\"")));
             if (assignment != null)
             {
                 driver.On(f => f is SampleAssignment, f =>
@@ -120,6 +120,16 @@ namespace NanoDetect.Tests
             public override SynchronizationContext CreateCopy() { return this; }
         }
 
+        /// <summary>Answers a file dialog through its own Open/Save button after bringing it to the files' folder: Mono opens
+        /// it in the folder that the process's last file dialog used, and refuses the names when that folder is gone.</summary>
+        internal static void AnswerFileDialog(FileDialog dialog, string folder, string fileNameText)
+        {
+            object view = typeof(FileDialog).GetField("mwfFileView", NP).GetValue(dialog);
+            view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, folder });
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", NP).GetValue(dialog)).Text = fileNameText;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", NP).Invoke(dialog, new object[] { null, EventArgs.Empty });
+        }
+
         static List<FrameAnalysisResult> Results(ResultMerger merger)
         {
             return Field<List<FrameAnalysisResult>>(merger, "results");
@@ -157,16 +167,10 @@ namespace NanoDetect.Tests
                 return this;
             }
 
-            /// <summary>Answers a file dialog with the given file name text (quoted names for several files).</summary>
-            public DialogDriver OnFileDialog(string fileNameText)
+            /// <summary>Answers a file dialog in the given folder with the given file name text (quoted names for several files).</summary>
+            public DialogDriver OnFileDialog(string folder, string fileNameText)
             {
-                return On(f => owner(f) != null && fileNameText != null, f =>
-                {
-                    FileDialog d = owner(f);
-                    var combo = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", NP).GetValue(d);
-                    combo.Text = fileNameText;
-                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", NP).Invoke(d, new object[] { null, EventArgs.Empty });
-                });
+                return On(f => owner(f) != null, f => AnswerFileDialog(owner(f), folder, fileNameText));
             }
 
             /// <summary>Closes every message box (recording its text).</summary>
@@ -305,7 +309,7 @@ namespace NanoDetect.Tests
             string export = Path.Combine(dir, "export.csv");
             var merger = NewMerger();
             AddFiles(merger, new[] { a });
-            using (new DialogDriver().OnFileDialog(export))
+            using (new DialogDriver().OnFileDialog(dir, export))
             {
                 Click(merger, "export_button");
             }
@@ -325,7 +329,7 @@ namespace NanoDetect.Tests
             string export = Path.Combine(dir, "samples.csv");
             var merger = NewMerger();
             AddFiles(merger, new[] { a });
-            using (new DialogDriver().OnFileDialog(export))
+            using (new DialogDriver().OnFileDialog(dir, export))
             {
                 Click(merger, "downloadSampleFile");
             }
@@ -368,7 +372,7 @@ namespace NanoDetect.Tests
             bool closed = false;
             var driver = new DialogDriver()
                 .OnOtherThreads()
-                .OnFileDialog(report)
+                .OnFileDialog(dir, report)
                 .OnMessageBox()
                 .On(f => f.GetType().Name == "MLParameter", f => { parameterShown = true; f.Close(); })
                 .On(f => f is MLResults, f =>
