@@ -59,7 +59,14 @@ namespace ClusterAnalysisModul.ClusterUserControls
             {
                 foreach (string name in chooseImageDialog.FileNames)
                 {
-                    this.addImage(Path.GetFileName(name), Image.FromFile(name));
+                    try
+                    {
+                        this.addImage(Path.GetFileName(name), Image.FromFile(name));
+                    }
+                    catch (OutOfMemoryException)
+                    {
+                        // Not a valid image file; skip it and continue with the rest.
+                    }
                 }
 
                 if (imagesTreeView.SelectedNode == null && imagesTreeView.Nodes.Count > 0)
@@ -86,10 +93,9 @@ namespace ClusterAnalysisModul.ClusterUserControls
                     int index=name.LastIndexOf('_');
                     string parentName = 
                         name.Substring(0, index)
-                        + '.'
-                        + temp[1];
+                        + (temp.Length > 1 ? "." + temp[1] : "");
 
-                    var parents = imagesTreeView.Nodes.Cast<TreeNode>().Where(r => r.Text.Equals(parentName)).ToArray();
+                    var parents = new[] { loadNodes(imagesTreeView.Nodes, name, parentName) }.Where(r => r != null).ToArray();
                     if (parents.Length > 0)
                     {
                         parents.First().Nodes.Add(name);
@@ -200,11 +206,11 @@ namespace ClusterAnalysisModul.ClusterUserControls
             }
             else if (indexOfProcessed > indexOfPreprocessed)
             {
-                parentName = name.Substring(0, name.LastIndexOf("_Processed")) + "." + name.Split('.')[1];
+                parentName = name.Substring(0, name.LastIndexOf("_Processed")) + (name.IndexOf('.') >= 0 ? "." + name.Split('.')[1] : "");
             }
             else
             {
-                parentName = name.Substring(0, name.LastIndexOf("_Preprocessed")) + "." + name.Split('.')[1];
+                parentName = name.Substring(0, name.LastIndexOf("_Preprocessed")) + (name.IndexOf('.') >= 0 ? "." + name.Split('.')[1] : "");
             }
             return loadNodes(imagesTreeView.Nodes, name, parentName);
         }
