@@ -377,6 +377,8 @@ namespace MachineLearningMethods
             cv.ExceptionOccurred += (sender, args) =>
             {
                 Console.Write("Exception: " + args.Value);
+                DeregisterAlgorithmEventHandlers(cv);
+                autoReset.Set();
             };
         }
 
