@@ -49,7 +49,14 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
             {
                 foreach (string file in chooseImageDialog.FileNames)
                 {
-                    addImage(Path.GetFileName(file), Image.FromFile(file));
+                    try
+                    {
+                        addImage(Path.GetFileName(file), Image.FromFile(file));
+                    }
+                    catch (OutOfMemoryException)
+                    {
+                        // Not a valid image file; skip it and continue with the rest.
+                    }
 
                 }
                 if (imagesTreeView.SelectedNode == null && imagesTreeView.Nodes.Count > 0)
@@ -77,8 +84,8 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
                     {
                         String[] splitedName = name.Split('.');
                         int index = name.LastIndexOf('_');
-                        String parentName = (name.Substring(0, index) + '.' + splitedName[1]);
-                        TreeNode[] parentNode = imagesTreeView.Nodes.Cast<TreeNode>().Where(r => r.Text.Equals(parentName)).ToArray();
+                        String parentName = (name.Substring(0, index) + (splitedName.Length > 1 ? "." + splitedName[1] : ""));
+                        TreeNode[] parentNode = new[] { loadNodes(imagesTreeView.Nodes, name, parentName) }.Where(r => r != null).ToArray();
                         if (parentNode.Length > 0)
                         {
                             parentNode[0].Nodes.Add(name);
@@ -190,11 +197,11 @@ namespace HeartTissueAnalysisModul.HeartTissueUserControls
             {
                 if (processedIndex > prepIndex)
                 {
-                    parentName = name.Substring(0, name.LastIndexOf("_Processed")) + "." + name.Split('.')[1];
+                    parentName = name.Substring(0, name.LastIndexOf("_Processed")) + (name.Split('.').Length > 1 ? "." + name.Split('.')[1] : "");
                 }
                 else
                 {
-                    parentName = name.Substring(0, name.LastIndexOf("_Preprocessed")) + "." + name.Split('.')[1];
+                    parentName = name.Substring(0, name.LastIndexOf("_Preprocessed")) + (name.Split('.').Length > 1 ? "." + name.Split('.')[1] : "");
                 }
                 return loadNodes(imagesTreeView.Nodes, name, parentName);
             }
