@@ -185,7 +185,7 @@ namespace AntigenDResultMerger
                 trendlines.Add(s2);
             }
             groupedBubbleChart.ChartAreas[0].AxisX.Maximum = count + (count / 4);
-            groupedBubbleChart.ChartAreas[0].AxisY.Maximum = maxG+(maxG/4);
+            groupedBubbleChart.ChartAreas[0].AxisY.Maximum = count > 0 ? maxG + (Math.Abs(maxG) / 4) : double.NaN;
             for (int i= 0;i < trendlines.Count; i++)
             {
                 groupedBubbleChart.Series.Add(trendlines[i]);
@@ -248,7 +248,10 @@ namespace AntigenDResultMerger
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            backgroundWorker1.RunWorkerAsync();
+            if (!backgroundWorker1.IsBusy)
+            {
+                backgroundWorker1.RunWorkerAsync();
+            }
         }
 
         private void removeFile_button_Click(object sender, EventArgs e)
