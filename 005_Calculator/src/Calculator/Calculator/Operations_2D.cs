@@ -98,11 +98,11 @@ namespace Calculator
 
         public static double[][] fillWithZeroColumns(double[][] matrixA)
         {
-            MathNet.Numerics.LinearAlgebra.Matrix result = new MathNet.Numerics.LinearAlgebra.Matrix(matrixA.Length, matrixA.Length * 2 - 1);
+            MathNet.Numerics.LinearAlgebra.Matrix result = new MathNet.Numerics.LinearAlgebra.Matrix(matrixA.Length, matrixA[0].Length * 2 - 1);
             MathNet.Numerics.LinearAlgebra.Matrix matrix = MathNet.Numerics.LinearAlgebra.Matrix.Create(matrixA);
 
             int j = 0;
-            for (int i = 0; i < matrixA.Length; i++)
+            for (int i = 0; i < matrixA[0].Length; i++)
             {
                 if (i != 0)
                 {
@@ -118,7 +118,7 @@ namespace Calculator
 
         public static double[][] fillWithZeroRows(double[][] matrixA)
         {
-            MathNet.Numerics.LinearAlgebra.Matrix result = new MathNet.Numerics.LinearAlgebra.Matrix(matrixA.Length * 2 - 1, matrixA.Length * 2 - 1);
+            MathNet.Numerics.LinearAlgebra.Matrix result = new MathNet.Numerics.LinearAlgebra.Matrix(matrixA.Length * 2 - 1, matrixA[0].Length);
             MathNet.Numerics.LinearAlgebra.Matrix matrix = MathNet.Numerics.LinearAlgebra.Matrix.Create(matrixA);
 
             int j = 0;
@@ -499,7 +499,7 @@ namespace Calculator
                 for (int j = 0; j < matrix.GetLength(1); j++)
                 {
                     int tmpValue = matrix[i, j];
-                    result[i, j] = Convert.ToInt16(Math.Pow(Convert.ToDouble(tmpValue), 2));
+                    result[i, j] = Convert.ToInt32(Math.Pow(Convert.ToDouble(tmpValue), 2));
                 }
             }
             return result;
@@ -525,7 +525,7 @@ namespace Calculator
             int dimensionYPicture = picture[0].GetLength(0);
 
             int dimensionXKernel = kernel.GetLength(0);
-            int dimensionYKernel = kernel.GetLength(0);
+            int dimensionYKernel = kernel[0].GetLength(0);
 
             double[][] result = zerosMatrix(dimensionXPicture + dimensionXKernel - 1, dimensionYPicture + dimensionYKernel - 1);
 
@@ -586,13 +586,13 @@ namespace Calculator
 
         public static double[][] imRegionalMax(double[][] image, int distance)
         {
-            int outputImageRows = image.GetLength(1) + 2;
-            int outputImageCols = image.GetLength(2) + 2;
+            int outputImageRows = image.GetLength(0) + 2;
+            int outputImageCols = image[0].GetLength(0) + 2;
             double[][] output = initialise(outputImageRows, outputImageCols);
 
-            for (int i = 0; i < output.GetLength(1); i++)
+            for (int i = 0; i < output.GetLength(0) - 1; i++)
             {
-                for (int j = 0; j < output.GetLength(2); j++)
+                for (int j = 0; j < output[0].GetLength(0) - 1; j++)
                 {
                     if (i != 0 && j != 0)
                     {
@@ -789,7 +789,7 @@ namespace Calculator
             if (j < 0) j = 0;
             if (i < 0) i = 0;
 
-            for (int g = i; g < picture.Width && g < i + kernel.GetLength(0) - 1; g++)
+            for (int g = i; g < picture.Height && g < i + kernel.GetLength(0) - 1; g++)
             {
                 l = 0;
                 for (int h = j; h < picture.Width && h < j + kernel.GetLength(0) - 1; h++)
@@ -820,7 +820,7 @@ namespace Calculator
             int kernelsize = kernel.GetLength(0) - 1;
 
             double[] result = new double[2];
-            for (int g = i; g < picture[0].GetLength(0) && g < i + kernelsize; g++)
+            for (int g = i; g < picture.GetLength(0) && g < i + kernelsize; g++)
             {
                 for (int h = j; h < picture[0].GetLength(0) && h < j + kernelsize; h++)
                 {
