@@ -447,9 +447,9 @@ namespace Calculator
 				double value = (double)intensity;
 				newTotal += (value * value);
 			}
-			double retValue = (newTotal / (intensities.Count - 1));
+			double retValue = (newTotal / intensities.Count);
 			
-			return (Math.Sqrt(retValue - (average * average)));
+			return (Math.Sqrt(Math.Max(0, retValue - (average * average))));
 		}
 		
 		public static System.Random random = new System.Random();
