@@ -163,7 +163,6 @@ namespace Calculator
 
         static public double calculateGauss(double average, double sigma, double x)
         {
-            sigma = 5;
             return 1 / Math.Sqrt(2 * Math.PI * sigma) * Math.Exp(-Math.Pow(x - average, 2) / (2 * sigma));
         }
     }
