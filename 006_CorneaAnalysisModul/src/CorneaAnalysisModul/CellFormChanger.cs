@@ -39,7 +39,8 @@ namespace CorneaAnalysisModul
                             data.originalDetectionImage.SetPixel(point.X, point.Y, newColor);
                         }
                     }
-                    changeCellCount(data, oldColorArgb, newColor);
+                    if (oldColorArgb != -1)
+                        changeCellCount(data, oldColorArgb, newColor);
                     break;
                 }
             }
