@@ -86,7 +86,7 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
             string retValue = "";
             if (imagesTreeView.InvokeRequired)
             {
-                imagesTreeView.BeginInvoke((MethodInvoker)(() =>
+                imagesTreeView.Invoke((MethodInvoker)(() =>
                 {
                     retValue = doGetSelectedImageText();
                 }));
@@ -629,7 +629,10 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
             {
                 foreach (TreeNode node in selectedNodes)
                 {
-                    deleteNode(node);
+                    if (node.TreeView != null)
+                    {
+                        deleteNode(node);
+                    }
                 }
                 selectedNodes.Clear();
                 changeFont();
@@ -914,8 +917,11 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
                     node.BackColor = Color.White;
                 }
             }
-            imagesTreeView.SelectedNode.BackColor = SystemColors.Highlight;
-            imagesTreeView.SelectedNode.ForeColor = Color.White;
+            if (imagesTreeView.SelectedNode != null)
+            {
+                imagesTreeView.SelectedNode.BackColor = SystemColors.Highlight;
+                imagesTreeView.SelectedNode.ForeColor = Color.White;
+            }
         }
 
         private void imagesTreeView_KeyDown(object sender, KeyEventArgs e)
