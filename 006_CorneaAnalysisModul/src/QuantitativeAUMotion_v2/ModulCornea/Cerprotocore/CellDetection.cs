@@ -97,7 +97,7 @@ namespace CorneaAnalysisModul
                 Point southernPoint = pairs.First(a => a.Y == pairs.Min(b => b.Y));
 
                 dx = Math.Abs(easternPoint.X - westernPoint.X);
-                dy = Math.Abs(easternPoint.Y - southernPoint.Y);
+                dy = Math.Abs(easternPoint.Y - westernPoint.Y);
 
                 double aMaxD = Math.Sqrt(Math.Pow(dx, 2) + Math.Pow(dy, 2));
 
@@ -247,10 +247,10 @@ namespace CorneaAnalysisModul
                         if (depth == 0) // only the region's first pixel puts its list: a region removed at the edge stays removed
                             d[counter] = s;
 
-						doFloodFill(bmp, new Point(x + 1, y), threshold, depth = depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
-						doFloodFill(bmp, new Point(x - 1, y), threshold, depth = depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
-						doFloodFill(bmp, new Point(x, y + 1), threshold, depth = depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
-						doFloodFill(bmp, new Point(x, y - 1), threshold, depth = depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
+						doFloodFill(bmp, new Point(x + 1, y), threshold, depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
+						doFloodFill(bmp, new Point(x - 1, y), threshold, depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
+						doFloodFill(bmp, new Point(x, y + 1), threshold, depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
+						doFloodFill(bmp, new Point(x, y - 1), threshold, depth + 1, dilation, ref cellsColored, counter, ref d, width, height);
 
 						return;
 					}
