@@ -81,6 +81,7 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
                     count++;
                 }
 
+                resultArray = new int[cellArea.GetLength(0), cellArea.GetLength(1)];
                 createShape(ref resultArray, nPoints);
                 double fitness2 = getFitness(cellArea, resultArray, nPoints.Count());
                 history.Add(fitness2);
@@ -497,8 +498,8 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
         {
             Point copy = p;
             //Random int in the range of the mutation rate
-            int mx = p.X + (int)(random.Next(-(int)mutateRate, (int)mutateRate));
-            int my = p.Y + (int)(random.Next(-(int)mutateRate, (int)mutateRate));
+            int mx = p.X + (int)(random.Next(-(int)mutateRate, (int)mutateRate + 1));
+            int my = p.Y + (int)(random.Next(-(int)mutateRate, (int)mutateRate + 1));
 
             //bounce back
             if (mx < 0)
