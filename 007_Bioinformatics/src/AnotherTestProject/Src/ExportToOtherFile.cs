@@ -50,6 +50,7 @@ namespace Bioinformatics
             doc.AppendChild(bioinformaticsData);
             doc.Save(filename);
             FileInfo fileInfo = new FileInfo(filename);
+            bool compressed = false;
             using (FileStream originalFileStream = fileInfo.OpenRead())
             {
                 if (((File.GetAttributes(fileInfo.FullName) & FileAttributes.Hidden) != FileAttributes.Hidden) & fileInfo.Extension != ".gz")
@@ -62,12 +63,14 @@ namespace Bioinformatics
                            CompressionMode.Compress))
                         {
                                 originalFileStream.CopyTo(compressionStream);
+                                compressed = true;
                         }
                     }
                 }
                     
             }
-            File.Delete(filename);      
+            if (compressed)
+                File.Delete(filename);
         }
 
         /// <summary>
