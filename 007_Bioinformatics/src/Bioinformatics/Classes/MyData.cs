@@ -25,6 +25,7 @@ namespace Bioinformatics
 			value = new List<AbstractData>();
 			value.AddRange( data );
 			this.name = name;
+			type = typeof( CompositeData );
 		}
 
 		#region Methods
