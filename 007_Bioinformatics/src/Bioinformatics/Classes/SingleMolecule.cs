@@ -36,7 +36,12 @@ namespace Bioinformatics
 				return 0;
 			}
 
-			return 1;
+			int result = coordinate.X.CompareTo( sm.coordinate.X );
+			if( result == 0 )
+				result = coordinate.Y.CompareTo( sm.coordinate.Y );
+			if( result == 0 )
+				result = intensity.CompareTo( sm.intensity );
+			return result;
 		}
 
 		public override bool Equals( object obj )
