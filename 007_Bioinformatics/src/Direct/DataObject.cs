@@ -410,6 +410,7 @@ namespace Bioinformatics
             XmlAttribute xmlType = document.CreateAttribute("type");
             xmlType.InnerText = this.type.ToString();
             xmlAbstractData.Attributes.Append(xmlType);
+            xmlAbstractData.InnerText = DataConverter.convertStringList(value);
             root.AppendChild(xmlAbstractData);
             createdNode = xmlAbstractData;
         }
@@ -705,7 +706,7 @@ namespace Bioinformatics
             if (value.Equals(string.Empty)) return mydata;
             foreach (var token in value.Split(itemDelimiter))
             {
-                mydata.Add(System.Convert.ToInt16(token));
+                mydata.Add(System.Convert.ToInt32(token));
             }
             return mydata;
         }
