@@ -17,9 +17,11 @@ namespace Image_Importer
                 Metainformation metaInformation = extractMetainformation(path, filename);
                 imageData.metainformation = metaInformation;
 
-                Bitmap bit = (Bitmap)Bitmap.FromFile(path + filename);
-
-                double[][] d = ImageOperations.convertToIntensity(bit, null);
+                double[][] d;
+                using (Bitmap bit = (Bitmap)Bitmap.FromFile(path + filename))
+                {
+                    d = ImageOperations.convertToIntensity(bit, null);
+                }
                 List<MyImage> dataList = new List<MyImage>();
                 dataList.Add(new MyImage(d));
 
@@ -40,12 +42,15 @@ namespace Image_Importer
         {
             BinaryReader binReader = new BinaryReader(File.Open(path + filename, FileMode.Open, FileAccess.Read, FileShare.Read));
            byte[] b = new byte[2];
-            while (!(b[0] == 255 && b[1] == 192))
+            binReader.ReadBytes(2);
+            while (!(b[0] == 255 && (b[1] == 192 || b[1] == 193 || b[1] == 194)))
             {
-               
-                byte tmp = binReader.ReadByte();
-                b[0] = b[1];
-                b[1] = tmp;
+                b = binReader.ReadBytes(2);
+                if (b[0] == 255 && b[1] != 192 && b[1] != 193 && b[1] != 194)
+                {
+                    byte[] len = binReader.ReadBytes(2);
+                    binReader.BaseStream.Seek(len[0] * 256 + len[1] - 2, SeekOrigin.Current);
+                }
             }
             b=binReader.ReadBytes(7);
             int height = b[3] * 256 + b[4];
