@@ -276,13 +276,13 @@ namespace Image_Importer
             metainformation.header.yDim = (BitConverter.ToUInt16(intarr, 0));
 
             Array.Copy(metainformationBytes, off[12], intarr, 0, 4);
-            metainformation.header.lexpos = (BitConverter.ToInt64(intarr, 0));
+            metainformation.header.lexpos = (BitConverter.ToInt32(intarr, 0));
 
             Array.Copy(metainformationBytes, off[13], intarr, 0, 4);
-            metainformation.header.lnoscan = (BitConverter.ToInt64(intarr, 0));
+            metainformation.header.lnoscan = (BitConverter.ToInt32(intarr, 0));
 
             Array.Copy(metainformationBytes, off[14], intarr, 0, 4);
-            metainformation.header.lavgexp = (BitConverter.ToInt64(intarr, 0));
+            metainformation.header.lavgexp = (BitConverter.ToInt32(intarr, 0));
 
             Array.Copy(metainformationBytes, off[15], intarr, 0, 4);
             metainformation.header.kin_trig_mode = (BitConverter.ToInt16(intarr, 0));
@@ -291,7 +291,7 @@ namespace Image_Importer
             metainformation.header.clkspeed_us = intarr[0];
 
             Array.Copy(metainformationBytes, off[17], intarr, 0, 4);
-            metainformation.header.numberFrames = BitConverter.ToInt64(intarr, 0);
+            metainformation.header.numberFrames = BitConverter.ToInt32(intarr, 0);
 
             Array.Copy(metainformationBytes, off[18], intarr, 0, 4);
             metainformation.header.readoutmode =(BitConverter.ToUInt16(intarr, 0));
@@ -304,7 +304,7 @@ namespace Image_Importer
 
             if (!old)
             {
-                Array.Copy(metainformationBytes, off[16], intarr, 0, 1);
+                Array.Copy(metainformationBytes, off[21], intarr, 0, 1);
                 metainformation.header.exp_sec = intarr[0];
             }
             else
@@ -346,7 +346,7 @@ namespace Image_Importer
                 double microsPerMini = 1 + colorCodeLength + (metainformation.experiment_parameters.n_mini * metainformation.experiment_parameters.n_micro * colorCodeLength);
                 metainformation.hw_data.ydim = (int)(metainformation.hw_data.ydim*microsPerMini);
                 metainformation.hw_data.frames = (int) (metainformation.hw_data.frames/microsPerMini);
-                metainformation.loadingParameter.startFrame = (int) (metainformation.loadingParameter.startFrame % microsPerMini);
+                metainformation.loadingParameter.startFrame = (int) (metainformation.loadingParameter.startFrame / microsPerMini);
                 metainformation.loadingParameter.endFrame = (int)Math.Floor(metainformation.loadingParameter.endFrame / microsPerMini);
                 int loadPoint;
                 loadPoint = 4100 + metainformation.loadingParameter.startFrame * (xDim * yDim) * metainformation.returnDataTypeSize();
@@ -374,7 +374,7 @@ namespace Image_Importer
                 {
 
                     int loadPoint;
-                    loadPoint = 4100 + metainformation.loadingParameter.startFrame * (xDim * yDim) * metainformation.returnDataTypeSize();
+                    loadPoint = 4100 + (metainformation.loadingParameter.startFrame - 1) * (xDim * yDim) * metainformation.returnDataTypeSize();
 
                     for (int i = metainformation.loadingParameter.startFrame; i <= metainformation.loadingParameter.endFrame; i++)
                     {
@@ -395,13 +395,13 @@ namespace Image_Importer
                 }
                 else
                 {
-                    int loadPoint = 4100 + (metainformation.loadingParameter.startFrame) * metainformation.hw_data.xdim * 2;
+                    int loadPoint = 4100 + (metainformation.loadingParameter.startFrame - 1) * metainformation.hw_data.xdim * metainformation.returnDataTypeSize();
                     double[] d = new double[frameLength * xDim];
                     for (int i = 0; i < frameLength * xDim; i++)
                     {
                         d[i] = Convert.ToDouble(readIntensity(ref loadPoint, datatype));
                     }
-                    dataList.Add(new MyImage(reshape(frameLength, xDim, d)));
+                    dataList.Add(new MyImage(reshape(xDim, frameLength, d)));
                 }
             }
             t.Stop();
