@@ -118,7 +118,7 @@ namespace Image_Importer
                 {
                     wholeframe[x] = Convert.ToDouble(readIntensity(binReader, dataTyp));
                 }
-                imageList.Add(new MyImage(reshape(anzahlFrames, xDim, wholeframe)));
+                imageList.Add(new MyImage(reshape(xDim, anzahlFrames, wholeframe)));
             }
             return imageList;
         }
@@ -192,8 +192,8 @@ namespace Image_Importer
                 metainformation.experiment_parameters.grid_in_sec = Convert.ToDouble(grid_usec_string) * 0.000001;
                 String n_macro_string = comment.Substring(80, 3);
                 metainformation.experiment_parameters.n_macro = Convert.ToDouble(n_macro_string);
-                String delay_macro_usec_string = comment.Substring(91, 9);
-                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(n_macro_string) * 0.001;
+                String delay_macro_usec_string = comment.Substring(89, 9);
+                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(delay_macro_usec_string) * 0.000001;
                 String n_mini_string = comment.Substring(85, 3);
                 metainformation.experiment_parameters.n_mini = Convert.ToDouble(n_mini_string);
                 String delay_mini_usec_string = comment.Substring(98, 9);
@@ -209,7 +209,7 @@ namespace Image_Importer
                 String t_r_usec_string = comment.Substring(134, 9);
                 metainformation.experiment_parameters.t_recovery_in_sec = Convert.ToDouble(t_r_usec_string) * 0.000001;
                 String nSubPix_string = comment.Substring(86, 3);
-                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(t_r_usec_string) * 0.000001;
+                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(nSubPix_string);
                 String user_comment_string1 = comment.Substring(0, 79);
                 String user_comment_string2 = comment.Substring(160, 239);
                 metainformation.experiment_parameters.user_comment = user_comment_string1 + user_comment_string2;
@@ -259,7 +259,7 @@ namespace Image_Importer
                 String n_macro_string = comment.Substring(80, 4);
                 metainformation.experiment_parameters.n_macro = Convert.ToDouble(n_macro_string);
                 String delay_macro_usec_string = comment.Substring(90, 9);
-                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(n_macro_string) * 0.0001;
+                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(delay_macro_usec_string) * 0.000001;
                 String n_mini_string = comment.Substring(84, 3);
                 metainformation.experiment_parameters.n_mini = Convert.ToDouble(n_mini_string);
                 String delay_mini_usec_string = comment.Substring(99, 9);
@@ -272,10 +272,10 @@ namespace Image_Importer
                 metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_b_usec_string) * 0.000001;
                 String t_c_usec_string = comment.Substring(126, 9);
                 metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_c_usec_string) * 0.000001;
-                String t_r_usec_string = comment.Substring(117, 9);
+                String t_r_usec_string = comment.Substring(135, 9);
                 metainformation.experiment_parameters.t_recovery_in_sec = Convert.ToDouble(t_r_usec_string) * 0.000001;
                 String nSubPix_string = comment.Substring(87, 3);
-                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(t_r_usec_string) * 0.000001;
+                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(nSubPix_string);
                 String user_comment_string1 = comment.Substring(0, 79);
                 String user_comment_string2 = comment.Substring(160, 239);
                 metainformation.experiment_parameters.user_comment = user_comment_string1 + user_comment_string2;
@@ -299,17 +299,17 @@ namespace Image_Importer
                     metainformation.experiment_parameters.scan_start_x_in_mm = Convert.ToDouble(scan_start_x_um) * 0.000001;
                 }
                 String scan_start_y_um = comment.Substring(169, 9);
-                if (!scan_start_x_um.Contains("        "))
+                if (!scan_start_y_um.Contains("        "))
                 {
                     metainformation.experiment_parameters.scan_start_y_in_mm = Convert.ToDouble(scan_start_y_um) * 0.000001;
                 }
                 String scan_stripe_nr_current = comment.Substring(178, 4);
-                if (!scan_start_x_um.Contains("    "))
+                if (!scan_stripe_nr_current.Contains("    "))
                 {
                     metainformation.experiment_parameters.scan_stripe_nr_current = Convert.ToDouble(scan_stripe_nr_current);
                 }
-                String scan_stripe_nr_total = comment.Substring(142, 4);
-                if (!scan_start_x_um.Contains("    "))
+                String scan_stripe_nr_total = comment.Substring(182, 4);
+                if (!scan_stripe_nr_total.Contains("    "))
                 {
                     metainformation.experiment_parameters.scan_stripe_nr_total = Convert.ToDouble(scan_stripe_nr_total);
                     metainformation.experiment_parameters.scan_stripe_nr_total = Convert.ToDouble(scan_stripe_nr_total);
