@@ -112,7 +112,7 @@ namespace Image_Importer
 
         public List<MyImage> readData()
         {
-            int dataType = metainformation.loadingParameter.input_dataType;
+            int dataType;
             Console.WriteLine("Read Data: ");
             System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
             List<MyImage> imageList = null;
@@ -127,6 +127,7 @@ namespace Image_Importer
 
             imageList = new List<MyImage>();
             setDefaultParameter();
+            dataType = metainformation.loadingParameter.input_dataType;
             int anzahlFrames = metainformation.loadingParameter.endFrame - metainformation.loadingParameter.startFrame + 1;
 
             int xDim = metainformation.hw_data.xdim;
@@ -134,7 +135,7 @@ namespace Image_Importer
             Int32 seekpoint;
             if (yDim != 1)
             {
-                seekpoint = 4100 + metainformation.loadingParameter.startFrame * xDim * yDim * metainformation.returnDataTypeSize();
+                seekpoint = 4100 + (metainformation.loadingParameter.startFrame - 1) * xDim * yDim * metainformation.returnDataTypeSize();
 
                 for (int frames = metainformation.loadingParameter.startFrame; frames <= metainformation.loadingParameter.endFrame; frames++)
                 {
@@ -156,14 +157,14 @@ namespace Image_Importer
             }
             else
             {
-                seekpoint = 4100 + metainformation.loadingParameter.startFrame * xDim * metainformation.returnDataTypeSize();
+                seekpoint = 4100 + (metainformation.loadingParameter.startFrame - 1) * xDim * metainformation.returnDataTypeSize();
                 double[] wholeframe = new double[anzahlFrames * xDim];
                 
                 for (int x = 0; x < anzahlFrames * xDim; x++)
                 {
                     wholeframe[x] = Convert.ToDouble(readIntensity(ref seekpoint, dataType));
                 }
-                imageList.Add(new MyImage(reshape(anzahlFrames, xDim, wholeframe)));
+                imageList.Add(new MyImage(reshape(xDim, anzahlFrames, wholeframe)));
             }
             sw.Stop();
             Console.WriteLine(sw.ElapsedMilliseconds + " ms");
@@ -244,8 +245,8 @@ namespace Image_Importer
                 metainformation.experiment_parameters.grid_in_sec = Convert.ToDouble(grid_usec_string) * 0.000001;
                 String n_macro_string = comment.Substring(80, 3);
                 metainformation.experiment_parameters.n_macro = Convert.ToDouble(n_macro_string);
-                String delay_macro_usec_string = comment.Substring(91, 9);
-                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(n_macro_string) * 0.001;
+                String delay_macro_usec_string = comment.Substring(89, 9);
+                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(delay_macro_usec_string) * 0.000001;
                 String n_mini_string = comment.Substring(85, 3);
                 metainformation.experiment_parameters.n_mini = Convert.ToDouble(n_mini_string);
                 String delay_mini_usec_string = comment.Substring(98, 9);
@@ -261,7 +262,7 @@ namespace Image_Importer
                 String t_r_usec_string = comment.Substring(134, 9);
                 metainformation.experiment_parameters.t_recovery_in_sec = Convert.ToDouble(t_r_usec_string) * 0.000001;
                 String nSubPix_string = comment.Substring(86, 3);
-                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(t_r_usec_string) * 0.000001;
+                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(nSubPix_string);
                 String user_comment_string1 = comment.Substring(0, 79);
                 String user_comment_string2 = comment.Substring(160, 239);
                 metainformation.experiment_parameters.user_comment = user_comment_string1 + user_comment_string2;
@@ -311,7 +312,7 @@ namespace Image_Importer
                 String n_macro_string = comment.Substring(80, 4);
                 metainformation.experiment_parameters.n_macro = Convert.ToDouble(n_macro_string);
                 String delay_macro_usec_string = comment.Substring(90, 9);
-                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(n_macro_string) * 0.0001;
+                metainformation.experiment_parameters.delay_macro_in_sec = Convert.ToDouble(delay_macro_usec_string) * 0.000001;
                 String n_mini_string = comment.Substring(84, 3);
                 metainformation.experiment_parameters.n_mini = Convert.ToDouble(n_mini_string);
                 String delay_mini_usec_string = comment.Substring(99, 9);
@@ -324,10 +325,10 @@ namespace Image_Importer
                 metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_b_usec_string) * 0.000001;
                 String t_c_usec_string = comment.Substring(126, 9);
                 metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_c_usec_string) * 0.000001;
-                String t_r_usec_string = comment.Substring(117, 9);
+                String t_r_usec_string = comment.Substring(135, 9);
                 metainformation.experiment_parameters.t_recovery_in_sec = Convert.ToDouble(t_r_usec_string) * 0.000001;
                 String nSubPix_string = comment.Substring(87, 3);
-                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(t_r_usec_string) * 0.000001;
+                metainformation.experiment_parameters.number_of_subpics = Convert.ToDouble(nSubPix_string);
                 String user_comment_string1 = comment.Substring(0, 79);
                 String user_comment_string2 = comment.Substring(160, 239);
                 metainformation.experiment_parameters.user_comment = user_comment_string1 + user_comment_string2;
@@ -351,17 +352,17 @@ namespace Image_Importer
                     metainformation.experiment_parameters.scan_start_x_in_mm = Convert.ToDouble(scan_start_x_um) * 0.000001;
                 }
                 String scan_start_y_um = comment.Substring(169, 9);
-                if (!scan_start_x_um.Contains("        "))
+                if (!scan_start_y_um.Contains("        "))
                 {
                     metainformation.experiment_parameters.scan_start_y_in_mm = Convert.ToDouble(scan_start_y_um) * 0.000001;
                 }
                 String scan_stripe_nr_current = comment.Substring(178, 4);
-                if (!scan_start_x_um.Contains("    "))
+                if (!scan_stripe_nr_current.Contains("    "))
                 {
                     metainformation.experiment_parameters.scan_stripe_nr_current = Convert.ToDouble(scan_stripe_nr_current);
                 }
-                String scan_stripe_nr_total = comment.Substring(142, 4);
-                if (!scan_start_x_um.Contains("    "))
+                String scan_stripe_nr_total = comment.Substring(182, 4);
+                if (!scan_stripe_nr_total.Contains("    "))
                 {
                     metainformation.experiment_parameters.scan_stripe_nr_total = Convert.ToDouble(scan_stripe_nr_total);
                     metainformation.experiment_parameters.scan_stripe_nr_total = Convert.ToDouble(scan_stripe_nr_total);
