@@ -56,6 +56,7 @@ namespace Image_Importer
                     else
                     {
                         AndorFileWithoutSeek andor = new AndorFileWithoutSeek();
+                        andor.metainformationBytes = dataBytes;
                         
                         andor.metainformation.loadingParameter = loadingParameter;
                         andor.readVersion(6, '/');
