@@ -305,13 +305,13 @@ namespace Image_Importer
             metainformation.hw_data.ydim = fs.ReadUInt16();
 
             fs.BaseStream.Seek(off[12], SeekOrigin.Begin);
-            metainformation.header.lexpos = fs.ReadInt64();
+            metainformation.header.lexpos = fs.ReadInt32();
 
             fs.BaseStream.Seek(off[13], SeekOrigin.Begin);
-            metainformation.header.lnoscan = fs.ReadInt64();
+            metainformation.header.lnoscan = fs.ReadInt32();
 
             fs.BaseStream.Seek(off[14], SeekOrigin.Begin);
-            metainformation.header.lavgexp = fs.ReadInt64();
+            metainformation.header.lavgexp = fs.ReadInt32();
 
             fs.BaseStream.Seek(off[15], SeekOrigin.Begin);
             metainformation.header.kin_trig_mode = fs.ReadInt16();
@@ -320,7 +320,7 @@ namespace Image_Importer
             metainformation.header.clkspeed_us = fs.ReadByte();
 
             fs.BaseStream.Seek(off[17], SeekOrigin.Begin);
-            metainformation.header.numberFrames = fs.ReadInt64();
+            metainformation.header.numberFrames = fs.ReadInt32();
             metainformation.hw_data.frames = (int)metainformation.header.numberFrames;
 
             fs.BaseStream.Seek(off[18], SeekOrigin.Begin);
@@ -375,12 +375,13 @@ namespace Image_Importer
                         * color_count;
                     metainformation.hw_data.ydim = (int)(metainformation.hw_data.ydim * additional_frames);
                     metainformation.hw_data.frames = (int)(metainformation.hw_data.frames / additional_frames);
-                    metainformation.loadingParameter.startFrame = (int)(metainformation.loadingParameter.startFrame % additional_frames);
+                    metainformation.loadingParameter.startFrame = (int)(Math.Floor(metainformation.loadingParameter.startFrame / additional_frames));
                     metainformation.loadingParameter.endFrame = (int)(Math.Floor(metainformation.loadingParameter.endFrame / additional_frames));
 
                     long startPosition;
 
                     startPosition = 4100 + metainformation.loadingParameter.startFrame * xdim * ydim * metainformation.returnDataTypeSize();
+                    binReader.BaseStream.Seek(startPosition, SeekOrigin.Begin);
                     for (int frame = metainformation.loadingParameter.startFrame;
                         frame <= metainformation.loadingParameter.endFrame;
                         frame++)
@@ -423,14 +424,14 @@ namespace Image_Importer
                     }
                     else //standard single-pixel( x-/y-pixel = 1) image frame
                     {
-                        long startPosition = 4100 + metainformation.loadingParameter.startFrame * metainformation.hw_data.xdim * 2;
+                        long startPosition = 4100 + metainformation.loadingParameter.startFrame * metainformation.hw_data.xdim * metainformation.returnDataTypeSize();
                         binReader.BaseStream.Seek(startPosition, SeekOrigin.Begin);
                         double[] temp_data = new double[elementsToReadDataBlock * metainformation.hw_data.xdim];
                         for (int i = 0; i < elementsToReadDataBlock * metainformation.hw_data.xdim; i++)
                         {
                             temp_data[i] = Convert.ToDouble(readIntensity(binReader, input_dataType));
                         }
-                        videodata.Add(new MyImage(reshape(elementsToReadDataBlock, metainformation.hw_data.xdim, temp_data)));
+                        videodata.Add(new MyImage(reshape(metainformation.hw_data.xdim, elementsToReadDataBlock, temp_data)));
                     }
                 }
                 stopWatch.Stop();
