@@ -113,6 +113,7 @@ namespace NanoDetectStarter
         {
             if (name != "")
             {
+                bool decompressed = false;
                 try
                 {
                     using (FileStream originalFileStream = File.OpenRead(name))
@@ -127,6 +128,7 @@ namespace NanoDetectStarter
                         }
                     }
                     name = name.Replace(".nd", "");
+                    decompressed = true;
                 }
                 catch
                 { }
@@ -149,7 +151,8 @@ namespace NanoDetectStarter
                 }
                 reader.Close();
                 fs.Close();
-                File.Delete(name);
+                if (decompressed)
+                    File.Delete(name);
                 myForm.LayoutMdi(MdiLayout.Cascade);
                 foreach (var form in myForm.MdiChildren)
                 {
@@ -1001,8 +1004,8 @@ namespace NanoDetectStarter
                     if (users[i].StartsWith(selectedUser))
                     {
                         users[i] = "\n" + textBox1.Text.Trim() + "; " + textBox2.Text.Trim() + "; " + textBox3.Text.Trim() + ";" + isAdmin;
-                        myForm.Text = myForm.Text.Replace(selectedUser.Substring(0, selectedUser.LastIndexOf(';')).Replace(";", ""), (textBox1.Text.Trim() + " " + textBox2.Text.Trim()).Trim());
-                        if (selectedUser.Substring(0, selectedUser.LastIndexOf(';')).Replace(";", "").Equals(user))
+                        myForm.Text = myForm.Text.Replace((firstname + " " + lastname).Trim(), (textBox1.Text.Trim() + " " + textBox2.Text.Trim()).Trim());
+                        if ((firstname + " " + lastname).Trim().Equals(user))
                             user = (textBox1.Text.Trim() + " " + textBox2.Text.Trim()).Trim();
                     }
                 }
@@ -1081,9 +1084,9 @@ namespace NanoDetectStarter
             var users = Settings1.Default.UserSettings.Split(separator, StringSplitOptions.RemoveEmptyEntries);
             foreach (var user in users)
             {
-                var counter = user.IndexOf(';') <= 0 ? 0 : user.IndexOf(';') + 1;
-                if (counter > 0)
-                    list.Add(user.Substring(counter, user.Length - counter).Trim());
+                var parts = user.Split(';');
+                if (parts.Length > 2)
+                    list.Add(parts[2].Trim());
             }
             return list;
         }
