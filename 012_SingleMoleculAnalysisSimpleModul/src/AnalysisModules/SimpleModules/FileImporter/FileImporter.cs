@@ -302,7 +302,8 @@ namespace SingleMoleculAnalysisSimpleModul
                     error_picturebox.Visible = true;
                 }
 
-                this.importSettings[1] = beginn;
+                if (this.importSettings.Count > 1)
+                    this.importSettings[1] = beginn;
             }
 
 
@@ -343,7 +344,8 @@ namespace SingleMoleculAnalysisSimpleModul
                     analysis_button.Enabled = false;
                 }
 
-                this.importSettings[2] = count;
+                if (this.importSettings.Count > 2)
+                    this.importSettings[2] = count;
 
             }
 
@@ -380,7 +382,8 @@ namespace SingleMoleculAnalysisSimpleModul
                     error_picturebox.Visible = true;
                 }
 
-                this.importSettings[3] = whitelight;
+                if (this.importSettings.Count > 3)
+                    this.importSettings[3] = whitelight;
 
 
             }
@@ -553,7 +556,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 dividor = 1;
             }
 
-            this.initialiseListbox(names);
+            this.actualizeListbox();
             Invalidate();
         }
 
