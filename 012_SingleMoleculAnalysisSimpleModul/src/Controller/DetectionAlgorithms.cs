@@ -212,7 +212,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 {
                     int r = 0; int c = 0;
                     Operations_2D.getMax(part, ref r, ref c);
-                    double[] d = new double[2];
+                    double[] d = new double[] { r + regions[i][0].Y, c + regions[i][0].X };
                     resultPoints.Add(d);
                 }
             }
@@ -563,7 +563,7 @@ namespace SingleMoleculAnalysisSimpleModul
                     }
                     else
                     {
-                        if (j == 0)
+                        if (j == 0 && numericGroup)
                         {
                             builder.Append(rowhelper[dataRows[i].Cells[j].Value.ToString()]);
                         }
@@ -857,6 +857,7 @@ namespace SingleMoleculAnalysisSimpleModul
             }
 
             int groupCounter = 0;
+            int status = 1;
             for (int i = 0; i < groupIndicees.Count; i++)
             {
                 tmp.Clear();
@@ -908,12 +909,12 @@ namespace SingleMoleculAnalysisSimpleModul
                 }
                 catch (Exception)
                 {
-
+                    status = -1;
                 }
             }
 
 
-            return 1;
+            return status;
         }
 
         private static void writeHeaders(StringBuilder builder)
