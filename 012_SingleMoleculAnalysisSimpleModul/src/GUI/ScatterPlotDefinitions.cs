@@ -69,7 +69,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                     }
                 }
                 double sum = localSum;
-                double res = sum / groupedResults.ElementAt(i).Value.Count;
+                double res = localCells > 0 ? sum / localCells : 0;
 
                 Series seriesAverage = new Series();
                 seriesAverage.LegendText = "Average " + groupedResults.ElementAt(i).Key;
@@ -94,6 +94,8 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                 seriesAverageList[i].Points[seriesAverageList[i].Points.Count - 1].XValue = alwaysMax;
                 chart.Series.Add(seriesAverageList[i]);
             }
+            if (max == Double.MinValue)
+                max = 0;
             int dividor = getDividorForIndex(selectedIndex);
             chart.ChartAreas[0].AxisX.Minimum = -1;
             chart.ChartAreas[0].AxisX.MajorTickMark.Interval = alwaysMax * groupedResults.Count + 3;
@@ -175,7 +177,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                     }
                 }
                 double sum = localSum;
-                double res = sum / groupedResults.ElementAt(i).Value.Count;
+                double res = localCells > 0 ? sum / localCells : 0;
 
                 Series seriesAverage = new Series();
                 seriesAverage.ChartType = SeriesChartType.Line;
@@ -283,6 +285,8 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                 }
                 idx++;
             }
+            if (max == Double.MinValue)
+                max = 0;
             int dividor = getDividorForIndex(selectedIndex);
             if (dividor == 1)
             {
@@ -347,7 +351,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
             }
             chart.ChartAreas[0].AxisX.Maximum = alwaysMaxJitter + 3;
             chart.ChartAreas[0].AxisX.Minimum = -1;
-            chart.ChartAreas[0].AxisY.Maximum = max + ((max * 1.0 / 3.0));
+            chart.ChartAreas[0].AxisY.Maximum = max > Double.MinValue ? max + ((max * 1.0 / 3.0)) : Double.NaN;
             chart.ChartAreas[0].AxisY.Minimum = 0;
             chart.ChartAreas[0].AxisX.LabelStyle.Enabled = false;
         }
@@ -413,6 +417,8 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                 }
                 idx++;
             }
+            if (max == Double.MinValue)
+                max = 0;
             int dividor = getDividorForIndex(selectedIndex);
             if (dividor == 1)
             {
@@ -484,7 +490,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
             }
             chart.ChartAreas[0].AxisX.Maximum = alwaysMaxJitter + 3;
             chart.ChartAreas[0].AxisX.Minimum = -1;
-            chart.ChartAreas[0].AxisY.Maximum = max + ((max * 1.0 / 3.0));
+            chart.ChartAreas[0].AxisY.Maximum = max > Double.MinValue ? max + ((max * 1.0 / 3.0)) : Double.NaN;
             chart.ChartAreas[0].AxisY.Minimum = 0;
             chart.ChartAreas[0].AxisX.LabelStyle.Enabled = false;
         }
