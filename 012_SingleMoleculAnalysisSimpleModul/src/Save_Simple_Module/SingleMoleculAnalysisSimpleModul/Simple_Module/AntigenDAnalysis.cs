@@ -559,7 +559,7 @@ namespace SingleMoleculAnalysisSimpleModul
                     initializeTree();
                 }
 
-                this.groupSampleConnection.Add(tmpColorDialog.name, tmpColorDialog.sampleID);
+                this.groupSampleConnection[tmpColorDialog.name] = tmpColorDialog.sampleID;
 
                 if (colors.ContainsKey(tmpColorDialog.name))
                     colors[tmpColorDialog.name] = tmpColorDialog.color;
@@ -1085,7 +1085,10 @@ namespace SingleMoleculAnalysisSimpleModul
         private void save_backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             Application.UseWaitCursor = false;
-            MessageBox.Show("Project saved!", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+            if (e.Error != null)
+                MessageBox.Show("Project could not be saved: " + e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+            else
+                MessageBox.Show("Project saved!", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
     }
 }
