@@ -165,7 +165,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 moleculesSave.addData(singleMoleculesImage);
             }
             resultSaver.addData(moleculesSave);
-            for (int j = 0; j < this.singleMolecules.Count; j++)
+            for (int j = 0; j < this.singleMoleculesTocells.Count; j++)
             {
                 resultSaver.addData(new SingleMoleculeToCellData( this.singleMoleculesTocells.ElementAt(j), "singleMoleculesToCell")); 
             }
