@@ -78,7 +78,10 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
 
         private void selectAll_checkbox_CheckedChanged(object sender, EventArgs e)
         {
-            this.changeCheckedStates(this.selectAll_checkbox.Checked);
+            if (this.selectAll_checkbox.Checked || this.selectAll_checkbox.Focused)
+            {
+                this.changeCheckedStates(this.selectAll_checkbox.Checked);
+            }
         }
 
         private void changeCheckedStates(bool state)
@@ -104,7 +107,6 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
         {
             object[] args = (System.Object[])e.Argument; 
 
-            this.BeginInvoke(new Action(() =>
             {
                 string filename = configureFilename((args[0].ToString()));
                 if (frameResult_Checkbox.Checked)
@@ -115,6 +117,8 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                 {
                     DetectionAlgorithms.writeDataSummaryToFile(filename + "_imageSummary.csv", savers, imageSavers, false, numeric);
                 }
+                this.Invoke(new Action(() =>
+                {
                 if (scatterCellResults.Checked)
                 {
                     Chart scatterPlot = initialiseScattering();
@@ -145,6 +149,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                     ChartConfigurations.setTitleXAxis(scatterPlot, "Frames");
                     saveChart(scatterPlot, filename + "_AveragePlot_frames.jpg");
                 }
+                }));
                 if (boxplotFrame_checkbox.Checked)
                 {
                     Chart boxPlot = new Chart();
@@ -227,13 +232,16 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                     saveChart(distributionPlot, filename + "_Distribution_groups.jpg");
                 }
             }
-            ));
         }
 
         private void exportBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            System.Windows.Forms.MessageBox.Show("Export process finished.", "Export",
-                    MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+            if (e.Error != null)
+                System.Windows.Forms.MessageBox.Show("Export failed: " + e.Error.Message, "Export",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+            else
+                System.Windows.Forms.MessageBox.Show("Export process finished.", "Export",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             this.Close();
         }
 
