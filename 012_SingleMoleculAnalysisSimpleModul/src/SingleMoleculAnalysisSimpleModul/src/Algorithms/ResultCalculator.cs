@@ -564,6 +564,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
             int count;
             double result = 0;
             Dictionary<double, double> distances = calculateDistances(saver, true, out count);
+            count = 0;
 
             for (int i = 0; i < distances.Count; i++)
             {
@@ -585,6 +586,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
             int count;
             double result = 0;
             Dictionary<double, double> distances = calculateDistancesFrame(saver, true, out count, frame);
+            count = 0;
 
             if (distances.Count > 0)
             {
@@ -633,6 +635,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
             int count;
             double result = 0;
             Dictionary<double, double> distances = calculateDistances(saver, false, out count);
+            count = 0;
 
             if (distances.Count > 0)
             {
@@ -660,6 +663,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
             int count;
             double result = 0;
             Dictionary<double, double> distances = calculateDistancesFrame(saver, false, out count, frame);
+            count = 0;
 
             if (distances.Count > 0)
             {
@@ -1094,6 +1098,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
             Dictionary<double, double> resultValues = sumUp(distancesFrame);
             double value = 0;
+            count = 0;
 
             for (int j = 0; j < resultValues.Count; j++)
             {
@@ -1134,6 +1139,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
             Dictionary<double, double> resultValues = sumUp(distancesFrame);
             double value = 0;
+            count = 0;
 
             for (int j = 0; j < resultValues.Count; j++)
             {
@@ -1476,7 +1482,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
                 // generate the histogram values
                 distancesFrame.Add(calculateHistogramValues(calculatedDistances, true));
 
-                Dictionary<double, double> resultValues = sumUp(distancesFrame);
+                Dictionary<double, double> resultValues = distancesFrame[j];
                 double value = 0;
                 int count = 0;
 
