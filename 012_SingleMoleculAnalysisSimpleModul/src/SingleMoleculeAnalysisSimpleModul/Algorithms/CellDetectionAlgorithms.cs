@@ -422,7 +422,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
                         if (!checkForexistingPoints(newCell, qualityDictionary, kernel.GetLength(0), fitness,ref cells, overlapThreshold))
                         {
-                            if (picture[y + kernel.GetLength(0) / 2][x + kernel.GetLength(0) / 2] != 255)
+                            if (y + kernel.GetLength(0) / 2 < picture.GetLength(0) && x + kernel.GetLength(0) / 2 < picture[0].GetLength(0) && picture[y + kernel.GetLength(0) / 2][x + kernel.GetLength(0) / 2] != 255)
                             {
                                 if (y + kernel.GetLength(0) / 2 < picture.GetLength(0) && x + kernel.GetLength(0) / 2 < picture[0].GetLength(0))
                                 {
