@@ -376,6 +376,8 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
             else
             {
                 whitelight_picturebox.Image.Dispose();
+                whitelight_picturebox.Image = dataSaver.getImageByNameBitmap(dataSaver.fileConnections[filename],
+                                                            saver.startFrameWhite, saver.scalingFactor_white, false, saver.crop, saver, 0);
                 whitelight_picturebox.BackgroundImage = dataSaver.getImageByNameBitmap(dataSaver.fileConnections[filename],
                                                             saver.startFrameWhite, saver.scalingFactor_white, true, saver.crop, saver, 0);
             }
@@ -670,6 +672,10 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
             }
             fillGridView();
             result_Gridview.ClearSelection();
+            if (idx >= result_Gridview.Rows.Count || idx >= saver.cells.Count)
+            {
+                idx = 0;
+            }
 
             actualizeDistributionChart_current();
             actualizeBoxplot_current();
