@@ -141,9 +141,10 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
         public EnsembleModellingView getView()
         {
-            saveModels();
+            var folderName = getFolderName();
+            if (folderName != null) saveModels(folderName);
             EnsembleModellingView view = new EnsembleModellingView(this);
-            saveEnsembelModellingData(view.getData());
+            if (folderName != null) saveEnsembelModellingData(view.getData(), folderName);
             return view;
         }
 
@@ -169,6 +170,8 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             if (modelPath == null)
             {
                 folderName = getFolderName();
+                if (folderName == null)
+                    return;
             }
             else
             {
@@ -214,7 +217,10 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
                     dialog.RootFolder = Environment.SpecialFolder.MyComputer;
                     dialog.ShowNewFolderButton = true;
                     if (dialog.ShowDialog() == DialogResult.Cancel)
+                    {
+                        folderName = null;
                         return;
+                    }
 
                     folderName = dialog.SelectedPath;
                     return;
@@ -229,7 +235,13 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
         public void saveEnsembelModellingData(EnsembleModellingData modellingData)
         {
-            var folderName = Path.Combine(getFolderName(), "data");
+            var folder = getFolderName();
+            if (folder != null) saveEnsembelModellingData(modellingData, folder);
+        }
+
+        private void saveEnsembelModellingData(EnsembleModellingData modellingData, String folder)
+        {
+            var folderName = Path.Combine(folder, "data");
 
             FileStream fileWriteStream = new FileStream(folderName, System.IO.FileMode.Create);
             DataContractSerializer serializer = new DataContractSerializer(typeof(EnsembleModellingData));
