@@ -828,7 +828,7 @@ namespace StemCellDifferentiationAnalysisModul
             {
                 for (int k = -radius; k < radius; k++)
                 {
-                    if(X - j >= 0 && X + j < array.GetLength(0) && Y - k >= 0 && Y + k < array.GetLength(1))
+                    if(X + j >= 0 && X + j < array.GetLength(0) && Y + k >= 0 && Y + k < array.GetLength(1))
                     {
                         if(array[X + j, Y + k] != -1)
                         {
