@@ -74,7 +74,7 @@ namespace StemCellDifferentiationAnalysisModel.StemCellDifferentiationUserContro
 
         public void addImage(string name, Image img)
         {
-            if (savedImages.ContainsKey(name))
+            if (getSavedImages().ContainsKey(name))
             {
                 savedImages[name] = img;
             }
