@@ -87,9 +87,16 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
                 }
                 foreach (String s in chooseImageDialog.FileNames)
                 {
-                    addImage(Path.GetFileName(s), global::System.Drawing.Image.FromFile(s));
+                    try
+                    {
+                        addImage(Path.GetFileName(s), global::System.Drawing.Image.FromFile(s));
+                    }
+                    catch (OutOfMemoryException)
+                    {
+                        // Not a valid image file; skip it and continue with the rest.
+                    }
                 }
-                if (imagesTreeView.SelectedNode == null)
+                if (imagesTreeView.SelectedNode == null && imagesTreeView.Nodes.Count > 0)
                 {
                     imagesTreeView.SelectedNode = imagesTreeView.Nodes[0];
                 }
@@ -360,11 +367,11 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
                 if (tn != null)
                 {
-                    tn.Nodes.Add(name);
+                    tn.Nodes.Add(name, name);
                 }
                 else
                 {
-                    imagesTreeView.Nodes.Add(name);
+                    imagesTreeView.Nodes.Add(name, name);
                 }
                 if (imagesTreeView.SelectedNode == null)
                 {
