@@ -305,6 +305,21 @@ namespace NanoDetect.Tests
         #endregion
 
         [Fact]
+        public void UncheckingOneExportOptionKeepsTheOthers()
+        {
+            using (ExportSelectionDialog dialog = new ExportSelectionDialog(new List<ResultDataSaver>(),
+                new List<SingleMoleculeAnalysisSimpleModul.ImageDataSaver>(), false, new TrackBar(), new HashSet<string>()))
+            {
+                get<CheckBox>(dialog, "selectAll_checkbox").Checked = true;
+                get<CheckBox>(dialog, "frameResult_Checkbox").Checked = false;
+
+                Assert.False(get<CheckBox>(dialog, "selectAll_checkbox").Checked);
+                Assert.True(get<CheckBox>(dialog, "imageResults_checkbox").Checked);
+                Assert.True(get<CheckBox>(dialog, "cellDist_checkbox").Checked);
+            }
+        }
+
+        [Fact]
         public void GroupsAreAddedRecolouredAndRenamed()
         {
             AntigenDAnalysis window = openWindow();

@@ -28,6 +28,8 @@ namespace NanoDetect.Tests
             result.addData(new BoolData(true, "cellsDetected"));
             result.addData(new DoubleDataList(new List<double> { 1.5, -3 }, "estimatedBackground"));
             result.addData(new IntegerList(new List<int> { 7, 8, 9 }, "settings"));
+            result.addData(new IntegerList(new List<int> { 40000 }, "pixelCounts"));
+            result.addData(new StringDataList(new List<string> { "a.spe", "b.spe" }, "files"));
             result.addData(new ColorData(Color.FromArgb(200, 30, 60, 90), "color"));
             result.addData(new BitmapData(picture, "image"));
             result.addData(new BitmapData(null, "paintBitmap"));
@@ -54,6 +56,8 @@ namespace NanoDetect.Tests
                 Assert.True(((BoolData)lresult.getComponent("cellsDetected")).value);
                 Assert.Equal(new List<double> { 1.5, -3 }, ((DoubleDataList)lresult.getComponent("estimatedBackground")).value);
                 Assert.Equal(new List<int> { 7, 8, 9 }, ((IntegerList)lresult.getComponent("settings")).value);
+                Assert.Equal(new List<int> { 40000 }, ((IntegerList)lresult.getComponent("pixelCounts")).value);
+                Assert.Equal(new List<string> { "a.spe", "b.spe" }, ((StringDataList)lresult.getComponent("files")).value);
                 Assert.Equal(Color.FromArgb(200, 30, 60, 90), ((ColorData)lresult.getComponent("color")).value);
                 Bitmap lpicture = ((BitmapData)lresult.getComponent("image")).value;
                 Assert.Equal(3, lpicture.Width);

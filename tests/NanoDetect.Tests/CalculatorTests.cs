@@ -138,5 +138,13 @@ namespace NanoDetect.Tests
                 Assert.True(ImageOperations.xy_projection(bitmap, 60, 20, box)[1] < 0);
             }
         }
+
+        [Fact]
+        public void KernelFitnessOnAWidePicture_StaysInsideItsRows()
+        {
+            // 2 rows x 6 columns: from row 1 only row 1 is left under the 3 x 3 kernel
+            double[][] picture = Operations_2D.initialise(2, 6);
+            Assert.Equal(0.25, Operations_2D.calculateFitness(picture, 1, 0, Operations_2D.initialise(3, 3)));
+        }
     }
 }

@@ -100,6 +100,39 @@ namespace NanoDetect.Tests
                 }
             }
             Assert.Equal(0 + 1 + 2 + 100 + 101 + 102, sum);
+            Assert.Equal(new double[] { 100, 101, 102 }, images.data[0].data[1]);
+        }
+
+        [Fact]
+        public void PlainWinViewSpeOfOneRow_GivesOneRowPerFrame()
+        {
+            string file = writeSpe("line.spe", "2.5.21", 3, 1, 2);
+            ImporterSPE importer = new ImporterSPE();
+            importer.setEndFrame(1);
+
+            ImageData images = importer.import(dir, file);
+
+            Assert.Equal(new double[] { 0, 1, 2 }, images.data[0].data[0]);
+            Assert.Equal(new double[] { 100, 101, 102 }, images.data[0].data[1]);
+        }
+
+        [Fact]
+        public void ScanComment_WithABlankYStart_IsRead()
+        {
+            byte[] header = speHeader("9.1.50", 2, 2, 1);
+            char[] comment = new string('0', 400).ToCharArray();
+            "COMVER05".CopyTo(0, comment, 60, 8);
+            for (int i = 169; i < 178; i++)
+            {
+                comment[i] = ' ';
+            }
+            Array.Copy(Encoding.ASCII.GetBytes(comment), 0, header, 200, 400);
+            File.WriteAllBytes(dir + "scan.spe", header.Concat(new byte[8]).ToArray());
+
+            Metainformation meta = new ImporterSPE().getMetaInformation(dir + "scan.spe");
+
+            Assert.Equal(5, meta.versions.COM_MAJ);
+            Assert.Equal(0, meta.experiment_parameters.scan_start_y_in_mm);
         }
 
         [Fact]

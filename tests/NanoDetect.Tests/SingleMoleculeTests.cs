@@ -193,6 +193,22 @@ namespace NanoDetect.Tests
             Assert.Equal(3, sample.saver.singleMolecules[0].Count);
             Assert.Equal(2, sample.saver.singleMoleculesTocells[0][sample.saver.cells[0]].Count);
             Assert.Equal(2, sample.store.detectedCellsBitmap["[white] " + AnalysedSample.Name].Count);
+            // the two molecules in the cell, (55, 60) and (68, 72), are 18 pixels apart (rounded)
+            Assert.Equal(18, ((DoubleData)result.getComponent("DistComplete")).value, 6);
+            Assert.Equal(18, ((DoubleData)result.getComponent("DistNearest")).value, 6);
+        }
+
+        [Fact]
+        public void SampleWithMoleculesButNoCellsIsSaved()
+        {
+            ResultDataSaver saver = makeSaver("sm_nocell_test.SPE", 1);
+            saver.singleMolecules.Add(new List<SingleMolecule> { new SingleMolecule(new Point(3, 4), 500) });
+            DetectionAlgorithms.connectSingleMoleculesTocells(saver, Size, Size);
+            CompositeData data = new CompositeData("Controls");
+
+            saver.addToDataObject(data);
+
+            Assert.Single(data.value);
         }
 
         [Fact]

@@ -178,6 +178,26 @@ namespace NanoDetect.Tests
         }
 
         [Fact]
+        public void openingAnUncompressedProjectKeepsTheFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "starter_plain_project");
+            dataSaver.save(path + ".nd");
+            using (var unzip = new System.IO.Compression.GZipStream(File.OpenRead(path + ".nd"), System.IO.Compression.CompressionMode.Decompress))
+            using (var xml = new MemoryStream())
+            {
+                unzip.CopyTo(xml);
+                unzip.Close();
+                File.WriteAllBytes(path + ".nd", xml.ToArray());
+            }
+
+            dataSaver.load(path + ".nd");
+
+            Assert.True(File.Exists(path + ".nd"));
+            File.Delete(path + ".nd");
+            File.Delete(path);
+        }
+
+        [Fact]
         public void adminLogsInWithThePasswordFileAndEditsDeletesAndGrantsRights()
         {
             Settings1.Default.UserSettings = "Admin; ; ;true\nJane; Doe; jane@example.org;false\nJohn; Roe; john@example.org;false";

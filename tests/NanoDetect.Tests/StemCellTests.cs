@@ -94,6 +94,13 @@ namespace NanoDetect.Tests
         #endregion
 
         [Fact]
+        public void outwardScanAtTheImageBorderStaysInsideTheArray()
+        {
+            StemCellImageProcessing processing = new StemCellImageProcessing();
+            Assert.False((bool)call(processing, "allOutside", 0, 5, new int[10, 10], 0, -1, null));
+        }
+
+        [Fact]
         public void imageProcessingGivesOneParsableLinePerRectangle()
         {
             StemCellResult result = process("colony.png", 3);
