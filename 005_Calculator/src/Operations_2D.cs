@@ -678,13 +678,13 @@ namespace Calculator
         /// <returns></returns>
         public static double calculateFitnessKernel(double[][] kernel)
         {
-            double one = getWhitePixel(kernel, 255);
-            double zero = getWhitePixel(kernel, 0);
+            double whitePixelCount = countPixelsWithValue(kernel, 255);
+            double blackPixelCount = countPixelsWithValue(kernel, 0);
 
-            return (one + (zero / 8));
+            return (whitePixelCount + (blackPixelCount / 8));
         }
 
-        private static int getWhitePixel(double[][] kernel, double number)
+        private static int countPixelsWithValue(double[][] kernel, double value)
         {
             int result = 0;
 
@@ -692,7 +692,7 @@ namespace Calculator
             {
                 for (int y = 0; y < kernel.GetLength(0); y++)
                 {
-                    if (y < kernel[0].GetLength(0) && x < kernel.GetLength(0) && kernel[x][y] == number)
+                    if (y < kernel[0].GetLength(0) && x < kernel.GetLength(0) && kernel[x][y] == value)
                     {
                         result = result + 1;
                     }
@@ -928,7 +928,7 @@ namespace Calculator
             return resultPicture;
         }
 
-        public static void drawElipse(Bitmap test2, KeyValuePair<Point, List<double>> cell)
+        public static void drawElipse(Bitmap image, KeyValuePair<Point, List<double>> cell)
         {
             double[][] kernel = Operations_Arithmetic.buildKernel((int)cell.Value[0], (int)cell.Value[1], (int)cell.Value[2]);
 
@@ -938,11 +938,11 @@ namespace Calculator
                 {
                     if (kernel[x][y] == 255)
                     {
-                        if (y + cell.Key.Y < test2.Height)
+                        if (y + cell.Key.Y < image.Height)
                         {
-                            if (x + cell.Key.X < test2.Width)
+                            if (x + cell.Key.X < image.Width)
                             {
-                                test2.SetPixel(x + cell.Key.X, y + cell.Key.Y, Color.Yellow);
+                                image.SetPixel(x + cell.Key.X, y + cell.Key.Y, Color.Yellow);
                             }
                         }
                     }
