@@ -143,7 +143,7 @@ namespace Calculator
                 graph.FillRectangle(Brushes.Gray, 0, 0, radiusX, radiusY);
                 graph.DrawEllipse(Pens.White, -1, -1, radiusX+1, radiusY+1);
                 graph.FillEllipse(Brushes.White, -1, -1, radiusX + 1, radiusY + 1);
-                graph.FillEllipse(Brushes.Black, (int)thickness, (int)thickness, radiusX - 2 * thickness, radiusY - 2 * thickness);
+                graph.FillEllipse(Brushes.Black, thickness, thickness, radiusX - 2 * thickness, radiusY - 2 * thickness);
             }
             return ImageOperations.convertToIntensity(bmp, null);
         }
@@ -155,8 +155,8 @@ namespace Calculator
             {
                 graph.FillRectangle(Brushes.Gray, 0, 0, radiusX, radiusY);
                 graph.DrawEllipse(Pens.White, -1, -1, radiusX + 1, radiusY + 1);
-                graph.FillEllipse(Brushes.Black, (int)thickness, (int)thickness, radiusX - 2 * thickness, radiusY - 2 * thickness);
-                graph.DrawEllipse(Pens.White, (int)thickness, (int)thickness, radiusX - 2 * thickness, radiusY - 2 * thickness);
+                graph.FillEllipse(Brushes.Black, thickness, thickness, radiusX - 2 * thickness, radiusY - 2 * thickness);
+                graph.DrawEllipse(Pens.White, thickness, thickness, radiusX - 2 * thickness, radiusY - 2 * thickness);
                 return ImageOperations.convertToIntensity(bmp, null);
             }
         }
