@@ -387,8 +387,7 @@ namespace Calculator
 					// For each data point in an array see the below calculation
 					foreach (double intensity in intensities)
 					{
-						double value = (double)intensity;
-						newTotal += (Math.Pow((value - average), 2));
+						newTotal += (Math.Pow((intensity - average), 2));
 					}
 					return (Math.Sqrt((newTotal) / (intensities.Count-1)));
 				}
@@ -402,7 +401,7 @@ namespace Calculator
 			if(intensities.Count > 5){
 				double median = 0;
 				if(intensities.Count % 2 != 0){
-					median = intensities[(int)intensities.Count/2];
+					median = intensities[intensities.Count/2];
 				}else{
 					int middle = (int)Math.Floor(intensities.Count/2.0);
 					
@@ -444,8 +443,7 @@ namespace Calculator
 			// For each data point in an array see the below calculation
 			foreach (double intensity in intensities)
 			{
-				double value = (double)intensity;
-				newTotal += (value * value);
+				newTotal += (intensity * intensity);
 			}
 			double retValue = (newTotal / intensities.Count);
 			
