@@ -114,12 +114,12 @@ namespace AntigenDResultMerger
 
         public Dictionary<string,Dictionary<string,KeyValuePair<List<string>,List<double>>>> performMajorityVoting(){
 
-            Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>> modelingResults_sample2 = new Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>>();
-            majorityVote(modelingResults_sample2, true);
-            majorityVote(modelingResults_sample2, false);
+            Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>> votingResults = new Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>>();
+            majorityVote(votingResults, true);
+            majorityVote(votingResults, false);
             GC.Collect();
 
-            return modelingResults_sample2;
+            return votingResults;
         }
         private void majorityVote(Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<double>>>> modelResults,bool training){
 
@@ -298,8 +298,8 @@ namespace AntigenDResultMerger
                 double[] count = results.ProblemData.Dataset.GetDoubleValues("sampleID").ToArray();
                 int correct = 0;
                 int incorrect = 0;
-                Dictionary<string, int> tp = new Dictionary<string, int>();
-                Dictionary<string, int> tn = new Dictionary<string, int>();
+                Dictionary<string, int> positiveVotes = new Dictionary<string, int>();
+                Dictionary<string, int> negativeVotes = new Dictionary<string, int>();
                 Dictionary<string, int> classes = new Dictionary<string, int>();
                 Dictionary<string, int> classInference = new Dictionary<string, int>();
                 classInference.Add("TP", 0);
@@ -319,11 +319,11 @@ namespace AntigenDResultMerger
                     checkDictionary(algorithm, run, filenameString, sampleName);
                     if (classEstimated == 1)
                     {
-                        if (!tp.ContainsKey(sampleName))
+                        if (!positiveVotes.ContainsKey(sampleName))
                         { 
-                            tp.Add(sampleName, 0); 
+                            positiveVotes.Add(sampleName, 0); 
                         }
-                        tp[sampleName] = tp[sampleName] + 1;
+                        positiveVotes[sampleName] = positiveVotes[sampleName] + 1;
                         if (!training)
                         {
                             setDictionary(algorithm, run, filenameString, (int)classEstimated, sampleName);
@@ -332,22 +332,22 @@ namespace AntigenDResultMerger
                     }
                     else
                     {
-                        if (!tn.ContainsKey(sampleName)) { tn.Add(sampleName, 0); }
-                        tn[sampleName] = tn[sampleName] + 1;
+                        if (!negativeVotes.ContainsKey(sampleName)) { negativeVotes.Add(sampleName, 0); }
+                        negativeVotes[sampleName] = negativeVotes[sampleName] + 1;
                         if (!training)
                         {
                             setDictionary(algorithm, run, filenameString, (int)classEstimated, sampleName);
                         }
                     }
                 }
-                List<string> keys = tp.Keys.Union(tn.Keys).ToList();
+                List<string> keys = positiveVotes.Keys.Union(negativeVotes.Keys).ToList();
                 for (int i = 0; i < keys.Count; i++)
                 {
-                    int ntp = 0;
-                    int nfn = 0;
-                    if (tp.ContainsKey(keys[i])) { ntp = tp[keys[i]]; }
-                    if (tn.ContainsKey(keys[i])) { nfn = tn[keys[i]]; }
-                    if (ntp > ((nfn + ntp) / 4))
+                    int positiveCount = 0;
+                    int negativeCount = 0;
+                    if (positiveVotes.ContainsKey(keys[i])) { positiveCount = positiveVotes[keys[i]]; }
+                    if (negativeVotes.ContainsKey(keys[i])) { negativeCount = negativeVotes[keys[i]]; }
+                    if (positiveCount > ((negativeCount + positiveCount) / 4))
                     {
 
                         if (classes[keys[i]] == 0)
