@@ -246,8 +246,7 @@ namespace MachineLearningMethods
             algorithm.Problem = (IClassificationProblem)problem;
             setParameters(algorithm);
             var results = runCrossValidation(algorithm, idx);
-            KeyValuePair<String, ClassificationEnsembleSolution> soltuion = new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Nearest neighbour classification solution (ensemble)"].Value));
-            return soltuion;
+            return new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Nearest neighbour classification solution (ensemble)"].Value));
         }
 
         private KeyValuePair<String, ClassificationEnsembleSolution> getRandomForestClassification(ClassificationProblemData problemData, int idx = -1)
@@ -258,8 +257,7 @@ namespace MachineLearningMethods
             algorithm.Problem = problem;
             setParameters(algorithm);
             var results = runCrossValidation(algorithm,idx);
-            KeyValuePair<String, ClassificationEnsembleSolution> soltuion = new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Random forest classification solution (ensemble)"].Value));
-            return soltuion;
+            return new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Random forest classification solution (ensemble)"].Value));
         }
 
         private KeyValuePair<String, ClassificationEnsembleSolution> getSupportVectorClassification(ClassificationProblemData problemData, int idx = -1)
@@ -270,8 +268,7 @@ namespace MachineLearningMethods
             algorithm.Problem = (IClassificationProblem)problem;
             setParameters(algorithm);
             var results = this.runCrossValidation(algorithm,idx);
-            KeyValuePair<String, ClassificationEnsembleSolution> soltuion = new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Support vector classification solution (ensemble)"].Value));
-            return soltuion;
+            return new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Support vector classification solution (ensemble)"].Value));
         }
 
         private KeyValuePair<String, ClassificationEnsembleSolution> getNeuralNetsClassification(ClassificationProblemData problemData, int idx = -1)
@@ -282,8 +279,7 @@ namespace MachineLearningMethods
             algorithm.Problem = (IClassificationProblem)problem;
             setParameters(algorithm);
             var results = this.runCrossValidation(algorithm,idx);
-            KeyValuePair<String, ClassificationEnsembleSolution> soltuion = new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Neural network classification solution (ensemble)"].Value));
-            return soltuion;
+            return new KeyValuePair<String, ClassificationEnsembleSolution>(results.Algorithm.Name, ((ClassificationEnsembleSolution)results.Results["Neural network classification solution (ensemble)"].Value));
         }
 
         private KeyValuePair<String, RegressionEnsembleSolution> getLinearRegression(RegressionProblemData problemData, int idx = -1) {
@@ -292,8 +288,7 @@ namespace MachineLearningMethods
             var algorithm = new LinearRegression();
             algorithm.Problem = (IRegressionProblem)problem;
             var results = runCrossValidation(algorithm, idx);
-            KeyValuePair<String, RegressionEnsembleSolution> solution = new KeyValuePair<string, RegressionEnsembleSolution>(results.Algorithm.Name, ((RegressionEnsembleSolution)results.Results["Linear regression solution (ensemble)"].Value));
-            return solution;
+            return new KeyValuePair<string, RegressionEnsembleSolution>(results.Algorithm.Name, ((RegressionEnsembleSolution)results.Results["Linear regression solution (ensemble)"].Value));
         }
 
         private void doMachineLearning(Dataset dataSet, int trainingStart, int trainingEnd, int testStart, int testEnd)
