@@ -10,31 +10,30 @@ namespace ImageProcessing
             if (Double.IsNaN(threshold))
                 threshold = ImageOperations.calculateMean(bmp, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height));
 
-            var newBmp = bmp;
             for (var y = 0; y < bmp.Height; y++)
             {
                 for (var x = 0; x < bmp.Width; x++)
                 {
-                    var blue = bmp.GetPixel(x, y);
-                    double gray = (0.3 * blue.R) + (blue.G * 0.59) + (blue.B * 0.11);
+                    var pixel = bmp.GetPixel(x, y);
+                    double gray = (0.3 * pixel.R) + (pixel.G * 0.59) + (pixel.B * 0.11);
                     if (!inverse)
                     {
                         if (gray < threshold)
-                            newBmp.SetPixel(x, y, System.Drawing.Color.Black);
+                            bmp.SetPixel(x, y, System.Drawing.Color.Black);
                         else
-                            newBmp.SetPixel(x, y, System.Drawing.Color.White);
+                            bmp.SetPixel(x, y, System.Drawing.Color.White);
                     }
 
                     else
                     {
                         if (gray < threshold)
-                            newBmp.SetPixel(x, y, System.Drawing.Color.White);
+                            bmp.SetPixel(x, y, System.Drawing.Color.White);
                         else
-                            newBmp.SetPixel(x, y, System.Drawing.Color.Black);
+                            bmp.SetPixel(x, y, System.Drawing.Color.Black);
                     }
                 }
             }
-            return newBmp;
+            return bmp;
 
         }
     }
