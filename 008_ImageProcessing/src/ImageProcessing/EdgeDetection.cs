@@ -7,12 +7,9 @@ namespace ImageProcessing
     {
         public Bitmap doEdgeDetection(Bitmap bmp)
         {
-            var res = bmp;
-            var inten = ImageOperations.convertToIntensity(res);
+            var inten = ImageOperations.convertToIntensity(bmp);
             inten = Operations_2D.edgeDetection(inten);
-            res = ImageOperations.createGeneralBitmap(inten);
-
-            return res;
+            return ImageOperations.createGeneralBitmap(inten);
         }
     }
 }

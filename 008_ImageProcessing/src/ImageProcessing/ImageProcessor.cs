@@ -9,8 +9,7 @@ namespace ImageProcessing
         public static Bitmap processThresholding(Bitmap bmp, double threshold, Boolean inverse)
         {
             var thres = new Thresholding();
-            bmp = thres.thresholding(bmp, ref threshold, inverse);
-            return bmp;
+            return thres.thresholding(bmp, ref threshold, inverse);
         }
         public static Bitmap processEdgeDetection(Bitmap bmp)
         {
