@@ -786,13 +786,13 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
         private TreeNode getParent(string name)
         {
             string parentName;
-            int analyseUntil = name.LastIndexOf("_Processed");
-            int processUntil = name.LastIndexOf("_Analysed");
-            if (analyseUntil == -1 && processUntil == -1)
+            int processedIndex = name.LastIndexOf("_Processed");
+            int analysedIndex = name.LastIndexOf("_Analysed");
+            if (processedIndex == -1 && analysedIndex == -1)
             {
                 return null;
             }
-            else if (analyseUntil > processUntil)
+            else if (processedIndex > analysedIndex)
             {
                 parentName = name.Substring(0, name.LastIndexOf("_Processed")) + "." + name.Split('.')[1];
             }
