@@ -155,10 +155,10 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
                         graph.FillRectangle(Brushes.Transparent, 0, 0, bmp.Width, bmp.Height);
                         graph.DrawImage(originalImage, 0, 0);
 
-                        int pixelPerCentimeter = 300;
+                        int pixelsPer100Micrometer = 300;
                         if (pixelPerUnitImageMatch != null && pixelPerUnitImageMatch.ContainsKey(Path.GetFileName(fileName)))
                         {
-                            pixelPerCentimeter = pixelPerUnitImageMatch[Path.GetFileName(fileName)];
+                            pixelsPer100Micrometer = pixelPerUnitImageMatch[Path.GetFileName(fileName)];
                         }
                         else if (Settings1.Default.Ruler != null)
                         {
@@ -167,14 +167,14 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
                             {
                                 if (ruler.Contains("default"))
                                 {
-                                    Int32.TryParse(ruler.Substring(0, ruler.IndexOf("px")), out pixelPerCentimeter);
+                                    Int32.TryParse(ruler.Substring(0, ruler.IndexOf("px")), out pixelsPer100Micrometer);
                                 }
                             }
                         }
                         int originalImageWidth = originalImage.Width;
                         int originalImageHeight = originalImage.Height;
-                        drawVerticalRuler(graph, pixelPerCentimeter, originalImageWidth, originalImageHeight);
-                        drawHorizontalRuler(graph, pixelPerCentimeter, originalImageWidth, originalImageHeight);
+                        drawVerticalRuler(graph, pixelsPer100Micrometer, originalImageWidth, originalImageHeight);
+                        drawHorizontalRuler(graph, pixelsPer100Micrometer, originalImageWidth, originalImageHeight);
                     }
 
                     addImage(Path.GetFileName(fileName), bmp);
@@ -186,16 +186,16 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
             }
         }
 
-        private void drawVerticalRuler(Graphics g, float pixelsPerCentimeter, int width, int height)
+        private void drawVerticalRuler(Graphics g, float pixelsPer100Micrometer, int width, int height)
         {
-            if (pixelsPerCentimeter == 0)
+            if (pixelsPer100Micrometer == 0)
             {
-                pixelsPerCentimeter = 300;
+                pixelsPer100Micrometer = 300;
             }
             int metricMultiples = 0;
             int tempValue = 0;
 
-            float valueToMove = pixelsPerCentimeter / 10;
+            float valueToMove = pixelsPer100Micrometer / 10;
 
             for (float counter = 0; counter < height; counter += valueToMove)
             {
@@ -225,16 +225,16 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
             }
         }
 
-        private void drawHorizontalRuler(Graphics g, float pixelsPerCentimeter, int width, int height)
+        private void drawHorizontalRuler(Graphics g, float pixelsPer100Micrometer, int width, int height)
         {
-            if (pixelsPerCentimeter == 0)
+            if (pixelsPer100Micrometer == 0)
             {
-                pixelsPerCentimeter = 300;
+                pixelsPer100Micrometer = 300;
             }
             int metricMultiples = 0;
             int tempValue = 0;
 
-            float valueToMove = pixelsPerCentimeter / 10;
+            float valueToMove = pixelsPer100Micrometer / 10;
 
             for (float counter = 0; counter < width; counter += valueToMove)
             {
