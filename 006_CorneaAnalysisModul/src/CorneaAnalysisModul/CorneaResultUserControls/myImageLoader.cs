@@ -279,11 +279,11 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
                     string originalName = name.Substring(0, splitIndex) + '.' + splitted[1];
                     foreach (TreeNode n in imagesTreeView.Nodes)
                     {
-                        foreach (TreeNode stati in n.Nodes)
+                        foreach (TreeNode folderNode in n.Nodes)
                         {
-                            if (stati.Text.Equals("Images"))
+                            if (folderNode.Text.Equals("Images"))
                             {
-                                foreach (TreeNode image in stati.Nodes)
+                                foreach (TreeNode image in folderNode.Nodes)
                                 {
                                     if (image.Text.Equals(originalName))
                                     {
