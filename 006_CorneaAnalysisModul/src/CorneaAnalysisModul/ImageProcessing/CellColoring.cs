@@ -131,29 +131,29 @@ namespace CorneaAnalysisModul
             {
                 if (point.X > 0 && point.Y > 0 && point.X + 1 < bmp.Width && point.Y + 1 < bmp.Height)
                 {
-                    Color pointColor = bmp.GetPixel((int)point.X - 1, (int)point.Y - 1);
-                    if (pointColor.ToArgb() != color.ToArgb())
+                    Color topLeftColor = bmp.GetPixel((int)point.X - 1, (int)point.Y - 1);
+                    if (topLeftColor.ToArgb() != color.ToArgb())
                     {
-                        Color lColor = bmp.GetPixel((int)point.X - 1, (int)point.Y);
-                        if (lColor.ToArgb() != color.ToArgb())
+                        Color leftColor = bmp.GetPixel((int)point.X - 1, (int)point.Y);
+                        if (leftColor.ToArgb() != color.ToArgb())
                         {
-                            Color urColor = bmp.GetPixel((int)point.X, (int)point.Y - 1);
-                            if (urColor.ToArgb() != color.ToArgb())
+                            Color topColor = bmp.GetPixel((int)point.X, (int)point.Y - 1);
+                            if (topColor.ToArgb() != color.ToArgb())
                             {
-                                Color blColor = bmp.GetPixel((int)point.X - 1, (int)point.Y + 1);
-                                if (blColor.ToArgb() != color.ToArgb())
+                                Color bottomLeftColor = bmp.GetPixel((int)point.X - 1, (int)point.Y + 1);
+                                if (bottomLeftColor.ToArgb() != color.ToArgb())
                                 {
-                                    Color brColor = bmp.GetPixel((int)point.X + 1, (int)point.Y - 1);
-                                    if (brColor.ToArgb() != color.ToArgb())
+                                    Color topRightColor = bmp.GetPixel((int)point.X + 1, (int)point.Y - 1);
+                                    if (topRightColor.ToArgb() != color.ToArgb())
                                     {
-                                        Color trColor = bmp.GetPixel((int)point.X + 1, (int)point.Y + 1);
-                                        if (trColor.ToArgb() != color.ToArgb())
+                                        Color bottomRightColor = bmp.GetPixel((int)point.X + 1, (int)point.Y + 1);
+                                        if (bottomRightColor.ToArgb() != color.ToArgb())
                                         {
-                                            Color tlColor = bmp.GetPixel((int)point.X + 1, (int)point.Y);
-                                            if (tlColor.ToArgb() != color.ToArgb())
+                                            Color rightColor = bmp.GetPixel((int)point.X + 1, (int)point.Y);
+                                            if (rightColor.ToArgb() != color.ToArgb())
                                             {
-                                                Color uColor = bmp.GetPixel((int)point.X, (int)point.Y + 1);
-                                                if (uColor.ToArgb() != color.ToArgb())
+                                                Color bottomColor = bmp.GetPixel((int)point.X, (int)point.Y + 1);
+                                                if (bottomColor.ToArgb() != color.ToArgb())
                                                 {
                                                     bmp.SetPixel((int)point.X, (int)point.Y, color);
                                                 }
@@ -184,29 +184,29 @@ namespace CorneaAnalysisModul
                     {
                         if (minCellX + x > 0 && minCellY + y > 0 && minCellX + x + 1 < bmp.Width && minCellY + y + 1 < bmp.Height)
                         {
-                            Color pointColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y - 1);
-                            if (pointColor.ToArgb() != color.ToArgb())
+                            Color topLeftColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y - 1);
+                            if (topLeftColor.ToArgb() != color.ToArgb())
                             {
-                                Color lColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y);
-                                if (lColor.ToArgb() != color.ToArgb())
+                                Color leftColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y);
+                                if (leftColor.ToArgb() != color.ToArgb())
                                 {
-                                    Color urColor = bmp.GetPixel((int)minCellX + x, (int)minCellY + y - 1);
-                                    if (urColor.ToArgb() != color.ToArgb())
+                                    Color topColor = bmp.GetPixel((int)minCellX + x, (int)minCellY + y - 1);
+                                    if (topColor.ToArgb() != color.ToArgb())
                                     {
-                                        Color blColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y + 1);
-                                        if (blColor.ToArgb() != color.ToArgb())
+                                        Color bottomLeftColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y + 1);
+                                        if (bottomLeftColor.ToArgb() != color.ToArgb())
                                         {
-                                            Color brColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y - 1);
-                                            if (brColor.ToArgb() != color.ToArgb())
+                                            Color topRightColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y - 1);
+                                            if (topRightColor.ToArgb() != color.ToArgb())
                                             {
-                                                Color trColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y + 1);
-                                                if (trColor.ToArgb() != color.ToArgb())
+                                                Color bottomRightColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y + 1);
+                                                if (bottomRightColor.ToArgb() != color.ToArgb())
                                                 {
-                                                    Color tlColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y);
-                                                    if (tlColor.ToArgb() != color.ToArgb())
+                                                    Color rightColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y);
+                                                    if (rightColor.ToArgb() != color.ToArgb())
                                                     {
-                                                        Color uColor = bmp.GetPixel((int)minCellX + x, (int)minCellY + y + 1);
-                                                        if (uColor.ToArgb() != color.ToArgb())
+                                                        Color bottomColor = bmp.GetPixel((int)minCellX + x, (int)minCellY + y + 1);
+                                                        if (bottomColor.ToArgb() != color.ToArgb())
                                                         {
                                                             bmp.SetPixel((int)minCellX + x, (int)minCellY + y, color);
                                                             points.Add(new Point((int)minCellX + x, (int)minCellY + y));
