@@ -125,7 +125,7 @@ namespace CorneaAnalysisModul
         static void colorCell(ResultDataSaver data, List<Point> points, Bitmap bmp, Color color)
         {
             string s = data.originalImageName;
-            int? numberOfEdges = data.focused?.Count;
+            int? focusedCount = data.focused?.Count;
 
             foreach (Point point in points)
             {
@@ -174,7 +174,7 @@ namespace CorneaAnalysisModul
             int maxCellY = data.idxCellPairs[idx].Max(y => y.Y);
             int minCellY = data.idxCellPairs[idx].Min(y => y.Y);
             string s = data.originalImageName;
-            int? numberOfEdges = data.focused?.Count;
+            int? focusedCount = data.focused?.Count;
             List<Point> points = new List<Point>();
             for (int x = 0; x < array.GetLength(0); x++)
             {
