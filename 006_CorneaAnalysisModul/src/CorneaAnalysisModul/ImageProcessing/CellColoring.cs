@@ -131,31 +131,31 @@ namespace CorneaAnalysisModul
             {
                 if (point.X > 0 && point.Y > 0 && point.X + 1 < bmp.Width && point.Y + 1 < bmp.Height)
                 {
-                    Color topLeftColor = bmp.GetPixel((int)point.X - 1, (int)point.Y - 1);
+                    Color topLeftColor = bmp.GetPixel(point.X - 1, point.Y - 1);
                     if (topLeftColor.ToArgb() != color.ToArgb())
                     {
-                        Color leftColor = bmp.GetPixel((int)point.X - 1, (int)point.Y);
+                        Color leftColor = bmp.GetPixel(point.X - 1, point.Y);
                         if (leftColor.ToArgb() != color.ToArgb())
                         {
-                            Color topColor = bmp.GetPixel((int)point.X, (int)point.Y - 1);
+                            Color topColor = bmp.GetPixel(point.X, point.Y - 1);
                             if (topColor.ToArgb() != color.ToArgb())
                             {
-                                Color bottomLeftColor = bmp.GetPixel((int)point.X - 1, (int)point.Y + 1);
+                                Color bottomLeftColor = bmp.GetPixel(point.X - 1, point.Y + 1);
                                 if (bottomLeftColor.ToArgb() != color.ToArgb())
                                 {
-                                    Color topRightColor = bmp.GetPixel((int)point.X + 1, (int)point.Y - 1);
+                                    Color topRightColor = bmp.GetPixel(point.X + 1, point.Y - 1);
                                     if (topRightColor.ToArgb() != color.ToArgb())
                                     {
-                                        Color bottomRightColor = bmp.GetPixel((int)point.X + 1, (int)point.Y + 1);
+                                        Color bottomRightColor = bmp.GetPixel(point.X + 1, point.Y + 1);
                                         if (bottomRightColor.ToArgb() != color.ToArgb())
                                         {
-                                            Color rightColor = bmp.GetPixel((int)point.X + 1, (int)point.Y);
+                                            Color rightColor = bmp.GetPixel(point.X + 1, point.Y);
                                             if (rightColor.ToArgb() != color.ToArgb())
                                             {
-                                                Color bottomColor = bmp.GetPixel((int)point.X, (int)point.Y + 1);
+                                                Color bottomColor = bmp.GetPixel(point.X, point.Y + 1);
                                                 if (bottomColor.ToArgb() != color.ToArgb())
                                                 {
-                                                    bmp.SetPixel((int)point.X, (int)point.Y, color);
+                                                    bmp.SetPixel(point.X, point.Y, color);
                                                 }
                                             }
                                         }
@@ -184,32 +184,32 @@ namespace CorneaAnalysisModul
                     {
                         if (minCellX + x > 0 && minCellY + y > 0 && minCellX + x + 1 < bmp.Width && minCellY + y + 1 < bmp.Height)
                         {
-                            Color topLeftColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y - 1);
+                            Color topLeftColor = bmp.GetPixel(minCellX + x - 1, minCellY + y - 1);
                             if (topLeftColor.ToArgb() != color.ToArgb())
                             {
-                                Color leftColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y);
+                                Color leftColor = bmp.GetPixel(minCellX + x - 1, minCellY + y);
                                 if (leftColor.ToArgb() != color.ToArgb())
                                 {
-                                    Color topColor = bmp.GetPixel((int)minCellX + x, (int)minCellY + y - 1);
+                                    Color topColor = bmp.GetPixel(minCellX + x, minCellY + y - 1);
                                     if (topColor.ToArgb() != color.ToArgb())
                                     {
-                                        Color bottomLeftColor = bmp.GetPixel((int)minCellX + x - 1, (int)minCellY + y + 1);
+                                        Color bottomLeftColor = bmp.GetPixel(minCellX + x - 1, minCellY + y + 1);
                                         if (bottomLeftColor.ToArgb() != color.ToArgb())
                                         {
-                                            Color topRightColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y - 1);
+                                            Color topRightColor = bmp.GetPixel(minCellX + x + 1, minCellY + y - 1);
                                             if (topRightColor.ToArgb() != color.ToArgb())
                                             {
-                                                Color bottomRightColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y + 1);
+                                                Color bottomRightColor = bmp.GetPixel(minCellX + x + 1, minCellY + y + 1);
                                                 if (bottomRightColor.ToArgb() != color.ToArgb())
                                                 {
-                                                    Color rightColor = bmp.GetPixel((int)minCellX + x + 1, (int)minCellY + y);
+                                                    Color rightColor = bmp.GetPixel(minCellX + x + 1, minCellY + y);
                                                     if (rightColor.ToArgb() != color.ToArgb())
                                                     {
-                                                        Color bottomColor = bmp.GetPixel((int)minCellX + x, (int)minCellY + y + 1);
+                                                        Color bottomColor = bmp.GetPixel(minCellX + x, minCellY + y + 1);
                                                         if (bottomColor.ToArgb() != color.ToArgb())
                                                         {
-                                                            bmp.SetPixel((int)minCellX + x, (int)minCellY + y, color);
-                                                            points.Add(new Point((int)minCellX + x, (int)minCellY + y));
+                                                            bmp.SetPixel(minCellX + x, minCellY + y, color);
+                                                            points.Add(new Point(minCellX + x, minCellY + y));
                                                         }
                                                     }
                                                 }
@@ -230,11 +230,11 @@ namespace CorneaAnalysisModul
                 {
                     if (minCellX + shapePoint.X < bmp.Width && minCellY + shapePoint.Y < bmp.Height)
                     {
-                        gJPG.DrawRectangle(p, (int)(minCellX + shapePoint.X), (int)(minCellY + shapePoint.Y), 1, 1);
-                        points.Add(new Point((int)(minCellX + shapePoint.X), (int)(minCellY + shapePoint.Y)));
-                        points.Add(new Point((int)(minCellX + shapePoint.X)+ 1, (int)(minCellY + shapePoint.Y)));
-                        points.Add(new Point((int)(minCellX + shapePoint.X), (int)(minCellY + shapePoint.Y) + 1));
-                        points.Add(new Point((int)(minCellX + shapePoint.X) + 1, (int)(minCellY + shapePoint.Y) + 1));
+                        gJPG.DrawRectangle(p, minCellX + shapePoint.X, minCellY + shapePoint.Y, 1, 1);
+                        points.Add(new Point(minCellX + shapePoint.X, minCellY + shapePoint.Y));
+                        points.Add(new Point(minCellX + shapePoint.X + 1, minCellY + shapePoint.Y));
+                        points.Add(new Point(minCellX + shapePoint.X, minCellY + shapePoint.Y + 1));
+                        points.Add(new Point(minCellX + shapePoint.X + 1, minCellY + shapePoint.Y + 1));
                     }
                 }
 
