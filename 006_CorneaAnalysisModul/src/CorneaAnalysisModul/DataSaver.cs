@@ -164,9 +164,9 @@ namespace CorneaAnalysisModul
 
             if (!this.focusedArea.ContainsKey(name))
             {
-                List<PointF> xx = new List<PointF>();
-                xx.Add(new PointF(x, y));
-                this.focusedArea.Add(name, xx);
+                List<PointF> focusPoints = new List<PointF>();
+                focusPoints.Add(new PointF(x, y));
+                this.focusedArea.Add(name, focusPoints);
                 return;
             }
 
