@@ -342,8 +342,8 @@ namespace CorneaAnalysisModul
 
             double area = inputWidth * inputHeight;
 
-            double pixelForOne = ((double)µmUnit / area) * cellNr;
-            resultData.density = Math.Round(pixelForOne, 2) + " cells / " + µmUnit + "µm²";
+            double cellDensity = ((double)µmUnit / area) * cellNr;
+            resultData.density = Math.Round(cellDensity, 2) + " cells / " + µmUnit + "µm²";
         }
 
         private void removeUnfocusedCells(Dictionary<int, List<Point>> d)
