@@ -265,7 +265,7 @@ namespace CorneaAnalysisModul
         //+++get calculated results from result data
         public CorneaResultUserControls.ResultDataSaver getAnalysisResult()
         {
-            resultData.time = DateTime.Now.ToShortTimeString().ToString();
+            resultData.time = DateTime.Now.ToShortTimeString();
             resultData.date = DateTime.Now.ToString("dd.MM.yyyy");
 
             cellPatternRecognition();
