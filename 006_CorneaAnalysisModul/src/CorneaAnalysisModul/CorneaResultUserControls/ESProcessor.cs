@@ -498,8 +498,8 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
         {
             Point copy = p;
             //Random int in the range of the mutation rate
-            int mx = p.X + (int)(random.Next(-(int)mutateRate, (int)mutateRate + 1));
-            int my = p.Y + (int)(random.Next(-(int)mutateRate, (int)mutateRate + 1));
+            int mx = p.X + random.Next(-(int)mutateRate, (int)mutateRate + 1);
+            int my = p.Y + random.Next(-(int)mutateRate, (int)mutateRate + 1);
 
             //bounce back
             if (mx < 0)
