@@ -684,17 +684,17 @@ namespace Bioinformatics
             int height = int.Parse(value.Attributes[2].Value);
             Bitmap bitmap = new Bitmap(width, height);
             string[] spl = value.InnerText.Split(';');
-            int x = 0;
-            int y = 0;
+            int row = 0;
+            int column = 0;
             for (int j = 0; j < spl.Length - 1; j++)
             {
                 Color c = convertStringToColor(spl[j]);
-                bitmap.SetPixel(y, x, c);
-                y++;
-                if (y != 0 && y % width == 0)
+                bitmap.SetPixel(column, row, c);
+                column++;
+                if (column != 0 && column % width == 0)
                 {
-                    x++;
-                    y = 0;
+                    row++;
+                    column = 0;
                 }
             }
             return bitmap;
