@@ -793,10 +793,10 @@ namespace Bioinformatics
 
                     foreach (XmlNode childNode2 in childNode.ChildNodes)
                     {
-                        string type = childNode2.Attributes.Item(0).Value.ToString();
-                        if (type.Equals("Bioinformatics.StringData")) compData2.addData(new StringData(childNode2.InnerText.ToString(), childNode2.Name.ToString()));
-                        else if (type.Equals("Bioinformatics.IntegerData")) compData2.addData(new IntegerData(int.Parse(childNode2.InnerText.ToString()), childNode2.Name.ToString()));
-                        else if (type.Equals("Bioinformatics.DoubleData")) compData2.addData(new DoubleData(double.Parse(childNode2.InnerText.ToString()), childNode2.Name.ToString()));
+                        string type = childNode2.Attributes.Item(0).Value;
+                        if (type.Equals("Bioinformatics.StringData")) compData2.addData(new StringData(childNode2.InnerText, childNode2.Name));
+                        else if (type.Equals("Bioinformatics.IntegerData")) compData2.addData(new IntegerData(int.Parse(childNode2.InnerText), childNode2.Name));
+                        else if (type.Equals("Bioinformatics.DoubleData")) compData2.addData(new DoubleData(double.Parse(childNode2.InnerText), childNode2.Name));
                     }
                     compData.value.Add(compData2);
                 }
