@@ -167,28 +167,23 @@ namespace NanoDetectStarter
         {
             if(dataSaver is CorneaAnalysisModul.DataSaver)
             {
-                CorneaAnalysis form = new CorneaAnalysis((CorneaAnalysisModul.DataSaver)dataSaver);
-                return form;
+                return new CorneaAnalysis((CorneaAnalysisModul.DataSaver)dataSaver);
             }
             else if(dataSaver is StemCellDifferentiationAnalysisModul.DataSaver)
             {
-                StemCellDifferentiationAnalysisModul.StemCellDifferentiationAnalysis form = new StemCellDifferentiationAnalysisModul.StemCellDifferentiationAnalysis((StemCellDifferentiationAnalysisModul.DataSaver)dataSaver);
-                return form;
+                return new StemCellDifferentiationAnalysisModul.StemCellDifferentiationAnalysis((StemCellDifferentiationAnalysisModul.DataSaver)dataSaver);
             }
             else if (dataSaver is ClusterAnalysisModul.DataSaver)
             {
-                ClusterAnalysisModul.ClusterAnalysis form = new ClusterAnalysisModul.ClusterAnalysis((ClusterAnalysisModul.DataSaver)dataSaver);
-                return form;
+                return new ClusterAnalysisModul.ClusterAnalysis((ClusterAnalysisModul.DataSaver)dataSaver);
             }
             else if (dataSaver is HeartTissueAnalysisModul.DataSaver)
             {
-                HeartTissueAnalysisModul.HeartTissueAnalysis form = new HeartTissueAnalysisModul.HeartTissueAnalysis((HeartTissueAnalysisModul.DataSaver)dataSaver);
-                return form;
+                return new HeartTissueAnalysisModul.HeartTissueAnalysis((HeartTissueAnalysisModul.DataSaver)dataSaver);
             }
             else if (dataSaver is SingleMoleculeAnalysisModul.DataSaver)
             {
-                SingleMoleculeAnalysisModul.SingleMoleculeAnalysis form = new SingleMoleculeAnalysisModul.SingleMoleculeAnalysis((SingleMoleculeAnalysisModul.DataSaver)dataSaver);
-                return form;
+                return new SingleMoleculeAnalysisModul.SingleMoleculeAnalysis((SingleMoleculeAnalysisModul.DataSaver)dataSaver);
             }
             else if (dataSaver is SingleMoleculeAnalysisSimpleModul.DataSaver)
             {
@@ -414,13 +409,13 @@ namespace NanoDetectStarter
                 form.Close();
             };
 
-            var htmlLayout = new TableLayoutPanel();
-            htmlLayout.Controls.Add(okButton, 0, 0);
-            htmlLayout.Controls.Add(cancelButton, 1, 0);
+            var buttonLayout = new TableLayoutPanel();
+            buttonLayout.Controls.Add(okButton, 0, 0);
+            buttonLayout.Controls.Add(cancelButton, 1, 0);
 
             tableLayout.Controls.Add(label, 0, 0);
             tableLayout.Controls.Add(textBox, 1, 0);
-            tableLayout.Controls.Add(htmlLayout, 1, 1);
+            tableLayout.Controls.Add(buttonLayout, 1, 1);
             form.Controls.Add(tableLayout);
             form.ShowDialog();
 
@@ -500,9 +495,9 @@ namespace NanoDetectStarter
             panel.Dock = DockStyle.Fill;
             panel.Width = 400;
 
-            var htmlLayout = new TableLayoutPanel();
-            htmlLayout.Dock = DockStyle.Fill;
-            panel.Controls.Add(htmlLayout);
+            var buttonLayout = new TableLayoutPanel();
+            buttonLayout.Dock = DockStyle.Fill;
+            panel.Controls.Add(buttonLayout);
 
             var addButton = new Button();
             addButton.Text = "Add";
@@ -540,10 +535,10 @@ namespace NanoDetectStarter
                 userOptionsForm.Close();
             };
 
-            htmlLayout.Controls.Add(addButton, 0, 0);
-            htmlLayout.Controls.Add(deleteButton, 1, 0);
-            htmlLayout.Controls.Add(editButton, 2, 0);
-            htmlLayout.Controls.Add(closeButton, 3, 0);
+            buttonLayout.Controls.Add(addButton, 0, 0);
+            buttonLayout.Controls.Add(deleteButton, 1, 0);
+            buttonLayout.Controls.Add(editButton, 2, 0);
+            buttonLayout.Controls.Add(closeButton, 3, 0);
             var emptyLabel = new Label();
             emptyLabel.Height = 10;
             tableLayout.Controls.Add(emptyLabel, 0, 0);
@@ -686,9 +681,9 @@ namespace NanoDetectStarter
                 addUserForm.Close();
             };
 
-            var htmlLayout = new TableLayoutPanel();
-            htmlLayout.Controls.Add(okButton, 0, 0);
-            htmlLayout.Controls.Add(cancelButton, 1, 0);
+            var buttonLayout = new TableLayoutPanel();
+            buttonLayout.Controls.Add(okButton, 0, 0);
+            buttonLayout.Controls.Add(cancelButton, 1, 0);
 
             tableLayout.Controls.Add(label1, 0, 0);
             tableLayout.Controls.Add(textBox1, 1, 0);
@@ -696,7 +691,7 @@ namespace NanoDetectStarter
             tableLayout.Controls.Add(textBox2, 1, 1);
             tableLayout.Controls.Add(label3, 0, 2);
             tableLayout.Controls.Add(textBox3, 1, 2);
-            tableLayout.Controls.Add(htmlLayout, 1, 4);
+            tableLayout.Controls.Add(buttonLayout, 1, 4);
 
             addUserForm.Controls.Add(tableLayout);
 
