@@ -241,18 +241,18 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
 
         private void saveEnsembelModellingData(EnsembleModellingData modellingData, String folder)
         {
-            var folderName = Path.Combine(folder, "data");
+            var dataFile = Path.Combine(folder, "data");
 
-            FileStream fileWriteStream = new FileStream(folderName, System.IO.FileMode.Create);
+            FileStream fileWriteStream = new FileStream(dataFile, System.IO.FileMode.Create);
             DataContractSerializer serializer = new DataContractSerializer(typeof(EnsembleModellingData));
             serializer.WriteObject(fileWriteStream, modellingData);
             fileWriteStream.Close();
-            using (FileStream inFile = File.OpenRead(folderName))
+            using (FileStream inFile = File.OpenRead(dataFile))
             {
-                bool notHidden = (File.GetAttributes(folderName) & FileAttributes.Hidden) != FileAttributes.Hidden;
-                if (notHidden & folderName != (".nd"))
+                bool notHidden = (File.GetAttributes(dataFile) & FileAttributes.Hidden) != FileAttributes.Hidden;
+                if (notHidden & dataFile != (".nd"))
                 {
-                    using (FileStream outFile = File.Create(folderName + ".nd"))
+                    using (FileStream outFile = File.Create(dataFile + ".nd"))
                     {
                         using (System.IO.Compression.GZipStream Compress = new System.IO.Compression.GZipStream(outFile, System.IO.Compression.CompressionMode.Compress))
                         {
@@ -261,7 +261,7 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
                     }
                 }
             }
-            File.Delete(folderName);
+            File.Delete(dataFile);
         }
 
     private Dictionary<String, Object> loadModels(String[] files) {
@@ -286,13 +286,13 @@ namespace StemCellDifferentiationAnalysisModul.StemCellDifferentiationUserContro
             return models;        
         }
 
-        public int predict(StemCellResult result, String[] directoryPath, double confidence) {
+        public int predict(StemCellResult result, String[] modelFiles, double confidence) {
             
             var originalData = new List<StemCellResult>();
             originalData.Add(result);
             Dataset data = getData(originalData, null);
 
-            return majorityVote(data, directoryPath, confidence);
+            return majorityVote(data, modelFiles, confidence);
         }
 
         private List<double[]> applyEnsemble(Dataset dataSet, String[] files) {
