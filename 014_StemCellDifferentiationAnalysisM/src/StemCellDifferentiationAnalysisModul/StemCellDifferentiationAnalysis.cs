@@ -609,11 +609,11 @@ namespace StemCellDifferentiationAnalysisModul
 
         private void applyModelWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            string[] modelTrees = (string[])e.Argument;
+            string[] modelFiles = (string[])e.Argument;
 
             List<string> images;
 
-            if(modelTrees.Count() == 0)
+            if(modelFiles.Count() == 0)
             {
                 MessageBox.Show("There is no model that can be applied. Please train a model or set the path to a model.\n\n", "No model can be applied", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -661,7 +661,7 @@ namespace StemCellDifferentiationAnalysisModul
 
             foreach (StemCellResult result in allResults)
             {
-                output.Add(result.Name, ml.predict(result,modelTrees, threshold));
+                output.Add(result.Name, ml.predict(result,modelFiles, threshold));
             }
             myDataSaver.prediction = output;
 
