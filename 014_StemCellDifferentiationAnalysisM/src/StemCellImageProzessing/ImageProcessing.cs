@@ -400,27 +400,27 @@ namespace StemCellDifferentiationAnalysisModul
 
         private int containsNeighbor(Dictionary<int, List<Point>> points, Point p)
         {
-            Point leftUp = new Point(p.X + 1, p.Y + 1);
-            Point left = new Point(p.X+1, p.Y);
-            Point right = new Point(p.X - 1, p.Y);
+            Point downRight = new Point(p.X + 1, p.Y + 1);
+            Point right = new Point(p.X+1, p.Y);
+            Point left = new Point(p.X - 1, p.Y);
             Point down = new Point(p.X, p.Y + 1);
-            Point center = new Point(p.X, p.Y - 1);
-            Point leftDown = new Point();
-            leftDown.X = p.X - 1;
-            leftDown.Y = p.Y + 1;
-            Point rigthUp = new Point(p.X - 1, p.Y - 1);
-            Point rightDown = new Point(p.X + 1, p.Y - 1);
+            Point up = new Point(p.X, p.Y - 1);
+            Point downLeft = new Point();
+            downLeft.X = p.X - 1;
+            downLeft.Y = p.Y + 1;
+            Point upLeft = new Point(p.X - 1, p.Y - 1);
+            Point upRight = new Point(p.X + 1, p.Y - 1);
 
             foreach (int key in points.Keys)
             {
-                if (points[key].Contains(leftUp)
-                    || points[key].Contains(left)
+                if (points[key].Contains(downRight)
                     || points[key].Contains(right)
+                    || points[key].Contains(left)
                     || points[key].Contains(down)
-                    || points[key].Contains(center)
-                    || points[key].Contains(leftDown)
-                    || points[key].Contains(rigthUp)
-                    || points[key].Contains(rightDown))
+                    || points[key].Contains(up)
+                    || points[key].Contains(downLeft)
+                    || points[key].Contains(upLeft)
+                    || points[key].Contains(upRight))
                 {
                     return key;
                 }
