@@ -108,34 +108,34 @@ namespace Image_Importer
 
         private void read_EXP_DATE_TIME()
         {
-            Byte[] intarr = new byte[6];
-            intarr[0] = metainformationBytes[172];
-            intarr[1] = metainformationBytes[173];
-            intarr[2] = metainformationBytes[174];
-            intarr[3] = metainformationBytes[175];
-            intarr[4] = metainformationBytes[176];
-            intarr[5] = metainformationBytes[177];
+            Byte[] timeBytes = new byte[6];
+            timeBytes[0] = metainformationBytes[172];
+            timeBytes[1] = metainformationBytes[173];
+            timeBytes[2] = metainformationBytes[174];
+            timeBytes[3] = metainformationBytes[175];
+            timeBytes[4] = metainformationBytes[176];
+            timeBytes[5] = metainformationBytes[177];
 
-            string date = System.Text.Encoding.ASCII.GetString(intarr);
-            metainformation.exp_date_time.exp_hour = Convert.ToInt16(date.Substring(0, 2));
-            metainformation.exp_date_time.exp_minute = Convert.ToInt16(date.Substring(2, 2));
-            metainformation.exp_date_time.exp_second = Convert.ToInt16(date.Substring(4, 2));
+            string time = System.Text.Encoding.ASCII.GetString(timeBytes);
+            metainformation.exp_date_time.exp_hour = Convert.ToInt16(time.Substring(0, 2));
+            metainformation.exp_date_time.exp_minute = Convert.ToInt16(time.Substring(2, 2));
+            metainformation.exp_date_time.exp_second = Convert.ToInt16(time.Substring(4, 2));
         }
 
         private void read_EXP_DATE()
         {
-            Byte[] intarr = new byte[9];
-            intarr[0] = metainformationBytes[20];
-            intarr[1] = metainformationBytes[21];
-            intarr[2] = metainformationBytes[22];
-            intarr[3] = metainformationBytes[23];
-            intarr[4] = metainformationBytes[24];
-            intarr[5] = metainformationBytes[25];
-            intarr[6] = metainformationBytes[26];
-            intarr[7] = metainformationBytes[27];
-            intarr[8] = metainformationBytes[28];
+            Byte[] dateBytes = new byte[9];
+            dateBytes[0] = metainformationBytes[20];
+            dateBytes[1] = metainformationBytes[21];
+            dateBytes[2] = metainformationBytes[22];
+            dateBytes[3] = metainformationBytes[23];
+            dateBytes[4] = metainformationBytes[24];
+            dateBytes[5] = metainformationBytes[25];
+            dateBytes[6] = metainformationBytes[26];
+            dateBytes[7] = metainformationBytes[27];
+            dateBytes[8] = metainformationBytes[28];
 
-            string exp_date = System.Text.Encoding.ASCII.GetString(intarr);
+            string exp_date = System.Text.Encoding.ASCII.GetString(dateBytes);
             metainformation.exp_date_time.exp_day = Convert.ToInt16(exp_date.Substring(0, 2));
             metainformation.exp_date_time.exp_month = getMonth(exp_date.Substring(2, 3));
             metainformation.exp_date_time.exp_year = Convert.ToInt16(exp_date.Substring(5, 4));
