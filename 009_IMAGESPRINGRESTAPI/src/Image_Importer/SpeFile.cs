@@ -54,11 +54,11 @@ namespace Image_Importer
         {
             reader.BaseStream.Seek(1512, SeekOrigin.Begin);
             short[,] roiInfo = new short[10, 6];
-            for (int dummy = 0; dummy < 10; dummy++)
+            for (int roi = 0; roi < 10; roi++)
             {
-                for (int dummy2 = 0; dummy2 < 6; dummy2++)
+                for (int field = 0; field < 6; field++)
                 {
-                    roiInfo[dummy, dummy2] = reader.ReadInt16();
+                    roiInfo[roi, field] = reader.ReadInt16();
                 }
             }
             metainformation.hw_data.roiInfo = roiInfo;
@@ -133,13 +133,13 @@ namespace Image_Importer
 
                 int rowcount = 0;
                 int columncount = 0;
-                for (int matrix = 0; matrix < loadedFrame.Length; matrix++)
+                for (int i = 0; i < loadedFrame.Length; i++)
                 {
                     if (columncount == 0)
                     {
                         frameMatrix[rowcount] = new double[column];
                     }
-                    frameMatrix[rowcount][columncount] = loadedFrame[matrix];
+                    frameMatrix[rowcount][columncount] = loadedFrame[i];
                     columncount++;
                     if (columncount == column)
                     {

@@ -95,13 +95,13 @@ namespace Image_Importer
             sw.Start();
             int dpos = 1512;
             short[,] roiInfo = new short[10, 6];
-            for (int dummy = 0; dummy < 10; dummy++)
+            for (int roi = 0; roi < 10; roi++)
             {
-                for (int dummy2 = 0; dummy2 < 6; dummy2++)
+                for (int field = 0; field < 6; field++)
                 {
                     byte[] bb = new byte[4];
                     Array.Copy(metainformationBytes, dpos, bb, 0, 4);
-                    roiInfo[dummy, dummy2] = BitConverter.ToInt16(bb, 0);
+                    roiInfo[roi, field] = BitConverter.ToInt16(bb, 0);
                     dpos += 2;
                 }
             }
@@ -182,13 +182,13 @@ namespace Image_Importer
 
                 int rowcount = 0;
                 int columncount = 0;
-                for (int matrix = 0; matrix < loadedFrame.Length; matrix++)
+                for (int i = 0; i < loadedFrame.Length; i++)
                 {
                     if (columncount == 0)
                     {
                         frameMatrix[rowcount] = new double[column];
                     }
-                    frameMatrix[rowcount][columncount] = loadedFrame[matrix];
+                    frameMatrix[rowcount][columncount] = loadedFrame[i];
                     columncount++;
                     if (columncount == column)
                     {
