@@ -26,8 +26,8 @@ namespace Image_Importer
             if (binReader != null)
             {
                 binReader.BaseStream.Seek(2996, SeekOrigin.Begin);
-                Object o = binReader.ReadUInt32();
-                if (o.Equals(Convert.ToUInt32(0x01234567)))
+                Object controlNumber = binReader.ReadUInt32();
+                if (controlNumber.Equals(Convert.ToUInt32(0x01234567)))
                 {
                     binReader.BaseStream.Seek(689, SeekOrigin.Begin);
                     if (binReader.ReadChar().Equals('.'))
@@ -92,8 +92,8 @@ namespace Image_Importer
             if (binReader != null)
             {
                 binReader.BaseStream.Seek(2996, SeekOrigin.Begin);
-                Object o = binReader.ReadUInt32();
-                if (o.Equals(Convert.ToUInt32(0x01234567)))
+                Object controlNumber = binReader.ReadUInt32();
+                if (controlNumber.Equals(Convert.ToUInt32(0x01234567)))
                 {
                     binReader.BaseStream.Seek(689, SeekOrigin.Begin);
                     if (binReader.ReadChar().Equals('.'))
@@ -147,8 +147,8 @@ namespace Image_Importer
             if (binReader != null)
             {
                 binReader.BaseStream.Seek(2996, SeekOrigin.Begin);
-                Object o = binReader.ReadUInt32();
-                if (o.Equals(Convert.ToUInt32(0x01234567)))
+                Object controlNumber = binReader.ReadUInt32();
+                if (controlNumber.Equals(Convert.ToUInt32(0x01234567)))
                 {
                     binReader.BaseStream.Seek(689, SeekOrigin.Begin);
                     if (binReader.ReadChar().Equals('.'))
@@ -218,8 +218,8 @@ namespace Image_Importer
             if (binReader != null)
             {
                 binReader.BaseStream.Seek(2996, SeekOrigin.Begin);
-                Object o = binReader.ReadUInt32();
-                if (o.Equals(Convert.ToUInt32(0x01234567)))
+                Object controlNumber = binReader.ReadUInt32();
+                if (controlNumber.Equals(Convert.ToUInt32(0x01234567)))
                 {
                     binReader.BaseStream.Seek(689, SeekOrigin.Begin);
                     if (binReader.ReadChar().Equals('.'))
