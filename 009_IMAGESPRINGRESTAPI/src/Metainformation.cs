@@ -119,9 +119,9 @@ namespace Image_Importer
         public int returnDataTypeSize()
         {
             int type = loadingParameter.input_dataType;
-            if (type == 0 || type == 1)   // if inputdatatype is single or int32
+            if (type == (int)input_data_type.single || type == (int)input_data_type.int32)   // if inputdatatype is single or int32
                 return 4;
-            else if (type == 2 || type == 3)  // if inputdatatype is int16 or uint16
+            else if (type == (int)input_data_type.int16 || type == (int)input_data_type.uint16)  // if inputdatatype is int16 or uint16
                 return 2;
             else
                 return 0; // else error or non-implementet custom feature

@@ -321,13 +321,13 @@ namespace Image_Importer
         {
             switch (datatype)
             {
-                case 0:
+                case (int)Metainformation.input_data_type.single:
                     return reader.ReadSingle();
-                case 1:
+                case (int)Metainformation.input_data_type.int32:
                     return reader.ReadInt32();
-                case 2:
+                case (int)Metainformation.input_data_type.int16:
                     return reader.ReadInt16();
-                case 3:
+                case (int)Metainformation.input_data_type.uint16:
                     return reader.ReadUInt16();
                 default:
                     StreamWriter sw_Logging = new StreamWriter("LoggingFile.txt", true);

@@ -374,23 +374,23 @@ namespace Image_Importer
         {
             switch (dataType)
             {
-                case 0:
+                case (int)Metainformation.input_data_type.single:
                     byte[] b0 = new byte[4];
                     Array.Copy(metainformationBytes, seekpoint, b0, 0, 4);
                     seekpoint = seekpoint + 4;
                     return BitConverter.ToSingle(b0, 0);
-                case 1:
+                case (int)Metainformation.input_data_type.int32:
                     byte[] b1 = new byte[4];
                     Array.Copy(metainformationBytes, seekpoint, b1, 0, 4);
                     seekpoint = seekpoint + 4;
                     return BitConverter.ToInt32(b1, 0);
-                case 2:
+                case (int)Metainformation.input_data_type.int16:
                     byte[] b2 = new byte[2];
                     b2[0] = metainformationBytes[seekpoint];
                     b2[1] = metainformationBytes[seekpoint + 1];
                     seekpoint = seekpoint + 2;
                     return BitConverter.ToInt16(b2, 0);
-                case 3:
+                case (int)Metainformation.input_data_type.uint16:
                     byte[] b3 = new byte[2];
                     b3[0] = metainformationBytes[seekpoint];
                     b3[1] = metainformationBytes[seekpoint + 1];
