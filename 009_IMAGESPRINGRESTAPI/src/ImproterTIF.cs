@@ -96,8 +96,7 @@ namespace Image_Importer
         
         public ImageData preview(string path, string filename)
         {
-            ImageData imgData = import(path, filename);
-            return imgData;
+            return import(path, filename);
         }
     }
 }
