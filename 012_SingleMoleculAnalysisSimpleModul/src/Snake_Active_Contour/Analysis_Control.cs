@@ -244,15 +244,15 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
             {
                 clear_button.Enabled = true;
 
-                int[] lalala = ImageOperations.xy_projection((Bitmap)whitelight_picturebox.Image, coordinate.X, coordinate.Y, whitelight_picturebox);
+                int[] imagePoint = ImageOperations.xy_projection((Bitmap)whitelight_picturebox.Image, coordinate.X, coordinate.Y, whitelight_picturebox);
 
-                if (lalala[0] < 0 || lalala[1] < 0 || lalala[0] > whitelight_picturebox.Image.Width || lalala[1] > whitelight_picturebox.Image.Height)
+                if (imagePoint[0] < 0 || imagePoint[1] < 0 || imagePoint[0] > whitelight_picturebox.Image.Width || imagePoint[1] > whitelight_picturebox.Image.Height)
                 {
                     MessageBox.Show("Please select a point inside the picture.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
                 else
                 {
-                    Point point = new Point(lalala[0], lalala[1]);
+                    Point point = new Point(imagePoint[0], imagePoint[1]);
                     points.Add(point);
 
                     using (Graphics g = Graphics.FromImage(whitelight_picturebox.Image))
@@ -440,10 +440,10 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
         private void actualizeDistributionChart_current()
         {
             intensity_chart.Series.Clear();
-            double max, min;
+            double average, std;
 
             int countIntensity = 0;
-            Dictionary<double, int> dictionary = ResultCalculator.calculateHistogramIntensities(saver, this.singleResults_scrollbar.Value, out max, out min, out countIntensity, saver.experimentSettings.HistInterval);
+            Dictionary<double, int> dictionary = ResultCalculator.calculateHistogramIntensities(saver, this.singleResults_scrollbar.Value, out average, out std, out countIntensity, saver.experimentSettings.HistInterval);
             if (dictionary.Count > 0)
             {
                 Series series = new Series();
