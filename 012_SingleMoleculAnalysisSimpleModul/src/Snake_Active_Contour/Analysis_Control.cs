@@ -51,7 +51,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
         {
            
             selectedImageBox.Image.Dispose();
-            selectedImageBox.Image =(Image) dataSaver.getImageByNameBitmap(filename, saver.startFrame, saver.scalingFactor, true, saver.crop, saver, idx);
+            selectedImageBox.Image = dataSaver.getImageByNameBitmap(filename, saver.startFrame, saver.scalingFactor, true, saver.crop, saver, idx);
             this.Invalidate();
         }
 
@@ -140,7 +140,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
                 for (int i = 0; i < list.Count; i++)
                 {
                     molecules_dataGridView.Rows.Add(new object[] { i + 1, list.ElementAt(i).coordinate.X, list.ElementAt(i).coordinate.Y, list.ElementAt(i).intensity });
-                    molecules_dataGridView.Rows[molecules_dataGridView.Rows.Count - 1].Tag = (object)i;
+                    molecules_dataGridView.Rows[molecules_dataGridView.Rows.Count - 1].Tag = i;
                 }
             }
         }
@@ -658,7 +658,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
         private void image_scrollbar_Scroll(object sender, ScrollEventArgs e)
         {
 
-            selectedImageBox.Image = (Image)dataSaver.getImageByNameBitmap(filename, saver.startFrame, saver.scalingFactor, true, saver.crop, saver, e.NewValue);
+            selectedImageBox.Image = dataSaver.getImageByNameBitmap(filename, saver.startFrame, saver.scalingFactor, true, saver.crop, saver, e.NewValue);
             GC.Collect();
 
         }
@@ -900,7 +900,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
             }
             else
             {
-                whitelight_picturebox.Image = (Image)dataSaver.getImageByNameBitmap(dataSaver.fileConnections[filename],
+                whitelight_picturebox.Image = dataSaver.getImageByNameBitmap(dataSaver.fileConnections[filename],
                 saver.startFrameWhite, saver.scalingFactor_white, false, saver.crop, saver, 0);
             }
 
@@ -949,7 +949,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
                 bitmap = dataSaver.getImageByNameBitmap(filename, saver.startFrame, saver.scalingFactor,
                                   true, saver.crop, saver, index);
             }
-            selectedImageBox.Image = (Image)bitmap;
+            selectedImageBox.Image = bitmap;
             image_scrollbar.Value = index;
         }
 
@@ -1179,7 +1179,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
                 Bitmap bitmap = new Bitmap(binaryPicturebox.Image.Width, binaryPicturebox.Image.Height);
                 using (Graphics g = Graphics.FromImage(bitmap))
                 {
-                    int[] xy = ImageOperations.xy_projection(bitmap, local.X, local.Y, (PictureBox)binaryPicturebox);
+                    int[] xy = ImageOperations.xy_projection(bitmap, local.X, local.Y, binaryPicturebox);
                     g.FillEllipse(Brushes.Red, xy[0] - 10, xy[1] - 10, 15, 15);
                 }
                 DetectionAlgorithms.removeSingleMolecules(bitmap, saver, singleMol_scrollbar.Value);
