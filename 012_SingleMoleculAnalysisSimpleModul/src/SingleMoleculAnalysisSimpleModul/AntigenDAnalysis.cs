@@ -550,8 +550,8 @@ namespace SingleMoleculAnalysisSimpleModul
 
         private void addGroup_button_Click(object sender, EventArgs e)
         {
-            GroupInput tmpColorDialog = new GroupInput(true, "", "");
-            DialogResult dialogResult = tmpColorDialog.ShowDialog();
+            GroupInput groupInput = new GroupInput(true, "", "");
+            DialogResult dialogResult = groupInput.ShowDialog();
             if (dialogResult == DialogResult.OK)
             {
                 if (this.imagesTreeView.Nodes.Count == 0)
@@ -559,18 +559,18 @@ namespace SingleMoleculAnalysisSimpleModul
                     initializeTree();
                 }
 
-                this.groupSampleConnection[tmpColorDialog.name] = tmpColorDialog.sampleID;
+                this.groupSampleConnection[groupInput.name] = groupInput.sampleID;
 
-                if (colors.ContainsKey(tmpColorDialog.name))
-                    colors[tmpColorDialog.name] = tmpColorDialog.color;
+                if (colors.ContainsKey(groupInput.name))
+                    colors[groupInput.name] = groupInput.color;
                 else
-                    this.colors.Add(tmpColorDialog.name, tmpColorDialog.color);
-                TreeNode tmpGroupNode = new TreeNode(tmpColorDialog.name);
+                    this.colors.Add(groupInput.name, groupInput.color);
+                TreeNode tmpGroupNode = new TreeNode(groupInput.name);
                 tmpGroupNode.SelectedImageIndex = 3;
                 tmpGroupNode.ImageIndex = 3;
-                tmpGroupNode.BackColor = tmpColorDialog.color;
+                tmpGroupNode.BackColor = groupInput.color;
                 tmpGroupNode.ForeColor = DetectionAlgorithms.PerceivedBrightness(tmpGroupNode.BackColor) > 130 ? System.Drawing.Color.Black : System.Drawing.Color.White;
-                tmpGroupNode.Tag = new SingleMoleculAnalysisSimpleModul.GUI.GroupView(tmpColorDialog.name);
+                tmpGroupNode.Tag = new SingleMoleculAnalysisSimpleModul.GUI.GroupView(groupInput.name);
                 groupViews.Add((GroupView)tmpGroupNode.Tag);
                 this.imagesTreeView.Nodes[0].Nodes.Add(tmpGroupNode);
                 tmpGroupNode.Expand();
@@ -672,9 +672,9 @@ namespace SingleMoleculAnalysisSimpleModul
         private void deleteImageBtn_Click(object sender, EventArgs e)
         {
             TreeNode tn_node = imagesTreeView.SelectedNode;
-            string groupname = tn_node.Text;
+            string filename = tn_node.Text;
 
-            groupedResults.removeImage(groupname);
+            groupedResults.removeImage(filename);
 
             TreeNode tn_node2 = tn_node.Parent;
             GroupView groupView = (GroupView)tn_node2.Tag;
@@ -855,19 +855,19 @@ namespace SingleMoleculAnalysisSimpleModul
             }
         }
 
-        private void actualizeTree(Analysis_Control control, string groupID, int index)
+        private void actualizeTree(Analysis_Control control, string groupName, int index)
         {
             if (control.problem)
             {
-                Task.Factory.StartNew(() => { changeImageTreeView(control.filename, groupID, 6); });
+                Task.Factory.StartNew(() => { changeImageTreeView(control.filename, groupName, 6); });
             }
             else
-                Task.Factory.StartNew(() => { changeImageTreeView(control.filename, groupID, index); });
+                Task.Factory.StartNew(() => { changeImageTreeView(control.filename, groupName, index); });
         }
 
-        private void changeImageTreeView(string filename, string groupID, int index)
+        private void changeImageTreeView(string filename, string groupName, int index)
         {
-            TreeNode[] groupNodes = imagesTreeView.Nodes[0].Nodes.Cast<TreeNode>().Where(r => r.Text == groupID).ToArray();
+            TreeNode[] groupNodes = imagesTreeView.Nodes[0].Nodes.Cast<TreeNode>().Where(r => r.Text == groupName).ToArray();
             TreeNode[] sample = groupNodes[0].Nodes.Cast<TreeNode>().Where(r => r.Text == filename).ToArray();
             BeginInvoke(new Action(() =>
             {
@@ -958,11 +958,11 @@ namespace SingleMoleculAnalysisSimpleModul
                 }
                 else
                 {
-                    GroupInput gr = new GroupInput(false, selectedNode.Text, groupSampleConnection[selectedNode.Text]);
-                    gr.Text = "Rename Group";
-                    if (gr.ShowDialog() == DialogResult.OK)
+                    GroupInput groupInput = new GroupInput(false, selectedNode.Text, groupSampleConnection[selectedNode.Text]);
+                    groupInput.Text = "Rename Group";
+                    if (groupInput.ShowDialog() == DialogResult.OK)
                     {
-                        string newname = gr.name;
+                        string newname = groupInput.name;
                         if (!newname.Equals(""))
                         {
                             Cursor = Cursors.WaitCursor;
@@ -977,7 +977,7 @@ namespace SingleMoleculAnalysisSimpleModul
                             Color color = colors[selectedNode.Text];
                             colors.Remove(selectedNode.Text);
                             groupSampleConnection.Remove(selectedNode.Text);
-                            groupSampleConnection[newname] = gr.sampleID;
+                            groupSampleConnection[newname] = groupInput.sampleID;
                             selectedNode.Text = newname;
                             colors.Add(newname, color);
 
