@@ -12,8 +12,8 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         /// Will be invoked when property changed.
         /// </summary>
         /// <param name="settings"></param>
-        public delegate void MyDelegate(PropertySettingsObject settings);
-        public event MyDelegate MyUpdateEvent;
+        public delegate void SettingsChangedHandler(PropertySettingsObject settings);
+        public event SettingsChangedHandler SettingsChanged;
 
         public PropertySettingsObject()
         {
@@ -34,7 +34,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double Alpha
         {
             get { return alpha; }
-            set { alpha = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { alpha = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double HistInterval
         { 
             get { return histInterval; }
-            set { histInterval = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { histInterval = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
         
         [DisplayName("Beta")]
@@ -55,7 +55,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double Beta
         {
             get { return beta; }
-            set { beta = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { beta = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
 
@@ -65,7 +65,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double Gamma
         {
             get { return gamma; }
-            set { gamma = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { gamma = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
         [DisplayName("Delta")]
@@ -74,7 +74,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double Delta
         {
             get { return delta; }
-            set { delta = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { delta = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
         [DisplayName("Small Cells")]
@@ -83,7 +83,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public bool SmallCells
         {
             get { return smallCells; }
-            set { smallCells = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { smallCells = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
         [DisplayName("Overlap Threshold")]
@@ -92,7 +92,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double OverlapThreshold
         {
             get { return overlapThreshold; }
-            set { overlapThreshold = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { overlapThreshold = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
         [DisplayName("Fitness Threshold")]
@@ -101,7 +101,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double FitnessThreshold
         {
             get { return fitnessThreshold; }
-            set { fitnessThreshold = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { fitnessThreshold = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
         [DisplayName("Intensity Cutoff")]
@@ -110,7 +110,7 @@ namespace SingleMoleculAnalysisSimpleModul.Data_Objects
         public double IntensityCutoff
         {
             get { return intensityCutoff; }
-            set { intensityCutoff = value; if (MyUpdateEvent != null) MyUpdateEvent(this); }
+            set { intensityCutoff = value; if (SettingsChanged != null) SettingsChanged(this); }
         }
 
         #endregion
