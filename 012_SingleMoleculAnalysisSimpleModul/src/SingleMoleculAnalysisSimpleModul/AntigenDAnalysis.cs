@@ -163,7 +163,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 return;
             }
             import_backgroundWorker.ReportProgress(0);
-            BeginInvoke(new MyDelegate3(initializeTree));
+            BeginInvoke(new TreeInitializer(initializeTree));
 
             for (int i = 0; i < importedFileNames.Length; i++)
             {
@@ -213,7 +213,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 {
                     imageData.addImage(importedFileNames[i], imageSPEfile.data[cellNr], scaling);
                     object[] param = { importedFileNames[i], cellNr, tmp_control, groupname };
-                    BeginInvoke(new MyDelegate(actualizeTreeViewSPE), param);
+                    BeginInvoke(new SampleFrameNodeHandler(actualizeTreeViewSPE), param);
 
 
                     counter++;
@@ -228,7 +228,7 @@ namespace SingleMoleculAnalysisSimpleModul
                         imageData.addImage("[white] " + importedFileNames[i], imageWhiteLightfile.data[cellNr], -1);
 
                     object[] param = { importedFileNames[i], (twoFiles) ? "[white] " + importedFileNames[i + 1] : "[white] " + importedFileNames[i], cellNr, tmp_control, groupname };
-                    BeginInvoke(new MyDelegate2(actualizeTreeViewWhitelight), param);
+                    BeginInvoke(new WhitelightNodeHandler(actualizeTreeViewWhitelight), param);
 
                     counter++;
                     import_backgroundWorker.ReportProgress((int)((counter / (double)(max) * 100)));
@@ -254,9 +254,9 @@ namespace SingleMoleculAnalysisSimpleModul
 
         void tmp_control_resultsUpdate(object sender, EventArgs e)
         {
-            if (e is MyEventArgs)
+            if (e is ResultsUpdateEventArgs)
             {
-                MyEventArgs myArgs = (MyEventArgs)e;
+                ResultsUpdateEventArgs myArgs = (ResultsUpdateEventArgs)e;
                 string filename = myArgs.filename;
                 TreeNode node = imagesTreeView.SelectedNode;
 
@@ -351,9 +351,9 @@ namespace SingleMoleculAnalysisSimpleModul
             this.Refresh();
         }
 
-        public delegate void MyDelegate(string filename, int index, Analysis_Control control, string groupname);
-        public delegate void MyDelegate2(string filename, string filename2, int index, Analysis_Control control, string groupname);
-        public delegate void MyDelegate3();
+        public delegate void SampleFrameNodeHandler(string filename, int index, Analysis_Control control, string groupname);
+        public delegate void WhitelightNodeHandler(string filename, string filename2, int index, Analysis_Control control, string groupname);
+        public delegate void TreeInitializer();
 
         private void actualizeTreeViewWhitelight(string SPEFileName, string whitelightImageFileName, int frameNumber, Analysis_Control control, string groupname)
         {

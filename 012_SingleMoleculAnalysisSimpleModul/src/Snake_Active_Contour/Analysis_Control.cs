@@ -777,7 +777,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
 
         private void actualizeGroupWindow()
         {
-            resultsUpdate(this, new MyEventArgs("group",saver.filename));
+            resultsUpdate(this, new ResultsUpdateEventArgs("group",saver.filename));
         }
 
         private void actualizeResultOverall()

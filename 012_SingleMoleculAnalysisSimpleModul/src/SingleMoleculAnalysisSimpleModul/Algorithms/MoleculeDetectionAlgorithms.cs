@@ -410,12 +410,12 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
 }
 
-    public class MyEventArgs : EventArgs
+    public class ResultsUpdateEventArgs : EventArgs
     {
         public string name;
         public string filename;
 
-        public MyEventArgs(string name, string filename)
+        public ResultsUpdateEventArgs(string name, string filename)
         {
             this.name = name;
             this.filename = filename;
