@@ -136,10 +136,10 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
                     }
 
                     
-                    double[][] myIntens = Calculator.ImageOperations.convertToIntensity(snakeBitmap);
+                    double[][] snakeMask = Calculator.ImageOperations.convertToIntensity(snakeBitmap);
 
 
-                    double fitness = Calculator.Operations_2D.sum(myIntens) / 255.0;
+                    double fitness = Calculator.Operations_2D.sum(snakeMask) / 255.0;
 
                     if (fitness < 400)
                     {
@@ -295,12 +295,12 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
 
             Bitmap helperBitmap = Calculator.ImageOperations.createGeneralBitmap(myImage.data);
-            Bitmap practiVariationOne = downScaled;
-            practiVariationOne = grayscaleFilter.Apply(practiVariationOne);
+            Bitmap edgeImage = downScaled;
+            edgeImage = grayscaleFilter.Apply(edgeImage);
 
-            myCannyEdge.ApplyInPlace(practiVariationOne);
+            myCannyEdge.ApplyInPlace(edgeImage);
 
-            double[][] intensityImage = Calculator.ImageOperations.convertToIntensity(practiVariationOne);
+            double[][] intensityImage = Calculator.ImageOperations.convertToIntensity(edgeImage);
            
           
 
@@ -445,8 +445,8 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
         private static double compare(double[][] picturepart, double[,] kernel)
         {
-            double donatorandAcceptorInPicture = 0;
-            double nothing = 0;
+            double ringSum = 0;
+            double outsideSum = 0;
             for (int i = 0; i < picturepart.GetLength(0); i++)
             {
                 for (int j = 0; j < picturepart[0].GetLength(0); j++)
@@ -456,17 +456,17 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
                         if (kernel[i, j] == 1)
                         {
-                            donatorandAcceptorInPicture += picturepart[i][j];
+                            ringSum += picturepart[i][j];
                         }
 
                         if (kernel[i, j] == 0)
                         {
-                            nothing += picturepart[i][j];
+                            outsideSum += picturepart[i][j];
                         }
                     }
                 }
             }
-            return donatorandAcceptorInPicture / nothing;
+            return ringSum / outsideSum;
         }
 
         /// <summary>
@@ -486,7 +486,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
             {
                 Cell point = qualityDictionary.ElementAt(i).Key;
 
-                Point oneofPoints = ((Cell)point).center;
+                Point oneofPoints = point.center;
                 if (Math.Sqrt(Math.Pow(oneofPoints.X - newPoint.center.X, 2) + Math.Pow(point.center.Y - newPoint.center.Y, 2)) < kernelsize * overlapThreshold)
                 {
 
