@@ -119,8 +119,8 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
                 if (sorting.Count != 0)
                     disposeTasks(sorting);
 
-                // skriptum: output of the kurtosis alone.
-                StreamWriter sw_kurtosis = new StreamWriter("./" + resultSaver.filename + ".csv");
+                // skriptum: output of the neighbourhood sums alone.
+                StreamWriter csvWriter = new StreamWriter("./" + resultSaver.filename + ".csv");
                 /* Writes the intensity and the neighbourhood sums of each detected position to the hard drive. */
                 for (int i = 0; i < resultFirstAnalysis.Count; i++)
                 {
@@ -128,12 +128,12 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
 
                     for (int k = 0; k < resultFirstAnalysis[i].Length; k++)
                     {
-                        double[] kurtos = new double[4];
+                        double[] neighbourhoodSums = new double[4];
 
-                        kurtos[0] = DetectionAlgorithms.calculateSum_neighour1(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
-                        kurtos[1] = DetectionAlgorithms.calculateSum_neighour_3(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
-                        kurtos[2] = DetectionAlgorithms.calculateSum_neighour_5(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
-                        kurtos[3] = DetectionAlgorithms.calculateSum_neighour_7(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
+                        neighbourhoodSums[0] = DetectionAlgorithms.calculateSum_neighour1(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
+                        neighbourhoodSums[1] = DetectionAlgorithms.calculateSum_neighour_3(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
+                        neighbourhoodSums[2] = DetectionAlgorithms.calculateSum_neighour_5(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
+                        neighbourhoodSums[3] = DetectionAlgorithms.calculateSum_neighour_7(image, resultFirstAnalysis[i][k].X, resultFirstAnalysis[i][k].Y);
 
                         StringBuilder sb_k = new StringBuilder();
                         sb_k.Append(i.ToString());
@@ -148,20 +148,20 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
                         sb_k.Append(image[resultFirstAnalysis[i][k].X][resultFirstAnalysis[i][k].Y]); //intensity
                         sb_k.Append(";");
 
-                        sb_k.Append(kurtos[0].ToString()); // kurtosis1
+                        sb_k.Append(neighbourhoodSums[0].ToString()); // neighbourhood sum 1
                         sb_k.Append(";");
-                        sb_k.Append(kurtos[1].ToString()); // kurtosis3
+                        sb_k.Append(neighbourhoodSums[1].ToString()); // neighbourhood sum 3
                         sb_k.Append(";");
 
-                        sb_k.Append(kurtos[2].ToString()); // kurtosis5
+                        sb_k.Append(neighbourhoodSums[2].ToString()); // neighbourhood sum 5
                         sb_k.Append(";");
-                        sb_k.Append(kurtos[3].ToString()); // kurtosis7
-                        sw_kurtosis.WriteLine(sb_k.ToString());
+                        sb_k.Append(neighbourhoodSums[3].ToString()); // neighbourhood sum 7
+                        csvWriter.WriteLine(sb_k.ToString());
                     }
                 }
 
 
-                sw_kurtosis.Close();
+                csvWriter.Close();
 
                 // transform the detected molecules into Bioinformatics molecules.
                 dataSaver.saveSingleMoleculeDetectionResults(resultSaver, resultFirstAnalysis,resultSaver.scalingFactor);
@@ -194,10 +194,10 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
             Threshold filter = new Threshold(resultSaver.intensityReference);
             ConservativeSmoothing filter_smooth = new ConservativeSmoothing(5);
 
-            bool b = checkSignals(dataSaver, resultSaver);
+            bool hasSignals = checkSignals(dataSaver, resultSaver);
             int[] sizes = dataSaver.getSizes(resultSaver.filename, resultSaver.startFrame, resultSaver.crop);
 
-            if (b)
+            if (hasSignals)
             {
                 for (int i = 0; i < resultSaver.imageCount; i++)
                 {
