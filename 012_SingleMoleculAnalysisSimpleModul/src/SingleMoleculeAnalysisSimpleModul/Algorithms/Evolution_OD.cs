@@ -197,11 +197,11 @@ namespace SingleMoleculAnalysisSimpleModul
 
         private double mutateParameter(double param, double sigma, Random random)
         {
-            double randomFactorGreaterZero;
+            double change;
             if (random.NextDouble() < 0.5)
             {
-                randomFactorGreaterZero = Calculator.Operations_Arithmetic.StandardGaussianRandomNumber(random) * sigma; ;
-                return param + randomFactorGreaterZero;
+                change = Calculator.Operations_Arithmetic.StandardGaussianRandomNumber(random) * sigma; ;
+                return param + change;
             }
             else
             {
