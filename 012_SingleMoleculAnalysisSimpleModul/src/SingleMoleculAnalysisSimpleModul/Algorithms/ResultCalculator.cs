@@ -151,17 +151,17 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
         /// <returns></returns>
         public static List<double> returnWeightedAverage(ResultDataSaver resultDataSaver)
         {
-            List<double> weightedIntensity = new List<double>();
+            List<double> frameAverages = new List<double>();
             for (int i = 0; i < resultDataSaver.singleMolecules.Count; i++)
             {
                 List<double> intensities = returnIntensities(resultDataSaver, i);
                 if (intensities.Count > 0)
                 {
-                    weightedIntensity.Add(intensities.Average());
+                    frameAverages.Add(intensities.Average());
                 }
             }
 
-            return weightedIntensity;
+            return frameAverages;
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
             if (resultSaver.singleMolecules.Count > 0 && index != -1)
             {
                 List<SingleMolecule> molecules = resultSaver.singleMolecules[index];
-                List<double> weightedIntensity = new List<double>();
+                List<double> intensities = new List<double>();
 
                 // we have to throw away those molecules that are contained int he minimumDistance
 
@@ -388,12 +388,12 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
                         if (found)
                         {
                             double intensity = molecules[i].intensity;
-                            weightedIntensity.Add(intensity);
+                            intensities.Add(intensity);
                         }
                     }
                 }
 
-                return weightedIntensity;
+                return intensities;
             }
 
             return new List<double>();
@@ -1382,9 +1382,9 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
         /// <summary>
         /// Generate boxplot values based on the cell
         /// </summary>
-        /// <param name="savers1"></param>
+        /// <param name="savers"></param>
         /// <returns></returns>
-        internal static double[] getCellBoxPlotValues(List<ResultDataSaver> savers1, out int negativeResults)
+        internal static double[] getCellBoxPlotValues(List<ResultDataSaver> savers, out int negativeResults)
         {
             negativeResults = 0;
 
@@ -1396,9 +1396,9 @@ namespace SingleMoleculAnalysisSimpleModul.Algorithms
                 boxplotValues.Add(new List<double>());
             }
 
-            for (int i = 0; i < savers1.Count; i++)
+            for (int i = 0; i < savers.Count; i++)
             {
-                List<double> intensity = getCellIntensities(savers1[i]);
+                List<double> intensity = getCellIntensities(savers[i]);
                 double[] values = Operations_1D.calculateBoxPlotValues(intensity, 25.0 / 100, 75.0 / 100, 10.0 / 100, 90.0 / 100);
 
                 if (boxplotValues != null && values != null)
