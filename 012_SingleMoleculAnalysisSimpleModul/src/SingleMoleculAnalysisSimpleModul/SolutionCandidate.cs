@@ -61,20 +61,20 @@ namespace SingleMoleculAnalysisSimpleModul
             this.quality = this.compare(picture)[0];
         }
 
-        private static int getPixel(double[][] kernel, double number)
+        private static int countPixels(double[][] kernel, double number)
         {
-            int calculation = 0;
+            int count = 0;
             for (int i = 0; i < kernel.GetLength(0); i++)
             {
                 for (int j = 0; j < kernel.GetLength(0); j++)
                 {
                     if (j < kernel[0].GetLength(0) && i < kernel.GetLength(0) && kernel[i][j] == number)
                     {
-                        calculation++;
+                        count++;
                     }
                 }
             }
-            return calculation;
+            return count;
         }
         //extract the calculation window
         public double[][] extractPicturePart(double[][] picture, int radiusX, int radiusY)
