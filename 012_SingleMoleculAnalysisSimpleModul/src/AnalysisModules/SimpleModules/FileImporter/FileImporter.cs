@@ -149,7 +149,7 @@ namespace SingleMoleculAnalysisSimpleModul
 
                     maxFrames = metaInfo.hw_data.frames;
 
-                    if (!fileDialog.SafeFileNames[i].ToString().Contains("white") && !fileDialog.SafeFileNames[i].ToString().Contains("weiss") && !fileDialog.SafeFileNames[i].ToString().Contains("weiß"))
+                    if (!fileDialog.SafeFileNames[i].Contains("white") && !fileDialog.SafeFileNames[i].Contains("weiss") && !fileDialog.SafeFileNames[i].Contains("weiß"))
                         this.maxnumberFrames = maxFrames;
                 }
 
@@ -610,15 +610,15 @@ namespace SingleMoleculAnalysisSimpleModul
         {
             if (!crop_textbox.Text.Equals(""))
             {
-                int count = -1;
-                int.TryParse(crop_textbox.Text, out count);
+                int size = -1;
+                int.TryParse(crop_textbox.Text, out size);
 
-                if (count > 0)
+                if (size > 0)
                 {
                     error_label.Visible = false;
                     error_picturebox.Visible = false;
 
-                    this.cropSize = count;
+                    this.cropSize = size;
                 }
                 else
                 {
