@@ -19,7 +19,7 @@ namespace SingleMoleculAnalysisSimpleModul
     {
         public static void connectSingleMoleculesTocells(ResultDataSaver saver, int width, int height)
         {
-            List<Dictionary<Cell, List<SingleMolecule>>> molto_cell = new List<Dictionary<Cell, List<SingleMolecule>>>();
+            List<Dictionary<Cell, List<SingleMolecule>>> moleculesToCells = new List<Dictionary<Cell, List<SingleMolecule>>>();
             List<HashSet<SingleMolecule>> background = new List<HashSet<SingleMolecule>>();
             saver.estimatedBackground.Clear();
             if (saver.singleMolecules.Count > 0)
@@ -30,24 +30,24 @@ namespace SingleMoleculAnalysisSimpleModul
                     saver.cells[i].area = Operations_2D.sum(mask) / 255.0;
                     for (int j = 0; j < saver.singleMolecules.Count; j++)
                     {
-                        if (molto_cell.Count < j + 1)
+                        if (moleculesToCells.Count < j + 1)
                         {
-                            molto_cell.Add(new Dictionary<Cell, List<SingleMolecule>>());
+                            moleculesToCells.Add(new Dictionary<Cell, List<SingleMolecule>>());
                         }
-                        molto_cell[j].Add(saver.cells[i], new List<SingleMolecule>());
+                        moleculesToCells[j].Add(saver.cells[i], new List<SingleMolecule>());
                         List<SingleMolecule> tmpList = saver.singleMolecules[j];
                         for (int k = 0; k < tmpList.Count; k++)
                         {
                             if (mask[tmpList[k].coordinate.X][tmpList[k].coordinate.Y]  == 255)
                             {
-                                molto_cell[j][saver.cells[i]].Add(tmpList[k]);
+                                moleculesToCells[j][saver.cells[i]].Add(tmpList[k]);
                             }
                         }
                     }
                 }
                 saver.backgroundMolecules = calculateEstimatedBackground(saver, width, height);
             }
-            saver.singleMoleculesTocells = molto_cell;
+            saver.singleMoleculesTocells = moleculesToCells;
             
         }
         private static double[][] generateCellMask(int width, int height, Point[] points)
@@ -457,7 +457,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 resultSaver.cells.RemoveAt(cellIndicees[i]);
             }
         }
-        public static bool checkDictionary(DataPointCollection points, double key)
+        public static bool containsXValue(DataPointCollection points, double key)
         {
             for (int i = 0; i < points.Count; i++)
             {
@@ -905,7 +905,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 {
                     string fileName = System.IO.Path.GetFileName(file);
                     string directory = System.IO.Path.GetDirectoryName(file);
-                    System.IO.File.WriteAllText(System.IO.Path.Combine(directory, groupIndicees.ElementAt(i).Key.ToString() + "_" + fileName), tmp.ToString());
+                    System.IO.File.WriteAllText(System.IO.Path.Combine(directory, groupIndicees.ElementAt(i).Key + "_" + fileName), tmp.ToString());
                 }
                 catch (Exception)
                 {

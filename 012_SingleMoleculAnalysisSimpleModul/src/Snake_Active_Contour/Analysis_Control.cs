@@ -468,7 +468,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
 
                 for (double d = minimum; d < maximum; d += saver.experimentSettings.HistInterval)
                 {
-                    if (!DetectionAlgorithms.checkDictionary(series.Points, d))
+                    if (!DetectionAlgorithms.containsXValue(series.Points, d))
                     {
                         series.Points.Add(new DataPoint(d, 0));
                     }
@@ -516,7 +516,7 @@ namespace SingleMoleculAnalysisSimpleModul.Snake_Active_Contour
 
                 for (double d = minimum; d < maximum; d += saver.experimentSettings.HistInterval)
                 {
-                    if (!DetectionAlgorithms.checkDictionary(series.Points, d))
+                    if (!DetectionAlgorithms.containsXValue(series.Points, d))
                     {
                         series.Points.Add(new DataPoint(d, 0));
                     }
