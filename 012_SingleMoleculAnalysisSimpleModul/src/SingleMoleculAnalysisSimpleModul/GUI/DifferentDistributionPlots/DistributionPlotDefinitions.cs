@@ -104,7 +104,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
                         series.LegendText = savergroups.ElementAt(j).Key;
                     }
                     series.ChartType = SeriesChartType.Column;
-                    series.Name = savergroups.ElementAt(j).Value[i].filename.ToString();
+                    series.Name = savergroups.ElementAt(j).Value[i].filename;
                     series.Color = savergroups.ElementAt(j).Value[0].color;
                     series.BorderColor = System.Drawing.Color.Black;
                     /// add all data points for the current cell
@@ -164,7 +164,7 @@ namespace SingleMoleculAnalysisSimpleModul.GUI
 
                 Series series = new Series();
                 series.ChartType = SeriesChartType.Column;
-                series.Name = savergroups.ElementAt(j).Key.ToString();
+                series.Name = savergroups.ElementAt(j).Key;
                 series.Color = savergroups.ElementAt(j).Value[0].color;
                 series.BorderColor = System.Drawing.Color.Black;
 
