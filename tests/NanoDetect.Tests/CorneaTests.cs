@@ -130,7 +130,7 @@ namespace NanoDetect.Tests
 
         #endregion
 
-        #region module classes (issue 5)
+        #region module classes
 
         [Fact]
         public void cellDetectionCountsFormsDensityDiametersAndMarksCells()
@@ -237,7 +237,7 @@ namespace NanoDetect.Tests
 
         #endregion
 
-        #region the window (issue 6)
+        #region the window
 
         [Fact]
         public void windowRunsEveryJobOnADrawnImageAndReopensFromItsProject()
