@@ -738,7 +738,7 @@ namespace SingleMoleculAnalysisSimpleModul
             {
                 result.addData(new DoubleData(boxPlotValues[5],"Median"));
                 result.addData(new DoubleData(boxPlotValues[2], "firstQuantil"));
-                result.addData(new DoubleData(boxPlotValues[4], "thirdQuantil"));
+                result.addData(new DoubleData(boxPlotValues[3], "thirdQuantil"));
             }
             else
             {
@@ -775,7 +775,7 @@ namespace SingleMoleculAnalysisSimpleModul
                 {
                     tmpFrameResult.addData(new DoubleData(boxPlotValuesFrame[5], "Median"));
                     tmpFrameResult.addData(new DoubleData(boxPlotValuesFrame[2], "firstQuantil"));
-                    tmpFrameResult.addData(new DoubleData(boxPlotValuesFrame[4], "thirdQuantil"));
+                    tmpFrameResult.addData(new DoubleData(boxPlotValuesFrame[3], "thirdQuantil"));
                 }
                 else
                 {
