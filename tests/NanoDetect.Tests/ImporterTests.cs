@@ -122,6 +122,7 @@ namespace NanoDetect.Tests
             byte[] header = speHeader("9.1.50", 2, 2, 1);
             char[] comment = new string('0', 400).ToCharArray();
             "COMVER05".CopyTo(0, comment, 60, 8);
+            "000000500000000700".CopyTo(0, comment, 117, 18);
             for (int i = 169; i < 178; i++)
             {
                 comment[i] = ' ';
@@ -133,6 +134,8 @@ namespace NanoDetect.Tests
 
             Assert.Equal(5, meta.versions.COM_MAJ);
             Assert.Equal(0, meta.experiment_parameters.scan_start_y_in_mm);
+            Assert.Equal(0.0005, meta.experiment_parameters.t_delay_prebleach_in_Sec, 9);
+            Assert.Equal(0.0007, meta.experiment_parameters.t_bleach_in_sec, 9);
         }
 
         [Fact]

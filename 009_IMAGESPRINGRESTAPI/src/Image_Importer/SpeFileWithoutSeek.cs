@@ -258,7 +258,7 @@ namespace Image_Importer
                 String t_b_usec_string = comment.Substring(116, 9);
                 metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_b_usec_string) * 0.000001;
                 String t_c_usec_string = comment.Substring(125, 9);
-                metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_c_usec_string) * 0.000001;
+                metainformation.experiment_parameters.t_bleach_in_sec = Convert.ToDouble(t_c_usec_string) * 0.000001;
                 String t_r_usec_string = comment.Substring(134, 9);
                 metainformation.experiment_parameters.t_recovery_in_sec = Convert.ToDouble(t_r_usec_string) * 0.000001;
                 String nSubPix_string = comment.Substring(86, 3);
@@ -324,7 +324,7 @@ namespace Image_Importer
                 String t_b_usec_string = comment.Substring(117, 9);
                 metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_b_usec_string) * 0.000001;
                 String t_c_usec_string = comment.Substring(126, 9);
-                metainformation.experiment_parameters.t_delay_prebleach_in_Sec = Convert.ToDouble(t_c_usec_string) * 0.000001;
+                metainformation.experiment_parameters.t_bleach_in_sec = Convert.ToDouble(t_c_usec_string) * 0.000001;
                 String t_r_usec_string = comment.Substring(135, 9);
                 metainformation.experiment_parameters.t_recovery_in_sec = Convert.ToDouble(t_r_usec_string) * 0.000001;
                 String nSubPix_string = comment.Substring(87, 3);
