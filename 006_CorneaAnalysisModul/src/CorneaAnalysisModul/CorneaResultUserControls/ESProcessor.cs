@@ -740,6 +740,8 @@ namespace CorneaAnalysisModul.CorneaResultUserControls
             {
                 for (int y = minY; y <= maxY; y++)
                 {
+                    if (array[x - minX, y - minY] == 0)
+                        continue;
                     Color pixel = bmp.GetPixel(x, y);
                     double rgb = 0.3 * pixel.R + pixel.G * 0.59 + pixel.B * 0.11;
                     //Save pixel color in the array
