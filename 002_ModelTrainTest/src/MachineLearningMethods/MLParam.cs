@@ -45,7 +45,7 @@ namespace MachineLearningMethods
         [DataMember]
         public int degreeSVM { get; set; }
         [DataMember]
-        public int gammaSVM { get; set; }
+        public double gammaSVM { get; set; }
         [DataMember]
         public string kernelTypeSVM { get; set; }
         [DataMember]

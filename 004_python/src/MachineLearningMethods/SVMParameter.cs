@@ -45,7 +45,7 @@ namespace MachineLearningMethods
         }
 
         [Category("Parameter"), DisplayName("Gamma:"), Description("The value of the gamma parameter in the kernel function.")]
-        public int Gamma
+        public double Gamma
         {
             get { return gamma; }
             set { gamma = value; }
@@ -63,7 +63,7 @@ namespace MachineLearningMethods
         SVMType svmKernelType;
         int cost;
         double nu;
-        int gamma;
+        double gamma;
         int degree;
 
         public enum SVMType{
